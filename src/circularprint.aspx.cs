@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public class Academics_circularprint : System.Web.UI.Page
+{
+    protected HtmlGenericControl divHead;
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!(IsPostBack))
+        {
+            divHead.InnerHtml = General.ReportHead("CIRCULAR");
+        }
+    }
+}
