@@ -64,6 +64,7 @@ public partial class CAPMaster : System.Web.UI.MasterPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        GetMasterPageControl = new Collection<Control> { HeaderControl1 };
         ScriptManager1.RegisterPostBackControl(btnExport);
         if (!IsPostBack)
         {

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using Microsoft.ApplicationBlocks.Data;
-using Ionic.Zlib;
-using Ionic.Utils.Zip;
 
 
 namespace NsCAPDAL

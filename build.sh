@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Builds the stand-ins and fetches the NuGet packages into src/Bin, the npm client libraries into src/Scripts.
+set -euo pipefail
+cd "$(dirname "$0")"
+mkdir -p src/Bin
+for project in stubs/Ajax/Ajax.csproj stubs/ApplicationBlocks/ApplicationBlocks.csproj build/packages.csproj; do
+    dotnet build -nologo -v q -c Release -o src/Bin "$project"
+done
+rm -f src/Bin/packages.dll src/Bin/*.pdb
+(cd build && npm install --no-audit --no-fund --silent)
+cp build/node_modules/jquery/dist/jquery.min.js src/Scripts/jquery.min.js

@@ -1,0 +1,9 @@
+namespace NsCAPDAL
+{
+    /// <summary>
+    /// Data access for employee data
+    /// </summary>
+    public class CAPEmpDAL
+    {
+    }
+}
