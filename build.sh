@@ -7,5 +7,6 @@ for project in stubs/Ajax/Ajax.csproj stubs/ApplicationBlocks/ApplicationBlocks.
     dotnet build -nologo -v q -c Release -o src/Bin "$project"
 done
 rm -f src/Bin/packages.dll src/Bin/*.pdb
+dotnet build -nologo -v q -c Release -o stubs/SqlServer/bin/out stubs/SqlServer/SqlServer.csproj
 (cd build && npm install --no-audit --no-fund --silent)
 cp build/node_modules/jquery/dist/jquery.min.js src/Scripts/jquery.min.js

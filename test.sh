@@ -5,5 +5,7 @@ cd "$(dirname "$0")"
 ./build.sh
 ./stop.sh
 trap ./stop.sh EXIT
+. ./settings.sh
+rm -rf "$RUN_DIR/mariadb"
 ./start.sh
 dotnet test tests/Tests.csproj

@@ -7,6 +7,42 @@ using System.Globalization;
 public class General
 {
     /// <summary>
+    /// Turns a date typed as dd/MM/yyyy into yyyy-MM-dd for the data layer; "" when it is not a date
+    /// </summary>
+    public static string DateConversion(string uiDate)
+    {
+        DateTime date;
+        if (uiDate == null || !DateTime.TryParseExact(uiDate.Trim(), "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            return "";
+        return date.ToString("yyyy-MM-dd");
+    }
+
+    /// <summary>
+    /// The heading of a report
+    /// </summary>
+    public static string ReportHead(string title)
+    {
+        return "<div class='reportHead' style='font-weight:bold;text-align:center;'>" + title + "</div>";
+    }
+
+    /// <summary>
+    /// A section's name: 1 is A, 2 is B, ...; none for 0
+    /// </summary>
+    public static string GetSectionName(short sectionId)
+    {
+        return sectionId > 0 ? ((char)('A' + sectionId - 1)).ToString() : "";
+    }
+
+    /// <summary>
+    /// The buttons under a report: Print (when asked) and one that runs the given script
+    /// </summary>
+    public static string AppendUtilityButtons(bool showPrint, string jsOnClick)
+    {
+        string buttons = showPrint ? "<input type='button' class='btnStyle' value='Print' onclick='window.print();' /> " : "";
+        return buttons + "<input type='button' class='btnStyle' value='Close' onclick=\"" + jsOnClick + "\" />";
+    }
+
+    /// <summary>
     /// Reads a date typed as dd/MM/yyyy, or given as yyyy-MM-dd
     /// </summary>
     public static DateTime GetDateTimeFromText(string text)
