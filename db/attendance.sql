@@ -80,4 +80,126 @@ BEGIN
     END WHILE;
 END //
 
+CREATE PROCEDURE co_getsections(IN courseid INT, IN branchid INT, IN semesterid INT)
+BEGIN
+    SELECT DISTINCT r.sectionid FROM tblrollnumbers r
+    WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid ORDER BY r.sectionid;
+END //
+
+-- A class's attendance over a date range: a row a student with the classes attended in each subject
+-- held (one column a subject), then the classes held in each subject; a message alone when none was held.
+CREATE PROCEDURE co_getallstudentsattendance(IN courseid INT, IN branchid INT, IN semesterid INT, IN sectionid SMALLINT,
+    IN fromdate VARCHAR(50), IN todate VARCHAR(50), IN coursename VARCHAR(100), IN branchcode VARCHAR(20))
+main: BEGIN
+    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(fromdate, '%Y-%m-%d');
+    DECLARE dtto DATE DEFAULT STR_TO_DATE(todate, '%Y-%m-%d');
+    DROP TEMPORARY TABLE IF EXISTS tmpsubjectsheld;
+    CREATE TEMPORARY TABLE tmpsubjectsheld AS
+        SELECT h.subjectid, COALESCE(MAX(s.subjectcode), 'Periods') AS subject, COUNT(*) AS ClassesHeld
+        FROM tblclassesheld h LEFT JOIN tblsubjects s ON s.subjectid = h.subjectid
+        WHERE h.cid = courseid AND h.branchid = branchid AND h.semesterid = semesterid AND h.sectionid = sectionid
+          AND h.doa BETWEEN dtfrom AND dtto
+        GROUP BY h.subjectid;
+    IF (SELECT COUNT(*) FROM tmpsubjectsheld) = 0 THEN
+        SELECT 'No classes were held for the class in the given dates' AS message;
+        DROP TEMPORARY TABLE tmpsubjectsheld;
+        LEAVE main;
+    END IF;
+    SELECT GROUP_CONCAT(CONCAT('SUM(h.subjectid = ', t.subjectid, ' AND a.studentid IS NULL) AS `', REPLACE(t.subject, '`', ''), '`')
+        ORDER BY t.subjectid SEPARATOR ', ') INTO @attendedcolumns FROM tmpsubjectsheld t;
+    SET @attendancesql = CONCAT('SELECT ROW_NUMBER() OVER (ORDER BY r.rollno) AS SNO, r.rollno AS `Roll No`, st.studentname AS `Name`, ',
+        @attendedcolumns, ' FROM tblrollnumbers r INNER JOIN tblstudents st ON st.studentid = r.studentid ',
+        'INNER JOIN tblclassesheld h ON h.cid = r.cid AND h.branchid = r.branchid AND h.semesterid = r.semesterid ',
+        'AND h.sectionid = r.sectionid AND (h.batch = '''' OR h.batch = r.batchid) AND h.doa BETWEEN ? AND ? ',
+        'LEFT JOIN tblabsentees a ON a.studentid = r.studentid AND a.doa = h.doa AND a.periodno = h.periodno ',
+        'WHERE r.cid = ? AND r.branchid = ? AND r.semesterid = ? AND r.sectionid = ? ',
+        'GROUP BY r.studentid, r.rollno, st.studentname ORDER BY r.rollno');
+    PREPARE attendance FROM @attendancesql;
+    EXECUTE attendance USING dtfrom, dtto, courseid, branchid, semesterid, sectionid;
+    DEALLOCATE PREPARE attendance;
+    SELECT t.subject, t.ClassesHeld FROM tmpsubjectsheld t ORDER BY t.subjectid;
+    DROP TEMPORARY TABLE tmpsubjectsheld;
+END //
+
+-- One student's attendance a day over a date range: P or A in each period held, - where none was held.
+-- No table for an unknown roll number.
+CREATE PROCEDURE co_getstudentattendance(IN rollno VARCHAR(20), IN fromdate VARCHAR(50), IN todate VARCHAR(50),
+    OUT studentname VARCHAR(100), OUT course VARCHAR(100), OUT semester VARCHAR(50), OUT branch VARCHAR(100))
+main: BEGIN
+    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(fromdate, '%Y-%m-%d');
+    DECLARE dtto DATE DEFAULT STR_TO_DATE(todate, '%Y-%m-%d');
+    DECLARE id INT;
+    DECLARE periods INT;
+    DECLARE i INT DEFAULT 1;
+    SELECT r.studentid, st.studentname, c.coursename, s.semestername, COALESCE(b.branchname, '')
+    INTO id, studentname, course, semester, branch
+    FROM tblrollnumbers r INNER JOIN tblstudents st ON st.studentid = r.studentid
+    INNER JOIN tblcourses c ON c.courseid = r.cid INNER JOIN tblsemesters s ON s.semesterid = r.semesterid
+    LEFT JOIN tblbranches b ON b.branchid = r.branchid
+    WHERE r.rollno = rollno;
+    IF id IS NULL OR dtfrom IS NULL OR dtto IS NULL THEN
+        LEAVE main;
+    END IF;
+    SELECT COALESCE(MAX(h.periodno), 0) INTO periods FROM tblclassesheld h INNER JOIN tblrollnumbers r
+        ON h.cid = r.cid AND h.branchid = r.branchid AND h.semesterid = r.semesterid AND h.sectionid = r.sectionid
+    WHERE r.studentid = id AND h.doa BETWEEN dtfrom AND dtto;
+    SET @periodcolumns = '';
+    WHILE i <= periods DO
+        SET @periodcolumns = CONCAT(@periodcolumns, ', COALESCE(MAX(CASE WHEN h.periodno = ', i,
+            ' THEN IF(a.studentid IS NULL, ''P'', ''A'') END), ''-'') AS `Period ', i, '`');
+        SET i = i + 1;
+    END WHILE;
+    SET @studentsql = CONCAT('WITH RECURSIVE days AS (SELECT CAST(? AS DATE) AS doa UNION ALL ',
+        'SELECT doa + INTERVAL 1 DAY FROM days WHERE doa < ?) SELECT d.doa', @periodcolumns,
+        ' FROM days d INNER JOIN tblrollnumbers r ON r.studentid = ? ',
+        'LEFT JOIN tblclassesheld h ON h.doa = d.doa AND h.cid = r.cid AND h.branchid = r.branchid ',
+        'AND h.semesterid = r.semesterid AND h.sectionid = r.sectionid AND (h.batch = '''' OR h.batch = r.batchid) ',
+        'LEFT JOIN tblabsentees a ON a.studentid = r.studentid AND a.doa = h.doa AND a.periodno = h.periodno ',
+        'GROUP BY d.doa ORDER BY d.doa');
+    PREPARE attendance FROM @studentsql;
+    EXECUTE attendance USING dtfrom, dtto, id;
+    DEALLOCATE PREPARE attendance;
+END //
+
+-- Recounts each student's classes held and attended a subject in a month for a class.
+CREATE PROCEDURE co_recalculatemonthlyattendance(IN courseid INT, IN branchid INT, IN semesterid INT, IN sectionid SMALLINT,
+    IN month VARCHAR(2), IN year INT)
+BEGIN
+    DELETE m FROM tblmonthlyattendance m INNER JOIN tblrollnumbers r ON r.studentid = m.studentid
+    WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid AND r.sectionid = sectionid
+      AND m.month = CAST(month AS UNSIGNED) AND m.year = year;
+    INSERT INTO tblmonthlyattendance (studentid, subjectid, month, year, classesheld, classesattended)
+    SELECT r.studentid, h.subjectid, CAST(month AS UNSIGNED), year, COUNT(*), SUM(a.studentid IS NULL)
+    FROM tblrollnumbers r INNER JOIN tblclassesheld h ON h.cid = r.cid AND h.branchid = r.branchid
+        AND h.semesterid = r.semesterid AND h.sectionid = r.sectionid AND (h.batch = '' OR h.batch = r.batchid)
+    LEFT JOIN tblabsentees a ON a.studentid = r.studentid AND a.doa = h.doa AND a.periodno = h.periodno
+    WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid AND r.sectionid = sectionid
+      AND MONTH(h.doa) = CAST(month AS UNSIGNED) AND YEAR(h.doa) = year
+    GROUP BY r.studentid, h.subjectid;
+    SELECT CONCAT('Monthly attendance recalculated for ', COUNT(DISTINCT m.studentid), ' students') AS message
+    FROM tblmonthlyattendance m INNER JOIN tblrollnumbers r ON r.studentid = m.studentid
+    WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid AND r.sectionid = sectionid
+      AND m.month = CAST(month AS UNSIGNED) AND m.year = year;
+END //
+
+-- A course's semesters (all when semesterid is -1) and their calendars.
+CREATE PROCEDURE co_getacademiccalender(IN courseid INT, IN semesterid INT)
+BEGIN
+    SELECT s.semesterid AS SemesterId, s.semestername AS SemesterName FROM tblsemesters s
+    WHERE s.courseid = courseid AND (semesterid = -1 OR s.semesterid = semesterid) ORDER BY s.semesterid;
+    SELECT k.semesterid AS SemesterId, DATE_FORMAT(k.startdate, '%d/%m/%Y') AS StartDate,
+        DATE_FORMAT(k.enddate, '%d/%m/%Y') AS EndDate, k.instructiondescription AS InstructionDescription
+    FROM tblacademiccalender k INNER JOIN tblsemesters s ON s.semesterid = k.semesterid
+    WHERE s.courseid = courseid AND (semesterid = -1 OR s.semesterid = semesterid) ORDER BY k.startdate;
+END //
+
+-- The calendar of the semester a student (by roll number) is in.
+CREATE PROCEDURE co_getstudentacademiccalender(IN rollno VARCHAR(20))
+BEGIN
+    DECLARE course INT;
+    DECLARE semester INT;
+    SELECT r.cid, r.semesterid INTO course, semester FROM tblrollnumbers r WHERE r.rollno = rollno;
+    CALL co_getacademiccalender(COALESCE(course, 0), COALESCE(semester, 0));
+END //
+
 DELIMITER ;

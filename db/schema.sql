@@ -66,3 +66,33 @@ CREATE TABLE tblabsentees (
     fnid SMALLINT NULL,
     PRIMARY KEY (doa, studentid, periodno)
 );
+
+-- a class's subjects; subjecttype T theory, L lab (held batch-wise), Z elective
+CREATE TABLE tblsubjects (
+    subjectid SMALLINT NOT NULL PRIMARY KEY,
+    subjectname VARCHAR(100) NOT NULL,
+    subjectcode VARCHAR(20) NOT NULL,
+    courseid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    subjecttype CHAR(1) NOT NULL DEFAULT 'T'
+);
+
+-- a student's classes held and attended in a subject in a month, as last recalculated
+CREATE TABLE tblmonthlyattendance (
+    studentid INT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    month TINYINT NOT NULL,
+    year SMALLINT NOT NULL,
+    classesheld SMALLINT NOT NULL,
+    classesattended SMALLINT NOT NULL,
+    PRIMARY KEY (studentid, subjectid, month, year)
+);
+
+-- a semester's academic calendar
+CREATE TABLE tblacademiccalender (
+    semesterid INT NOT NULL,
+    startdate DATE NOT NULL,
+    enddate DATE NOT NULL,
+    instructiondescription VARCHAR(200) NOT NULL
+);

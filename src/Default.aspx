@@ -12,7 +12,10 @@
             Session["UserCode"] = txtUserCode.Text;
             Session["RoleId"] = int.Parse(txtRoleId.Text);
             Session["LevelId"] = int.Parse(txtLevelId.Text);
-            Session["DepartmentId"] = int.Parse(txtDepartmentId.Text);
+            if (ddlLoginType.SelectedValue == "Employee")
+                Session["DepartmentId"] = int.Parse(txtDepartmentId.Text);
+            else
+                Session.Remove("DepartmentId");
             Session["username"] = txtUserName.Text;
         }
         pnlPages.Visible = Session["LoginType"] != null;

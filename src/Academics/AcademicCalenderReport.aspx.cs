@@ -31,7 +31,7 @@ public partial class Academics_AcademicCalenderReport : System.Web.UI.Page
 
             ddlCourse.DataTextField = "CourseName";
             ddlCourse.DataValueField = "CourseId";
-            DataTable dt = objDal.GetCourses(false)[0];
+            DataTable dt = objDal.GetCourses(false).Tables[0];
             DataRow dr = dt.NewRow();
             dr["CourseId"] = 0;
             dr["CourseName"] = "-Select-";

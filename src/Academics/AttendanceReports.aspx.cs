@@ -8,15 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 
-public class Academics_AttendanceReports : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class Academics_AttendanceReports : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
-    protected ASP.coursebranchsemester_ascx ctlAttendance;
-    protected HtmlInputText txtDate;
-    protected HtmlInputText txtFrom;
-    protected HtmlInputText txtTo;
-    protected HtmlInputText txtIDate;
-    protected HtmlInputText txtIFrom;
-    protected HtmlInputText txtITo;
 
     NsCAPDAL.CAPAdminDAL dal = new NsCAPDAL.CAPAdminDAL();       //CAP Admin Data Access Layer object
     protected void Page_Load(object sender, EventArgs e)

@@ -8,7 +8,7 @@ function _onBodyLoad()
     _ddlmonth=document.getElementById('<%=ddlMonth.ClientID%>');
     _ddlyear=document.getElementById('<%=ddlYear.ClientID%>');
     _btnsubmit=$('#btnSubmit');
-    _divprocess=$('#divProcess');
+    _divprocess=$('#divPrecess');
     _btnsubmit.click(function(){return _onSubmitClick();});
 }
 
@@ -20,8 +20,15 @@ function _onSubmitClick()
         _ddlmonth.focus();
         return false;
     }
-    return confirm('Order by term may take some time. Proceed?');
-    
+    if(!confirm('Order by term may take some time. Proceed?'))
+        return false;
+    _divprocess.show();
+    Academics_recalculatemonthly.MonthAttendanceCalculation(_getSelectedCourse(), _getSelectedBranch(), _getSelectedSemester(),
+        _getSelectedSection(), _ddlmonth.value, _ddlyear.value, function (res) {
+            _divprocess.hide();
+            alert(res.error ? res.error : res.value);
+        });
+    return false;
 }
 </script>
 <uc1:CourseBranchSemester ID="CourseBranchSemester1" runat="server" />

@@ -6,11 +6,8 @@ using System.Web.UI.WebControls;
 using Ajax;
 using NsCAPDAL;
 
-public class Academics_recalculatemonthly : System.Web.UI.Page
+public partial class Academics_recalculatemonthly : System.Web.UI.Page
 {
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
-    protected DropDownList ddlMonth;
-    protected DropDownList ddlYear;
 
     protected void Page_Load(object sender, EventArgs e)
     {

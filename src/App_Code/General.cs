@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Text;
 using System.Globalization;
 
 /// <summary>
@@ -6,6 +8,14 @@ using System.Globalization;
 /// </summary>
 public class General
 {
+    /// <summary>
+    /// The time now in India (UTC+05:30)
+    /// </summary>
+    public static DateTime ConvertUTCTimeToIndianTime()
+    {
+        return DateTime.UtcNow.AddMinutes(330);
+    }
+
     /// <summary>
     /// Turns a date typed as dd/MM/yyyy into yyyy-MM-dd for the data layer; "" when it is not a date
     /// </summary>
@@ -48,5 +58,20 @@ public class General
     public static DateTime GetDateTimeFromText(string text)
     {
         return DateTime.ParseExact(text.Trim(), new string[] { "dd/MM/yyyy", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
+    }
+
+    /// <summary>
+    /// The academic calendar of the semester the student (by roll number) is in, as an HTML table
+    /// </summary>
+    public string ShowStudentAcadamicCalender(string userCode)
+    {
+        DataSet ds = new NsCAPDAL.CAPAdminDAL().GetStudentAcademicCalender(userCode);
+        if (ds.Tables.Count < 2 || ds.Tables[1].Rows.Count == 0)
+            return "<span class='subMainHead'>No academic calendar found</span>";
+        StringBuilder sb = new StringBuilder("<table width='100%' class='popupTable' id='tblStudentCalendar'>");
+        sb.Append("<tr class='gvHeaderStyle'><td colspan='4' align='left'>" + ds.Tables[0].Rows[0]["SemesterName"] + "</td></tr>");
+        foreach (DataRow dr in ds.Tables[1].Rows)
+            sb.Append("<tr><td>" + dr["StartDate"] + "</td><td>To</td><td>" + dr["EndDate"] + "</td><td align='left'>" + dr["InstructionDescription"] + "</td></tr>");
+        return sb.Append("</table>").ToString();
     }
 }

@@ -10,3 +10,45 @@ function ResizeIFrame() {
     if (window.frameElement)
         window.frameElement.style.height = document.body.scrollHeight + 'px';
 }
+
+// Pop-up calendar for a date box: the browser's date picker, written back as dd/mm/yyyy.
+var Pop = {
+    PopCalendar: function (box) {
+        var picker = document.createElement('input');
+        picker.type = 'date';
+        picker.style.position = 'absolute';
+        picker.style.opacity = 0;
+        var parts = (box.value || '').split('/');
+        if (parts.length == 3)
+            picker.value = parts[2] + '-' + parts[1] + '-' + parts[0];
+        box.parentNode.insertBefore(picker, box.nextSibling);
+        picker.onchange = function () {
+            var d = picker.value.split('-');
+            if (d.length == 3)
+                box.value = d[2] + '/' + d[1] + '/' + d[0];
+            picker.parentNode.removeChild(picker);
+        };
+        picker.onblur = function () { if (picker.parentNode) picker.parentNode.removeChild(picker); };
+        picker.focus();
+        if (picker.showPicker)
+            picker.showPicker();
+    }
+};
+
+// Checks that the box holds a date as dd/mm/yyyy; tells the user and returns false when not.
+function DateCheck(id, caption, isMandatory) {
+    var value = document.getElementById(id).value;
+    if (value == '')
+    {
+        if (isMandatory)
+            alert('Enter the ' + caption);
+        return !isMandatory;
+    }
+    var parts = value.split('/');
+    var date = parts.length == 3 ? new Date(parts[2], parts[1] - 1, parts[0]) : null;
+    if (date == null || date.getDate() != parts[0] || date.getMonth() != parts[1] - 1 || date.getFullYear() != parts[2]) {
+        alert(caption + ' must be a date as dd/mm/yyyy');
+        return false;
+    }
+    return true;
+}

@@ -116,6 +116,152 @@ namespace NsCAPDAL
 
         }
 
+        /// <summary>
+        /// Gets the sections of a class
+        /// </summary>
+        public DataSet GetSections(int courseId, int branchId, int semesterId)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[3];
+                SqlParm[0] = new SqlParameter("@courseid", SqlDbType.Int);
+                SqlParm[0].Value = courseId;
+                SqlParm[1] = new SqlParameter("@branchid", SqlDbType.Int);
+                SqlParm[1].Value = branchId;
+                SqlParm[2] = new SqlParameter("@semesterid", SqlDbType.Int);
+                SqlParm[2].Value = semesterId;
+                return SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getsections", SqlParm);
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Gets a class's attendance over a date range: the students with the classes they attended a subject, and the classes held
+        /// </summary>
+        public DataSet GetAllStudentsAttendance(int courseId, int branchId, int semesterId, int sectionId, string fromDate, string toDate, string courseName, string branchCode)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[8];
+                SqlParm[0] = new SqlParameter("@courseid", SqlDbType.Int);
+                SqlParm[0].Value = courseId;
+                SqlParm[1] = new SqlParameter("@branchid", SqlDbType.Int);
+                SqlParm[1].Value = branchId;
+                SqlParm[2] = new SqlParameter("@semesterid", SqlDbType.Int);
+                SqlParm[2].Value = semesterId;
+                SqlParm[3] = new SqlParameter("@sectionid", SqlDbType.SmallInt);
+                SqlParm[3].Value = sectionId;
+                SqlParm[4] = new SqlParameter("@fromdate", SqlDbType.VarChar, 50);
+                SqlParm[4].Value = fromDate;
+                SqlParm[5] = new SqlParameter("@todate", SqlDbType.VarChar, 50);
+                SqlParm[5].Value = toDate;
+                SqlParm[6] = new SqlParameter("@coursename", SqlDbType.VarChar, 100);
+                SqlParm[6].Value = courseName;
+                SqlParm[7] = new SqlParameter("@branchcode", SqlDbType.VarChar, 20);
+                SqlParm[7].Value = branchCode;
+                return SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getallstudentsattendance", SqlParm);
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Gets one student's attendance a day over a date range; null for an unknown roll number
+        /// </summary>
+        public DataTable GetStudentAttendance(string rollno, string fromDate, string toDate, out string studentName, out string course, out string semester, out string branch)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[7];
+                SqlParm[0] = new SqlParameter("@rollno", SqlDbType.VarChar, 20);
+                SqlParm[0].Value = rollno;
+                SqlParm[1] = new SqlParameter("@fromdate", SqlDbType.VarChar, 50);
+                SqlParm[1].Value = fromDate;
+                SqlParm[2] = new SqlParameter("@todate", SqlDbType.VarChar, 50);
+                SqlParm[2].Value = toDate;
+                SqlParm[3] = new SqlParameter("@studentname", SqlDbType.VarChar, 100);
+                SqlParm[3].Direction = ParameterDirection.Output;
+                SqlParm[4] = new SqlParameter("@course", SqlDbType.VarChar, 100);
+                SqlParm[4].Direction = ParameterDirection.Output;
+                SqlParm[5] = new SqlParameter("@semester", SqlDbType.VarChar, 50);
+                SqlParm[5].Direction = ParameterDirection.Output;
+                SqlParm[6] = new SqlParameter("@branch", SqlDbType.VarChar, 100);
+                SqlParm[6].Direction = ParameterDirection.Output;
+                DataSet ds = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getstudentattendance", SqlParm);
+                studentName = SqlParm[3].Value.ToString();
+                course = SqlParm[4].Value.ToString();
+                semester = SqlParm[5].Value.ToString();
+                branch = SqlParm[6].Value.ToString();
+                return ds.Tables.Count > 0 ? ds.Tables[0] : null;
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Recounts a class's monthly attendance; returns the outcome
+        /// </summary>
+        public string RecalculateMonthlyAttendance(int courseId, int branchId, int semesterId, int section, string month, int year)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[6];
+                SqlParm[0] = new SqlParameter("@courseid", SqlDbType.Int);
+                SqlParm[0].Value = courseId;
+                SqlParm[1] = new SqlParameter("@branchid", SqlDbType.Int);
+                SqlParm[1].Value = branchId;
+                SqlParm[2] = new SqlParameter("@semesterid", SqlDbType.Int);
+                SqlParm[2].Value = semesterId;
+                SqlParm[3] = new SqlParameter("@sectionid", SqlDbType.SmallInt);
+                SqlParm[3].Value = section;
+                SqlParm[4] = new SqlParameter("@month", SqlDbType.VarChar, 2);
+                SqlParm[4].Value = month;
+                SqlParm[5] = new SqlParameter("@year", SqlDbType.Int);
+                SqlParm[5].Value = year;
+                DataSet ds = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_recalculatemonthlyattendance", SqlParm);
+                return ds.Tables[0].Rows[0][0].ToString();
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Gets a course's semesters (all for -1) and their academic calendars
+        /// </summary>
+        public DataSet GetAcademicCalender(int courseId, int semesterId)
+        {
+            return FillDataSet("co_getacademiccalender @courseid,@semesterid", CommandType.Text, courseId, semesterId);
+        }
+
+        /// <summary>
+        /// Gets the academic calendar of the semester a student is in
+        /// </summary>
+        public DataSet GetStudentAcademicCalender(string rollNo)
+        {
+            return FillDataSet("co_getstudentacademiccalender @rollno", CommandType.Text, rollNo);
+        }
+
         #endregion Attendance Offline
 
 
