@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p src/Bin
-for project in stubs/Ajax/Ajax.csproj stubs/ApplicationBlocks/ApplicationBlocks.csproj build/packages.csproj; do
+for project in stubs/Ajax/Ajax.csproj stubs/ApplicationBlocks/ApplicationBlocks.csproj stubs/CrystalDecisions/CrystalDecisions.csproj build/packages.csproj; do
     dotnet build -nologo -v q -c Release -o src/Bin "$project"
 done
 rm -f src/Bin/packages.dll src/Bin/*.pdb

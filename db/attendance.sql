@@ -202,4 +202,115 @@ BEGIN
     CALL co_getacademiccalender(COALESCE(course, 0), COALESCE(semester, 0));
 END //
 
+CREATE PROCEDURE co_getsubjects(IN courseid INT, IN branchid INT, IN semesterid INT)
+BEGIN
+    SELECT s.subjectid, s.subjectname, s.subjectcode, s.subjecttype FROM tblsubjects s
+    WHERE s.courseid = courseid AND s.branchid = branchid AND s.semesterid = semesterid ORDER BY s.subjectname;
+END //
+
+-- The dates a subject was held on (latest first) and the periods it was held in.
+CREATE PROCEDURE co_getsubjectclassesheld(IN courseid INT, IN branchid INT, IN semesterid INT, IN subjectid SMALLINT)
+BEGIN
+    SELECT DISTINCT DATE_FORMAT(h.doa, '%d/%m/%Y') AS doa, h.doa AS dtdoa FROM tblclassesheld h
+    WHERE h.cid = courseid AND h.branchid = branchid AND h.semesterid = semesterid AND h.subjectid = subjectid ORDER BY h.doa DESC;
+    SELECT DISTINCT h.periodno FROM tblclassesheld h
+    WHERE h.cid = courseid AND h.branchid = branchid AND h.semesterid = semesterid AND h.subjectid = subjectid ORDER BY h.periodno;
+END //
+
+-- A student's semester attendance: the periods held for the class (after a first row that holds the student's
+-- details and batch), the holidays, the periods the student was absent in and the student's electives.
+CREATE PROCEDURE co_getstudentdaywiseattendance(IN rollno VARCHAR(20), OUT message VARCHAR(200))
+main: BEGIN
+    DECLARE id INT;
+    DECLARE startdate DATE;
+    DECLARE enddate DATE;
+    SET message = '';
+    SELECT r.studentid, MIN(k.startdate), MAX(k.enddate) INTO id, startdate, enddate
+    FROM tblrollnumbers r LEFT JOIN tblacademiccalender k ON k.semesterid = r.semesterid
+    WHERE r.rollno = rollno GROUP BY r.studentid;
+    IF id IS NULL THEN
+        SET message = 'Invalid roll number';
+        LEAVE main;
+    END IF;
+    IF startdate IS NULL THEN
+        SET message = 'The academic calendar of the semester is not set';
+        LEAVE main;
+    END IF;
+    DROP TEMPORARY TABLE IF EXISTS tmpdaywise;
+    CREATE TEMPORARY TABLE tmpdaywise (
+        semstartdate DATE, semenddate DATE, studentname VARCHAR(100), course VARCHAR(100), branch VARCHAR(100),
+        semester VARCHAR(50), noofperiods SMALLINT, batchid SMALLINT, doa VARCHAR(10), periodno SMALLINT,
+        subjecttype CHAR(1), subjectid SMALLINT, isIndisciplinelog BOOLEAN, ChangedOne BOOLEAN, ChangedTwo BOOLEAN);
+    INSERT INTO tmpdaywise
+    SELECT startdate, enddate, st.studentname, c.coursename, COALESCE(b.branchname, ''), s.semestername,
+        (SELECT COALESCE(MAX(h.periodno), 0) FROM tblclassesheld h WHERE h.cid = r.cid AND h.branchid = r.branchid
+            AND h.semesterid = r.semesterid AND h.sectionid = r.sectionid),
+        r.batchid, NULL, NULL, NULL, NULL, FALSE, FALSE, FALSE
+    FROM tblrollnumbers r INNER JOIN tblstudents st ON st.studentid = r.studentid
+    INNER JOIN tblcourses c ON c.courseid = r.cid INNER JOIN tblsemesters s ON s.semesterid = r.semesterid
+    LEFT JOIN tblbranches b ON b.branchid = r.branchid
+    WHERE r.studentid = id;
+    -- a day's attendance is shown once it is recorded (ChangedOne); no indiscipline log is kept
+    INSERT INTO tmpdaywise (batchid, doa, periodno, subjecttype, subjectid, isIndisciplinelog, ChangedOne, ChangedTwo)
+    SELECT CASE WHEN h.batch = '' THEN 0 ELSE CAST(h.batch AS UNSIGNED) END, DATE_FORMAT(h.doa, '%d/%m/%Y'), h.periodno,
+        COALESCE(sub.subjecttype, 'T'), h.subjectid, FALSE, TRUE, FALSE
+    FROM tblrollnumbers r INNER JOIN tblclassesheld h ON h.cid = r.cid AND h.branchid = r.branchid
+        AND h.semesterid = r.semesterid AND h.sectionid = r.sectionid
+    LEFT JOIN tblsubjects sub ON sub.subjectid = h.subjectid
+    WHERE r.studentid = id AND h.doa BETWEEN startdate AND enddate ORDER BY h.doa, h.periodno;
+    SELECT * FROM tmpdaywise;
+    DROP TEMPORARY TABLE tmpdaywise;
+    SELECT DATE_FORMAT(o.doa, '%d/%m/%Y') AS doa, o.holidaytype AS holidayType FROM tblholidays o
+    WHERE o.doa BETWEEN startdate AND enddate;
+    SELECT DATE_FORMAT(a.doa, '%d/%m/%Y') AS doa, a.periodno FROM tblabsentees a
+    WHERE a.studentid = id AND a.doa BETWEEN startdate AND enddate;
+    SELECT e.subjectid AS electiveid FROM tblstudentelectives e WHERE e.studentid = id;
+END //
+
+-- The students of a class present (P) or absent (A) in a subject's classes on a date (all its periods for 0).
+CREATE PROCEDURE co_getclasswiseattendance(IN courseid INT, IN branchid INT, IN semesterid INT, IN subjectid SMALLINT,
+    IN doa VARCHAR(50), IN periodno SMALLINT)
+BEGIN
+    SELECT r.rollno AS RollNo, st.studentname AS StudentName, h.periodno AS Period,
+        IF(a.studentid IS NULL, 'P', 'A') AS Attendance
+    FROM tblclassesheld h INNER JOIN tblrollnumbers r ON r.cid = h.cid AND r.branchid = h.branchid
+        AND r.semesterid = h.semesterid AND r.sectionid = h.sectionid AND (h.batch = '' OR h.batch = r.batchid)
+    INNER JOIN tblstudents st ON st.studentid = r.studentid
+    LEFT JOIN tblabsentees a ON a.studentid = r.studentid AND a.doa = h.doa AND a.periodno = h.periodno
+    WHERE h.cid = courseid AND h.branchid = branchid AND h.semesterid = semesterid AND h.subjectid = subjectid
+      AND h.doa = STR_TO_DATE(doa, '%Y-%m-%d') AND (periodno = 0 OR h.periodno = periodno)
+    ORDER BY h.periodno, r.rollno;
+END //
+
+-- The students' classes held and attended in a subject in a month, as last recalculated.
+CREATE PROCEDURE co_getsubjectattendance(IN courseid INT, IN branchid INT, IN semesterid INT, IN subjectid SMALLINT,
+    IN month INT, IN year INT)
+BEGIN
+    SELECT r.rollno AS RollNo, st.studentname AS StudentName, m.classesheld AS ClassesHeld, m.classesattended AS ClassesAttended,
+        ROUND(m.classesattended * 100 / m.classesheld, 2) AS Percentage
+    FROM tblmonthlyattendance m INNER JOIN tblrollnumbers r ON r.studentid = m.studentid
+    INNER JOIN tblstudents st ON st.studentid = r.studentid
+    WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid AND m.subjectid = subjectid
+      AND m.month = month AND m.year = year
+    ORDER BY r.rollno;
+END //
+
+-- The students of a course and branch whose attendance in all classes held so far is below a percentage.
+CREATE PROCEDURE co_getattendanceshortage(IN courseid INT, IN branchid INT, IN percentage INT)
+BEGIN
+    SELECT t.RollNo, t.StudentName, t.Semester, t.ClassesHeld, t.ClassesAttended,
+        ROUND(t.ClassesAttended * 100 / t.ClassesHeld, 2) AS Percentage
+    FROM (SELECT r.rollno AS RollNo, st.studentname AS StudentName, s.semestername AS Semester,
+            COUNT(*) AS ClassesHeld, SUM(a.studentid IS NULL) AS ClassesAttended
+        FROM tblrollnumbers r INNER JOIN tblstudents st ON st.studentid = r.studentid
+        INNER JOIN tblsemesters s ON s.semesterid = r.semesterid
+        INNER JOIN tblclassesheld h ON h.cid = r.cid AND h.branchid = r.branchid AND h.semesterid = r.semesterid
+            AND h.sectionid = r.sectionid AND (h.batch = '' OR h.batch = r.batchid)
+        LEFT JOIN tblabsentees a ON a.studentid = r.studentid AND a.doa = h.doa AND a.periodno = h.periodno
+        WHERE r.cid = courseid AND r.branchid = branchid
+        GROUP BY r.studentid, r.rollno, st.studentname, s.semestername) t
+    WHERE t.ClassesAttended * 100 < percentage * t.ClassesHeld
+    ORDER BY t.RollNo;
+END //
+
 DELIMITER ;

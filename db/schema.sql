@@ -96,3 +96,17 @@ CREATE TABLE tblacademiccalender (
     enddate DATE NOT NULL,
     instructiondescription VARCHAR(200) NOT NULL
 );
+
+-- holidays; holidaytype F is a full day off
+CREATE TABLE tblholidays (
+    doa DATE NOT NULL PRIMARY KEY,
+    holidaytype CHAR(1) NOT NULL DEFAULT 'F',
+    description VARCHAR(100) NULL
+);
+
+-- the electives each student takes
+CREATE TABLE tblstudentelectives (
+    studentid INT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    PRIMARY KEY (studentid, subjectid)
+);

@@ -116,7 +116,69 @@
              }
          }
 
+         // The dates the subject was held on and its periods
+         function _fillPeriod() {
+             document.getElementById("<%= ddlDate.ClientID %>").options.length = 0;
+             document.getElementById("<%= ddlPeriod.ClientID %>").options.length = 0;
+             if (_getSelectedSubject() == 0)
+                 return;
+             var ret = Academics_rptstudentdayattendance.FillPeriod(_getSelectedCourse(), _getSelectedBranch(), _getSelectedSemester(), _getSelectedSubject());
+             if (ret != null && ret.value != null) {
+                 DropDownFill(document.getElementById("<%= ddlDate.ClientID %>"), ret.value[0]);
+                 DropDownFill(document.getElementById("<%= ddlPeriod.ClientID %>"), ret.value[1]);
+             }
+         }
+
+         // The lists of the subject attendance (2) and shortage (3) sections: course, branch, semester, subject
+         var _groups = { 2: ["<%= ddlCourse2.ClientID %>", "<%= ddlBranch2.ClientID %>", "<%= ddlSemester2.ClientID %>", "<%= ddlSubject2.ClientID %>"],
+             3: ["<%= ddlCourse3.ClientID %>", "<%= ddlBranch3.ClientID %>"] };
+         var _groupMethods = [Academics_rptstudentdayattendance.FillBranch, Academics_rptstudentdayattendance.FillSemester, Academics_rptstudentdayattendance.FillSubjects];
+
+         function _fillGroup(group, level) {
+             var lists = $.map(_groups[group], function (id) { return document.getElementById(id); });
+             for (var i = level + 1; i < lists.length; i++)
+                 lists[i].options.length = 0;
+             if (level + 1 >= lists.length || lists[level].value == "" || lists[level].value == "0")
+                 return;
+             var values = $.map(lists.slice(0, level + 1), function (list) { return list.value; });
+             var ret = _groupMethods[level].apply(null, values);
+             if (ret != null) {
+                 DropDownFill(lists[level + 1], ret.value);
+                 _fillGroup(group, level + 1);
+             }
+         }
+
+         function _showDaywiseAttendance() {
+             var rollno = $.trim($("#txtRollNo").val());
+             if (rollno == "") {
+                 alert("Enter the roll number");
+                 return false;
+             }
+             $("#divreport").html("Please wait...");
+             Academics_rptstudentdayattendance.StudentDaywiseAttendance(rollno, function (ret) {
+                 $("#divreport").html(ret.error ? ret.error : ret.value);
+                 ResizeIFrame();
+             });
+             return false;
+         }
+
+         $(document).ready(function () {
+             _fillCourse();
+             var ret = Academics_rptstudentdayattendance.GetCourse();
+             if (ret != null) {
+                 DropDownFill(document.getElementById("<%= ddlCourse2.ClientID %>"), ret.value);
+                 DropDownFill(document.getElementById("<%= ddlCourse3.ClientID %>"), ret.value);
+             }
+         });
         </script>
+        <div>
+            <table align="center" width="700px">
+                <tr><td class="gvHeaderStyle"><b>Student Day Wise Attendance</b></td></tr>
+                <tr><td>Roll Number <input type="text" id="txtRollNo" />
+                    <input type="button" id="btnDaywise" value="Get Day Wise Attendance" onclick="return _showDaywiseAttendance();" /></td></tr>
+            </table>
+            <div id="divreport"></div>
+        </div>
         <div>
         <div id="tblMapping" runat="server" >
             <table align="center" width="700px">
@@ -144,7 +206,7 @@
                                 <td >
                                  <asp:DropDownList ID="ddlBranch" runat="server" Width="150px" 
                                         CssClass="form_drop_dwn_medium" TabIndex="1" 
-                                         onchange="_getSemester(_getSelectedCourse(),_getSelectedBranch(),_fillSubjects,true)">
+                                         onchange="_getSemester(_getSelectedCourse(),_getSelectedBranch(),_fillSubjects,false)">
                                     </asp:DropDownList></td>
                                  <td ><asp:DropDownList ID="ddlSemester" Width="130px" runat="server" 
                                         CssClass="form_drop_dwn_medium" TabIndex="2" 
@@ -193,17 +255,17 @@
                                 <td>
                                      <asp:DropDownList ID="ddlCourse2" Width="150px" runat="server" 
                                         CssClass="form_drop_dwn_medium" TabIndex="7" 
-                                         onchange="_getBranch(_getSelectedCourse(),null,false)">
+                                         onchange="_fillGroup(2,0)">
                                     </asp:DropDownList>
                                  </td>   
                                 <td >
                                  <asp:DropDownList ID="ddlBranch2" runat="server" Width="150px" 
                                         CssClass="form_drop_dwn_medium" TabIndex="1" 
-                                         onchange="_getSemester(_getSelectedCourse(),_getSelectedBranch(),_fillSubjects,true)">
+                                         onchange="_fillGroup(2,1)">
                                     </asp:DropDownList></td>
                                  <td ><asp:DropDownList ID="ddlSemester2" Width="130px" runat="server" 
                                         CssClass="form_drop_dwn_medium" TabIndex="2" 
-                                         onchange="_fillSubjects()">
+                                         onchange="_fillGroup(2,2)">
                                     </asp:DropDownList></td>
                                  <td ><asp:DropDownList ID="ddlSubject2" Width="100px" runat="server" 
                                         CssClass="form_drop_dwn_medium" TabIndex="3" onchange="_fillPeriod()">
@@ -246,13 +308,13 @@
                                 <td>
                                      <asp:DropDownList ID="ddlCourse3" Width="150px" runat="server" 
                                         CssClass="form_drop_dwn_medium" TabIndex="7" 
-                                         onchange="_getBranch(_getSelectedCourse(),null,false)">
+                                         onchange="_fillGroup(3,0)">
                                     </asp:DropDownList>
                                  </td>   
                                 <td >
                                  <asp:DropDownList ID="ddlBranch3" runat="server" Width="150px" 
                                         CssClass="form_drop_dwn_medium" TabIndex="1" 
-                                         onchange="_getSemester(_getSelectedCourse(),_getSelectedBranch(),_fillSubjects,true)">
+                                         >
                                     </asp:DropDownList></td>
                                  
                                  <td>

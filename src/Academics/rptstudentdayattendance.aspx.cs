@@ -10,11 +10,112 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.Profile;
 
-public class Academics_rptstudentdayattendance : System.Web.UI.Page
+public partial class Academics_rptstudentdayattendance : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Academics_rptstudentdayattendance));
+        if (!IsPostBack)
+        {
+            for (int month = 1; month <= 12; month++)
+                ddlMonth.Items.Add(new System.Web.UI.WebControls.ListItem(General.GetMonthName(month, true), month.ToString()));
+            int year = General.ConvertUTCTimeToIndianTime().Year;
+            ddlYear.Items.Add(year.ToString());
+            ddlYear.Items.Add((year - 1).ToString());
+        }
+    }
+
+    /// <summary>
+    /// The value the user picked in a list that the page's script fills
+    /// </summary>
+    int Posted(System.Web.UI.WebControls.DropDownList list)
+    {
+        int value;
+        return int.TryParse(Request.Form[list.UniqueID], out value) ? value : 0;
+    }
+
+    static string Options(DataTable table, string valueField, string textField, string first)
+    {
+        StringBuilder sb = new StringBuilder(first);
+        foreach (DataRow dr in table.Rows)
+            sb.Append("<option value='" + dr[valueField] + "'>" + HttpUtility.HtmlEncode(dr[textField].ToString()) + "</option>");
+        return sb.ToString();
+    }
+
+    [Ajax.AjaxMethod]
+    public string GetCourse()
+    {
+        return Options(new CAPAdminDAL().GetCourses(false).Tables[0], "courseid", "coursename", "<option value='0'>-Select-</option>");
+    }
+
+    [Ajax.AjaxMethod]
+    public string FillBranch(int courseId)
+    {
+        return Options(new CAPAdminDAL().GetBranchesAndSemestersByCourseId(courseId).Tables[0], "branchid", "branchname", "");
+    }
+
+    [Ajax.AjaxMethod]
+    public string FillSemester(int courseId, int branchId)
+    {
+        DataView semesters = new CAPAdminDAL().GetBranchesAndSemestersByCourseId(courseId).Tables[1].DefaultView;
+        semesters.RowFilter = "batch<>''";
+        return Options(semesters.ToTable(), "semesterid", "semestername", "");
+    }
+
+    [Ajax.AjaxMethod]
+    public string FillSubjects(int courseId, int branchId, int semesterId)
+    {
+        return Options(new CAPAdminDAL().GetSubjects(courseId, branchId, semesterId).Tables[0], "subjectid", "subjectname", "<option value='0'>-Select-</option>");
+    }
+
+    [Ajax.AjaxMethod]
+    public string FillSubject(int courseId, int branchId, int semesterId)
+    {
+        return FillSubjects(courseId, branchId, semesterId);
+    }
+
+    /// <summary>
+    /// The dates a subject was held on and its periods (with All), for the class-wise report's lists
+    /// </summary>
+    [Ajax.AjaxMethod]
+    public string[] FillPeriod(int courseId, int branchId, int semesterId, int subjectId)
+    {
+        DataSet ds = new CAPAdminDAL().GetSubjectClassesHeld(courseId, branchId, semesterId, subjectId);
+        return new string[] { Options(ds.Tables[0], "doa", "doa", ""), Options(ds.Tables[1], "periodno", "periodno", "<option value='0'>All</option>") };
+    }
+
+    /// <summary>
+    /// Class-wise attendance: the class's students present or absent in the subject's periods of the date
+    /// </summary>
+    protected void btnGetWeeklyReports_Click1(object sender, EventArgs e)
+    {
+        DataTable report = new CAPAdminDAL().GetClassWiseAttendance(Posted(ddlCourse), Posted(ddlBranch), Posted(ddlSemester), Posted(ddlSubjects),
+            General.DateConversion(Request.Form[ddlDate.UniqueID]), Posted(ddlPeriod));
+        report.TableName = "Class Wise Attendance " + Request.Form[ddlDate.UniqueID];
+        CrystalReportViewer1.ReportSource = report;
+    }
+
+    /// <summary>
+    /// Subject attendance: the students' classes held and attended in the subject in the month
+    /// </summary>
+    protected void btnGetSubAttReport_Click1(object sender, EventArgs e)
+    {
+        DataTable report = new CAPAdminDAL().GetSubjectAttendance(Posted(ddlCourse2), Posted(ddlBranch2), Posted(ddlSemester2), Posted(ddlSubject2),
+            Convert.ToInt32(ddlMonth.SelectedValue), Convert.ToInt32(ddlYear.SelectedValue));
+        report.TableName = "Subject Attendance " + ddlMonth.SelectedItem.Text + " " + ddlYear.SelectedValue;
+        CrystalReportViewer1.ReportSource = report;
+    }
+
+    /// <summary>
+    /// Shortage of attendance: the students of the course and branch below the given percentage
+    /// </summary>
+    protected void btnshortageofAttendance_Click(object sender, EventArgs e)
+    {
+        int percentage;
+        int.TryParse(txtdays.Text, out percentage);
+        DataTable report = new CAPAdminDAL().GetAttendanceShortage(Posted(ddlCourse3), Posted(ddlBranch3), percentage);
+        report.TableName = "Shortage Of Attendance Below " + percentage + "%";
+        CrystalReportViewer1.ReportSource = report;
     }
     /// <summary>
     /// Gets Student Day Wise Attendance

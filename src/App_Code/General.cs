@@ -17,6 +17,36 @@ public class General
     }
 
     /// <summary>
+    /// The academic year now, as 2026-2027 (a year starts in June)
+    /// </summary>
+    public static string AcadamicYear
+    {
+        get
+        {
+            DateTime now = ConvertUTCTimeToIndianTime();
+            int start = now.Month >= 6 ? now.Year : now.Year - 1;
+            return start + "-" + (start + 1);
+        }
+    }
+
+    /// <summary>
+    /// A date as dd/MM/yyyy
+    /// </summary>
+    public static string IndianDateFormat(DateTime date)
+    {
+        return date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// A month's name, in full or abbreviated
+    /// </summary>
+    public static string GetMonthName(int month, bool fullName)
+    {
+        DateTimeFormatInfo names = CultureInfo.InvariantCulture.DateTimeFormat;
+        return fullName ? names.GetMonthName(month) : names.GetAbbreviatedMonthName(month);
+    }
+
+    /// <summary>
     /// Turns a date typed as dd/MM/yyyy into yyyy-MM-dd for the data layer; "" when it is not a date
     /// </summary>
     public static string DateConversion(string uiDate)

@@ -52,3 +52,24 @@ function DateCheck(id, caption, isMandatory) {
     }
     return true;
 }
+
+// Fills a list with the options an Ajax method returned (option elements as HTML).
+function DropDownFill(list, options) {
+    $(list).html(options || '');
+}
+
+// An asynchronous Ajax call: the proxy method, its parameters by name (in order) and the function given the result.
+function AjaxCallArgument() {
+    this.method = null;
+    this.parameters = {};
+    this.callbackFunction = null;
+}
+
+function InvokeAjax(arg) {
+    var args = $.map(arg.parameters, function (value) { return [value]; });
+    args.push(function (ret) {
+        if (typeof arg.callbackFunction == 'function')
+            arg.callbackFunction(ret);
+    });
+    arg.method.apply(null, args);
+}

@@ -30,7 +30,8 @@ namespace Ajax
         {
             Page page = (Page)HttpContext.Current.Handler;
             page.ClientScript.RegisterClientScriptInclude(typeof(Utility), "common", VirtualPathUtility.ToAbsolute("~/ajax/common.ashx"));
-            page.ClientScript.RegisterClientScriptInclude(typeof(Utility), type.FullName, VirtualPathUtility.ToAbsolute("~/ajax/" + type.FullName + ".ashx"));
+            page.ClientScript.RegisterClientScriptInclude(typeof(Utility), type.FullName, VirtualPathUtility.ToAbsolute("~/ajax/" + type.FullName + ".ashx")
+                + "?page=" + HttpUtility.UrlEncode(page.AppRelativeVirtualPath));
         }
     }
 
@@ -44,6 +45,12 @@ namespace Ajax
             if (name == "common")
                 return new Handler(null, null);
             Type type = FindType(name);
+            if (type == null && context.Request.QueryString["page"] != null)
+            {
+                // the page that registered the type is not compiled since the application started: compile it
+                System.Web.Compilation.BuildManager.GetCompiledType(context.Request.QueryString["page"]);
+                type = FindType(name);
+            }
             if (type == null)
                 throw new HttpException(404, "Unknown Ajax type " + name);
             MethodInfo method = context.Request.HttpMethod == "POST" ? AjaxMethods(type).FirstOrDefault(m => m.Name == context.Request.QueryString["_method"]) : null;
@@ -84,7 +91,7 @@ namespace Ajax
     for (var i = 0; i < names.length; i++) data[names[i]] = args[i];
     if (typeof args[names.length] == 'function') callback = args[names.length];
     var xhr = new XMLHttpRequest();
-    xhr.open('POST', url + '?_method=' + method, callback != null);
+    xhr.open('POST', url + '&_method=' + method, callback != null);
     xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
     var result = function () {
       try { return JSON.parse(xhr.responseText); }
@@ -138,7 +145,7 @@ namespace Ajax
 
         string ProxyScript(HttpContext context)
         {
-            string url = VirtualPathUtility.ToAbsolute("~/ajax/" + type.FullName + ".ashx");
+            string url = VirtualPathUtility.ToAbsolute("~/ajax/" + type.FullName + ".ashx") + "?page=" + HttpUtility.UrlEncode(context.Request.QueryString["page"] ?? "");
             StringBuilder script = new StringBuilder("var " + type.FullName.Replace('.', '_') + " = {\n");
             foreach (MethodInfo m in PageHandlerFactory.AjaxMethods(type))
                 script.AppendFormat("  {0}: function () {{ return AjaxNet.call('{1}', '{0}', {2}, arguments); }},\n",

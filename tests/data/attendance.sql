@@ -2,6 +2,7 @@
 DELETE FROM tblcourses; DELETE FROM tblbranches; DELETE FROM tblyears; DELETE FROM tblsemesters;
 DELETE FROM tblstudents; DELETE FROM tblrollnumbers; DELETE FROM tblclassesheld; DELETE FROM tblabsentees;
 DELETE FROM tblsubjects; DELETE FROM tblmonthlyattendance; DELETE FROM tblacademiccalender;
+DELETE FROM tblholidays; DELETE FROM tblstudentelectives;
 INSERT INTO tblcourses VALUES (1, 'B.Tech', 0), (2, 'MBA', 1), (3, 'Diploma', 0);
 INSERT INTO tblbranches VALUES (10, 1, 'Computer Science', 'CSE'), (11, 1, 'Electronics', 'ECE');
 INSERT INTO tblyears VALUES (1, 'I Year'), (2, 'II Year');
@@ -18,4 +19,6 @@ INSERT INTO tblclassesheld (doa, cid, branchid, semesterid, sectionid, periodno,
 INSERT INTO tblabsentees (doa, studentid, periodno) VALUES
     ('2026-12-01', 1, 1), ('2026-12-01', 1, 2), ('2026-12-01', 2, 2), ('2026-12-02', 3, 1), ('2026-11-20', 4, 1);
 INSERT INTO tblacademiccalender VALUES (100, '2026-07-01', '2026-10-31', 'Instruction'), (100, '2026-11-02', '2026-11-14', 'Mid examinations'),
+    (100, '2026-11-16', '2026-12-31', 'Instruction'),
     (101, '2026-07-01', '2026-11-30', 'Instruction');
+INSERT INTO tblholidays VALUES ('2026-11-20', 'F', 'Founders day');

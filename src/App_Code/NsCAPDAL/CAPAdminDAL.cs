@@ -262,6 +262,71 @@ namespace NsCAPDAL
             return FillDataSet("co_getstudentacademiccalender @rollno", CommandType.Text, rollNo);
         }
 
+        /// <summary>
+        /// Gets a student's semester attendance day by day; message tells why when there is none
+        /// </summary>
+        public DataSet GetStudentDaywiseAttendance(string rollno, out string message)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[2];
+                SqlParm[0] = new SqlParameter("@rollno", SqlDbType.VarChar, 20);
+                SqlParm[0].Value = rollno;
+                SqlParm[1] = new SqlParameter("@message", SqlDbType.VarChar, 200);
+                SqlParm[1].Direction = ParameterDirection.Output;
+                DataSet ds = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getstudentdaywiseattendance", SqlParm);
+                message = SqlParm[1].Value.ToString();
+                return ds;
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Gets the subjects of a class
+        /// </summary>
+        public DataSet GetSubjects(int courseId, int branchId, int semesterId)
+        {
+            return FillDataSet("co_getsubjects @courseid,@branchid,@semesterid", CommandType.Text, courseId, branchId, semesterId);
+        }
+
+        /// <summary>
+        /// Gets the dates a subject was held on and the periods it was held in
+        /// </summary>
+        public DataSet GetSubjectClassesHeld(int courseId, int branchId, int semesterId, int subjectId)
+        {
+            return FillDataSet("co_getsubjectclassesheld @courseid,@branchid,@semesterid,@subjectid", CommandType.Text, courseId, branchId, semesterId, subjectId);
+        }
+
+        /// <summary>
+        /// Gets the students present or absent in a subject's classes on a date (all its periods for period 0)
+        /// </summary>
+        public DataTable GetClassWiseAttendance(int courseId, int branchId, int semesterId, int subjectId, string doa, int periodNo)
+        {
+            return FillDataSet("co_getclasswiseattendance @courseid,@branchid,@semesterid,@subjectid,@doa,@periodno", CommandType.Text, courseId, branchId, semesterId, subjectId, doa, periodNo).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the students' classes held and attended in a subject in a month
+        /// </summary>
+        public DataTable GetSubjectAttendance(int courseId, int branchId, int semesterId, int subjectId, int month, int year)
+        {
+            return FillDataSet("co_getsubjectattendance @courseid,@branchid,@semesterid,@subjectid,@month,@year", CommandType.Text, courseId, branchId, semesterId, subjectId, month, year).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the students of a course and branch whose attendance is below the percentage
+        /// </summary>
+        public DataTable GetAttendanceShortage(int courseId, int branchId, int percentage)
+        {
+            return FillDataSet("co_getattendanceshortage @courseid,@branchid,@percentage", CommandType.Text, courseId, branchId, percentage).Tables[0];
+        }
+
         #endregion Attendance Offline
 
 
