@@ -110,3 +110,96 @@ CREATE TABLE tblstudentelectives (
     subjectid SMALLINT NOT NULL,
     PRIMARY KEY (studentid, subjectid)
 );
+
+-- the weekly time table: who teaches a class's period on a day of the week (1 Sunday .. 7 Saturday); batchid 0 is the whole class
+CREATE TABLE tbltimetable (
+    cid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    dayofweek TINYINT NOT NULL,
+    periodno SMALLINT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    batchid SMALLINT NOT NULL DEFAULT 0,
+    employeeid INT NOT NULL,
+    PRIMARY KEY (cid, branchid, semesterid, sectionid, dayofweek, periodno, batchid)
+);
+
+-- periods a faculty member takes for another on a date
+CREATE TABLE tblclassadjustments (
+    slno INT NOT NULL DEFAULT 0,
+    doa DATE NOT NULL,
+    cid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    periodno SMALLINT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    batchid SMALLINT NOT NULL DEFAULT 0,
+    substituteid INT NOT NULL
+);
+
+-- extra classes held; periods of an extra class are recorded from 200 on
+CREATE TABLE tblextraclasses (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    classon DATE NOT NULL,
+    cid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    noofperiods SMALLINT NOT NULL,
+    batchid SMALLINT NOT NULL DEFAULT 0,
+    noofbatches SMALLINT NOT NULL DEFAULT 0,
+    employeeid INT NOT NULL
+);
+
+-- a subject's lesson plan for a section: its sessions, their units and topics
+CREATE TABLE tbllessonplan (
+    subjectid SMALLINT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    sessionno TINYINT NOT NULL,
+    unit VARCHAR(20) NOT NULL,
+    topics VARCHAR(500) NOT NULL,
+    employeeid INT NOT NULL,
+    PRIMARY KEY (subjectid, sectionid, sessionno)
+);
+
+-- the sessions of the plan a faculty member covered on a date
+CREATE TABLE tblunitscovered (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    employeeid INT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    dateofteach DATE NOT NULL,
+    unit VARCHAR(20) NOT NULL,
+    noofperiods VARCHAR(5) NOT NULL,
+    topics VARCHAR(500) NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    remarks VARCHAR(100) NULL,
+    sessionno TINYINT NOT NULL
+);
+
+-- a student's substitute for a regulation subject
+CREATE TABLE tblsubstitutesubjects (
+    studentid INT NOT NULL,
+    semesterid SMALLINT NOT NULL,
+    regulationsubject SMALLINT NOT NULL,
+    substitutesubject SMALLINT NOT NULL,
+    acadamicbatch SMALLINT NOT NULL
+);
+
+-- remarks on a student's attendance in a period
+CREATE TABLE tblattendanceremarks (
+    doa DATE NOT NULL,
+    studentid INT NOT NULL,
+    periodno SMALLINT NOT NULL,
+    remarks VARCHAR(200) NOT NULL,
+    PRIMARY KEY (doa, studentid, periodno)
+);
+
+-- fingerprint punches recorded for students
+CREATE TABLE tblfingerprints (
+    studentid INT NOT NULL,
+    punchtime DATETIME NOT NULL,
+    PRIMARY KEY (studentid, punchtime)
+);

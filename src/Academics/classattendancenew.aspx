@@ -52,7 +52,10 @@ function _getControlsCaption()
         
          function _onBodyLoad()
          {
-            
+             dt = document.getElementById("<%=ddlYear.ClientID %>");
+             mon = document.getElementById("<%=ddlMonth.ClientID %>");
+             dy = document.getElementById("<%=ddlDate.ClientID %>");
+             _populateYearDate();
              if("<%=Session["RoleId"] %>" != "1")
              {
                 _getCourseY(0,'');
@@ -115,10 +118,10 @@ function _getControlsCaption()
                 return;
             }
             if ("<%=Session["RoleId"] %>" != "1") {
-                Academics_classattendancenew.FillSubjectsY(semesterId);
+                DropDownFill(document.getElementById("<%=ddlSubjectsY.ClientID %>"), Academics_classattendancenew.FillSubjectsY(semesterId).value);
             }
             else {
-                Academics_classattendancenew.FillSubject(courseId, branchId, semesterId);
+                DropDownFill(document.getElementById("<%=ddlSubjects.ClientID %>"), Academics_classattendancenew.FillSubject(courseId, branchId, semesterId).value);
             }
         }
         
@@ -133,14 +136,14 @@ function _getControlsCaption()
         
         function _fillSubjectsY()
         {
-            document.getElementById("<%= ddlSubjects.ClientID %>").options.length =0;
+            document.getElementById("<%= ddlSubjectsY.ClientID %>").options.length =0;
             if(_getSelectedSemesterY()=="0")
             {
                 return;
             }
             if("<%=Session["RoleId"] %>"!="1")
             {
-                Academics_classattendancenew.FillSubjectsY(_getSelectedSemesterY());
+                DropDownFill(document.getElementById("<%=ddlSubjectsY.ClientID %>"), Academics_classattendancenew.FillSubjectsY(_getSelectedSemesterY()).value);
             }
         }
         
@@ -187,7 +190,7 @@ function _getControlsCaption()
                  }
                  period = document.getElementById("<%=ddlPeriod.ClientID %>").value;
             
-            Academics_classattendancenew.ShowCalendar(e,year,month,secs,sub,period);
+            $('#divFingerprints').html(Academics_classattendancenew.ShowCalendar(e,year,month,secs,sub,period).value);
             return false;
         }
          
@@ -247,9 +250,158 @@ function _getControlsCaption()
             }
         }
        
+        var dt, mon, dy;
+
+        function _getSelectedCourseY() { return document.getElementById("<%=ddlCoursesY.ClientID %>").value || 0; }
+        function _getSelectedBranchY() { return document.getElementById("<%=ddlBranchesY.ClientID %>").value || 0; }
+        function _getSelectedSemesterY() { return document.getElementById("<%=ddlSemesterY.ClientID %>").value || 0; }
+
+        function _getCourseY(id, callback) {
+            DropDownFill(document.getElementById("<%=ddlCoursesY.ClientID %>"), Academics_classattendancenew.GetCourse().value);
+        }
+
+        // The branches and the semesters of the View section's course (or of the given one)
+        function _getBranchY(courseId) {
+            var lists = (CourseBranchSemester.GetBranchesAndSemesters(courseId).value || '~').split('~');
+            DropDownFill(document.getElementById("<%=ddlBranchesY.ClientID %>"), lists[0]);
+            _getSemesterLpview(courseId);
+        }
+
+        function _getSemesterLpview(courseId, branchId) {
+            var lists = (CourseBranchSemester.GetBranchesAndSemesters(courseId || _getSelectedCourseY()).value || '~').split('~');
+            DropDownFill(document.getElementById("<%=ddlSemesterY.ClientID %>"), "<option value='0'>-Select-</option>" + lists[1]);
+            _fillsubjectsLpView();
+        }
+
+        // The subjects, sections and periods of the View section's class
+        function _fillsubjectsLpView() {
+            var cbs = "<%=Session["RoleId"] %>" != "1" ? [_getSelectedCourseY(), _getSelectedBranchY(), _getSelectedSemesterY()]
+                : [_getSelectedCourse(), _getSelectedBranch(), _getSelectedSemester()];
+            _getSubject(cbs[0], cbs[1], cbs[2], null);
+            _getSections(cbs[0], cbs[1], cbs[2], null);
+            _changeSection();
+            _fillPeriod();
+        }
+
+        function _fillsubLpView() {
+            _getList();
+        }
+
+        function _changeSection() {
+            document.getElementById("<%=hdnSections.ClientID %>").value = document.getElementById("<%=ddlSections.ClientID %>").value;
+        }
+
+        function _HideTableAll(e, all) {
+            var grid = $("#<%=divgv.ClientID %>");
+            grid.toggle();
+            $(e).text(grid.is(':visible') ? 'Hide All' : 'Show All');
+        }
+
+        // Marking attendance: the signed-in faculty member's periods of the class on the date
+        var _markMethod = null;
+        function _showFacultyAttendance(method) {
+            if (_getSelectedSemester() == 0 || _getSelectedSection() == 0) {
+                alert('Select the class and its section');
+                return false;
+            }
+            if (!DateCheck('txtMarkDate', 'Date', true))
+                return false;
+            _markMethod = method;
+            $('#divMarkAttendance').html('Please wait...');
+            Academics_classattendancenew[method](_getSelectedBranch(), _getSelectedSemester(), _getSelectedSection(), $('#txtMarkDate').val(), function (res) {
+                $('#divMarkAttendance').html(res.error ? res.error : res.value);
+            });
+            return false;
+        }
+
+        // The check boxes of the students' grid in the column of a cell
+        function _columnBoxes(cell) {
+            var col = $(cell).index();
+            return $('#tblStudents tr:gt(1)').map(function () { return $(this).children().eq(col).find('input:checkbox').get(0); });
+        }
+
+        // A period (or extra class) ticked in the header is being marked: its topic can be entered
+        function enableUnitsCovered(chk, isExtraClass, period) {
+            if (!chk.checked)
+                _columnBoxes($(chk).closest('td')).prop('checked', false);
+            if (period != null) {
+                var plan = $("#tbltopics select[name='ddlplan" + period + "']");
+                plan.prop('disabled', !chk.checked);
+                if (!chk.checked) {
+                    plan.val('0');
+                    onPlanchange(plan.get(0));
+                }
+            }
+        }
+
+        // A student marked absent: the student's period is being marked too
+        function onStudentLabClick(box) {
+            var header = $('#tblStudents tr').eq(1).children().eq($(box).closest('td').index()).find('input:checkbox');
+            if (box.checked && !header.prop('checked') && !header.prop('disabled')) {
+                header.prop('checked', true);
+                if (header.get(0).onclick)
+                    header.get(0).onclick();
+            }
+        }
+
+        function onPlanchange(plan) {
+            if (plan)
+                $(plan).closest('tr').find("input[name='remarks']").prop('disabled', plan.value == '0' || plan.disabled);
+        }
+
+        function onAttendanceSaveClick() {
+            var table = $('#tblStudents'), columns = [];
+            var arrPeriod = [], arrSubjectId = [], arrBatch = [], arrNoOfPeriods = [], arrStudentId = [], arrAbsentees = [];
+            table.find('tr').eq(1).children().each(function (i) {
+                var chk = $(this).find('input:checkbox');
+                if (i < 3 || !chk.prop('checked') || chk.prop('disabled'))
+                    return;
+                columns.push(i);
+                arrPeriod.push(parseInt($(this).attr('title')));
+                arrSubjectId.push(parseInt(chk.attr('name')));
+                arrBatch.push($(this).attr('name'));
+                arrNoOfPeriods.push(parseInt(chk.val()) || 1);
+            });
+            if (columns.length == 0) {
+                alert('Tick the periods to save');
+                return;
+            }
+            table.find('tr:gt(1)').each(function () {
+                var row = $(this);
+                arrStudentId.push(parseInt(row.attr('name')));
+                arrAbsentees.push($.map(columns, function (col) {
+                    var box = row.children().eq(col).find('input:checkbox');
+                    return box.prop('checked') && !box.prop('disabled') ? 'A' : 'P';
+                }).join(','));
+            });
+            var arrunitsubjectid = [], arrunitperiod = [], arrunitno = [], arrtopics = [], arrsessionno = [], arrremarks = [];
+            $('#tbltopics tr').each(function () {
+                var plan = $(this).find('select');
+                if (plan.length == 0 || plan.prop('disabled') || plan.val() == '0')
+                    return;
+                var option = plan.find('option:selected');
+                arrunitsubjectid.push(parseInt($(this).attr('name')));
+                arrunitperiod.push('1');
+                arrunitno.push(option.attr('name'));
+                arrtopics.push(option.text());
+                arrsessionno.push(parseInt(plan.val()));
+                arrremarks.push($(this).find("input[name='remarks']").val());
+            });
+            var ret = Academics_classattendancenew.SaveAttendanceByFaculty($('#txtMarkDate').val(), arrPeriod, arrSubjectId, arrBatch, arrNoOfPeriods,
+                arrStudentId, arrAbsentees, table.attr('name'), _getSelectedSection(), arrunitsubjectid, arrunitperiod, arrunitno, arrtopics, arrsessionno, arrremarks);
+            alert(ret.error ? ret.error : ret.value);
+            _showFacultyAttendance(_markMethod);
+        }
+
+        function onAttendanceCancelClick() {
+            $('#divMarkAttendance').html('');
+        }
+
          function fnSyncCheck(dy,mnth,sectionId,subjectId,periodId,year,val)
          {
-            Academics_classattendancenew.InsertSyncAll(dy,mnth,sectionId,subjectId,periodId,year,val);
+            var ret = Academics_classattendancenew.InsertSyncAll(dy,mnth,sectionId,subjectId,periodId,year,val);
+            if (ret.value)
+                alert(ret.value);
             
          }
         
@@ -257,7 +409,15 @@ function _getControlsCaption()
        <uc:cbs ID="CourseBranchSemester1" runat="server" />
 <table width="1000px">
 <tr><td class="gvHeaderStyle" align="left"><b>Class Attendance Process</b></td></tr>
+<tr><td align="left">Date <input type="text" id="txtMarkDate" readonly="readonly" style="width: 12%" />
+    <a href="javascript:void(0)" onclick="if(self.Pop)Pop.PopCalendar(txtMarkDate);return false;">Calendar</a>
+    <input type="button" id="btnMyPeriods" value="My Periods" onclick="return _showFacultyAttendance('ShowClassAttendance');" />
+    <input type="button" id="btnSubstitutePeriods" value="Substitute Periods" onclick="return _showFacultyAttendance('ShowSubstituteSubjectsOnDay');" />
+    <input type="button" id="btnRegister" value="Attendance Register" onclick="return _showFacultyAttendance('ShowClassAttendance_Elladex');" />
+    <asp:DropDownList ID="ddlCourse" runat="server" style="display:none" />
+</td></tr>
 </table>
+<div id="divMarkAttendance"></div>
     <table align="center" style="position: relative">
         <tr>
          <td>
@@ -315,6 +475,10 @@ function _getControlsCaption()
                         </asp:DropDownList>
                     </td>
                 </tr>
+                <tr id="trStudid" runat="server" style="display:none">
+                    <td align="left">Roll No</td>
+                    <td colspan="3"><input type="text" id="txtStudentRollNo" /></td>
+                </tr>
                 <tr>
                     <td align="left">
                     </td>
@@ -344,6 +508,7 @@ function _getControlsCaption()
                         <span id="Span1"  style="color: blue; cursor: hand; display:block;" 
                             onclick="return _showCalendar(this);" 
                             title="Show this days in fingure print records">Fingure print</span>
+                        <div id="divFingerprints"></div>
                         <asp:TextBox ID="txtdate1Y" Visible="false" runat="server"></asp:TextBox>
                         <asp:TextBox ID="txtdate2Y" Visible="false" runat="server"></asp:TextBox>
                         <asp:Button ID="btnViewReportY" Visible="False" runat="server" CssClass="form_button" 
@@ -407,7 +572,7 @@ function _getControlsCaption()
                        <asp:Label ID="lblsectionN" Text="Section" runat="server" Visible="False"></asp:Label>
                        </td>
                         <td align="right" style="padding-left: 0">
-                            <asp:DropDownList ID="ddlSections" AutoPostBack="true" TabIndex="6" CssClass="form_drop_dwn_large" 
+                            <asp:DropDownList ID="ddlSections" TabIndex="6" CssClass="form_drop_dwn_large" 
                                 runat="server" Width="100px" onchange="_changeSection()">
                             </asp:DropDownList>
                             <asp:HiddenField ID="hdnSections" ClientIDMode="Static" runat="server" />

@@ -16,7 +16,240 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
     {
         Utility.RegisterTypeForAjax(typeof(Academics_classattendancenew));
         Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
+        ((HtmlGenericControl)Master.FindControl("MasterBody")).Attributes["onload"] = "_onBodyLoad()";
+        CourseBranchSemester1.IsShowSection = true;
+        if (Convert.ToString(Session["RoleId"]) == "1")
+            CourseBranchSemester1.CourseMethods = CourseBranchSemester1.BranchMethods = CourseBranchSemester1.SemesterMethods = "_getList()";
     }
+
+    #region Lists, strength, fingerprints and the attendance grid of the markup
+
+    /// <summary>
+    /// The value picked in a list that the page's script fills
+    /// </summary>
+    int Posted(DropDownList list)
+    {
+        int value;
+        return int.TryParse(Request.Form[list.UniqueID], out value) ? value : 0;
+    }
+
+    static string Options(DataTable table, string valueField, string textField)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (DataRow dr in table.Rows)
+            sb.Append("<option value='" + dr[valueField] + "'>" + HttpUtility.HtmlEncode(dr[textField].ToString()) + "</option>");
+        return sb.ToString();
+    }
+
+    /// <summary>
+    /// The year, month and day lists, and the index of this month in the month list
+    /// </summary>
+    [AjaxMethod]
+    public string[] GetYearDate()
+    {
+        DateTime today = General.ConvertUTCTimeToIndianTime();
+        StringBuilder years = new StringBuilder(), months = new StringBuilder(), days = new StringBuilder();
+        for (int year = today.Year; year >= today.Year - 1; year--)
+            years.Append("<option value='" + year + "'>" + year + "</option>");
+        for (int month = 1; month <= 12; month++)
+            months.Append("<option value='" + month + "'>" + General.GetMonthName(month, true) + "</option>");
+        for (int day = 1; day <= 31; day++)
+            days.Append("<option value='" + day + "'" + (day == today.Day ? " selected='selected'" : "") + ">" + day + "</option>");
+        return new string[] { years.ToString(), months.ToString(), days.ToString(), (today.Month - 1).ToString() };
+    }
+
+    [AjaxMethod]
+    public string GetCourse()
+    {
+        return "<option value='0'>-Select-</option>" + Options(new NsCAPDAL.CAPAdminDAL().GetCourses(false).Tables[0], "courseid", "coursename");
+    }
+
+    [AjaxMethod]
+    public string GetSections(int courseId, int branchId, int semesterId)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetSections(courseId, branchId, semesterId).Tables[0].Rows)
+            sb.Append("<option value='" + dr["sectionid"] + "'>" + General.GetSectionName(Convert.ToInt16(dr["sectionid"])) + "</option>");
+        return sb.ToString();
+    }
+
+    /// <summary>
+    /// The subjects of a semester the signed-in faculty member teaches
+    /// </summary>
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
+    public string FillSubjectsY(int semesterId)
+    {
+        return Options(new NsCAPDAL.CAPAdminDAL().GetFacultySubjects(Convert.ToInt32(HttpContext.Current.Session["UserId"]), semesterId).Tables[0], "subjectid", "subjectname");
+    }
+
+    /// <summary>
+    /// The subjects of a class
+    /// </summary>
+    [AjaxMethod]
+    public string FillSubject(int courseId, int branchId, int semesterId)
+    {
+        return Options(new NsCAPDAL.CAPAdminDAL().GetSubjects(courseId, branchId, semesterId).Tables[0], "subjectid", "subjectname");
+    }
+
+    [AjaxMethod]
+    public string FillPeriod(int branchId)
+    {
+        return Options(new NsCAPDAL.CAPAdminDAL().GetPeriods(branchId).Tables[0], "periodno", "periodno");
+    }
+
+    /// <summary>
+    /// Today's strength of a section: present of all students
+    /// </summary>
+    [AjaxMethod]
+    public string CalculateStrength(object objImg, int sectionId)
+    {
+        int strength = 0, present = 0;
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetStrength(General.ConvertUTCTimeToIndianTime(), sectionId).Rows)
+        {
+            strength += Convert.ToInt32(dr["Strength"]);
+            present += Convert.ToInt32(dr["Present"]);
+        }
+        return "Present " + present + " of " + strength;
+    }
+
+    /// <summary>
+    /// Today's strength of each class of the chosen section (all when none is chosen)
+    /// </summary>
+    protected void btnGetStrength_Click(object sender, EventArgs e)
+    {
+        DataTable report = new NsCAPDAL.CAPAdminDAL().GetStrength(General.ConvertUTCTimeToIndianTime(), Posted(ddlSections));
+        report.TableName = "Strength On " + General.IndianDateFormat(General.ConvertUTCTimeToIndianTime());
+        CrystalReportViewer1.ReportSource = report;
+    }
+
+    /// <summary>
+    /// The month's calendar with the fingerprint records of each day of the subject's class and section; a day's
+    /// check box syncs its records into the period's attendance
+    /// </summary>
+    [AjaxMethod]
+    public string ShowCalendar(object e, int year, int month, int secs, int sub, int period)
+    {
+        DataTable days = new NsCAPDAL.CAPAdminDAL().GetFingerprintDays(year, month, secs, sub);
+        StringBuilder sb = new StringBuilder("<table class='popupTable' id='tblFingerprints'><tr class='gvHeaderStyle'>");
+        foreach (string dayName in new string[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" })
+            sb.Append("<td>" + dayName + "</td>");
+        sb.Append("</tr><tr>");
+        DateTime first = new DateTime(year, month, 1);
+        for (int i = 0; i < (int)first.DayOfWeek; i++)
+            sb.Append("<td></td>");
+        for (DateTime day = first; day.Month == month; day = day.AddDays(1))
+        {
+            if (day.DayOfWeek == DayOfWeek.Sunday && day.Day > 1)
+                sb.Append("</tr><tr>");
+            DataRow[] punched = days.Select("day=" + day.Day);
+            sb.Append("<td align='center'>" + day.Day);
+            if (punched.Length > 0)
+                sb.Append("<br/><span title='students with fingerprints'>" + punched[0]["punched"] + "/" + punched[0]["strength"] + "</span><br/><input type='checkbox' " +
+                    "onclick='_getsync(" + day.Day + ");fnSyncCheck(" + day.Day + "," + month + "," + secs + "," + sub + "," + period + "," + year + ",this.checked)'/>");
+            sb.Append("</td>");
+        }
+        return sb.Append("</tr></table>").ToString();
+    }
+
+    /// <summary>
+    /// Syncs a day's fingerprint records into the attendance of the subject's period (when val is set)
+    /// </summary>
+    [AjaxMethod]
+    public string InsertSyncAll(int dy, int mnth, int sectionId, int subjectId, int periodId, int year, bool val)
+    {
+        if (!val)
+            return string.Empty;
+        return new NsCAPDAL.CAPAdminDAL().SyncFingerprintAttendance(new DateTime(year, mnth, dy), sectionId, subjectId, periodId);
+    }
+
+    /// <summary>
+    /// Shows the attendance grid of the chosen subject, section, period and day
+    /// </summary>
+    protected void btnRefresh_clicked(object sender, EventArgs e)
+    {
+        DropDownList subjects = Convert.ToString(Session["RoleId"]) == "1" ? ddlSubjects : ddlSubjectsY;
+        ViewState["doa"] = new DateTime(Posted(ddlYear), Math.Max(Posted(ddlMonth), 1), Math.Max(Posted(ddlDate), 1));
+        ViewState["subject"] = Posted(subjects);
+        ViewState["section"] = Posted(ddlSections);
+        ViewState["period"] = Posted(ddlPeriod);
+        ShowAttendanceGrid(true);
+    }
+
+    /// <summary>
+    /// Shows the grid of an unplanned period of the same day
+    /// </summary>
+    protected void ddlUnPlannedSubs_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        string[] periodSubject = ddlUnPlannedSubs.SelectedValue.Split('_');
+        if (periodSubject.Length < 2)
+            return;
+        ViewState["period"] = int.Parse(periodSubject[0]);
+        ViewState["subject"] = int.Parse(periodSubject[1]);
+        ShowAttendanceGrid(false);
+    }
+
+    /// <summary>
+    /// Saves the status and remarks of each student of the grid
+    /// </summary>
+    protected void btnManageAttendance_Click(object sender, EventArgs e)
+    {
+        if (ViewState["doa"] == null)
+            return;
+        NsCAPDAL.CAPAdminDAL dal = new NsCAPDAL.CAPAdminDAL();
+        foreach (GridViewRow row in gvStudentAttnedance.Rows)
+        {
+            dal.SavePeriodAttendance((DateTime)ViewState["doa"], (int)ViewState["period"], (int)ViewState["subject"], (int)ViewState["section"],
+                Convert.ToInt32(gvStudentAttnedance.DataKeys[row.RowIndex].Value), ((DropDownList)row.FindControl("ddlAttendanceStatus")).SelectedValue,
+                ((TextBox)row.FindControl("txtRemarks")).Text.Trim());
+        }
+        ShowAttendanceGrid(false);
+    }
+
+    void ShowAttendanceGrid(bool fillUnplanned)
+    {
+        DataSet ds = new NsCAPDAL.CAPAdminDAL().GetPeriodAttendance((DateTime)ViewState["doa"], (int)ViewState["subject"], (int)ViewState["section"], (int)ViewState["period"]);
+        gvStudentAttnedance.DataKeyNames = new string[] { "StudentId" };
+        gvStudentAttnedance.DataSource = ds.Tables[0];
+        gvStudentAttnedance.DataBind();
+        if (fillUnplanned)
+        {
+            ddlUnPlannedSubs.Items.Clear();
+            ddlUnPlannedSubs.Items.Add(new ListItem("-Select-", "0"));
+            foreach (DataRow dr in ds.Tables[1].Rows)
+                ddlUnPlannedSubs.Items.Add(new ListItem(dr["period"].ToString(), dr["periodno"] + "_" + dr["subjectid"]));
+        }
+    }
+
+    protected void gvStudentAttnedance_OnRowDataBound(object sender, GridViewRowEventArgs e)
+    {
+        if (e.Row.RowType != DataControlRowType.DataRow)
+            return;
+        DropDownList status = (DropDownList)e.Row.FindControl("ddlAttendanceStatus");
+        status.Items.Add(new ListItem("Present", "P"));
+        status.Items.Add(new ListItem("Absent", "A"));
+        status.SelectedValue = ((Label)e.Row.FindControl("lblAttendanceStatus")).Text;
+    }
+
+    /// <summary>
+    /// The grid's save buttons show with its students
+    /// </summary>
+    protected void gvStudentAttnedance_PreRender(object sender, EventArgs e)
+    {
+        btnviewY.Visible = btnViewReportY.Visible = gvStudentAttnedance.Rows.Count > 0;
+    }
+
+    /// <summary>
+    /// The attendance report of the chosen subject and section in the chosen month
+    /// </summary>
+    protected void btnreport_Click(object sender, EventArgs e)
+    {
+        DropDownList subjects = Convert.ToString(Session["RoleId"]) == "1" ? ddlSubjects : ddlSubjectsY;
+        DataTable report = new NsCAPDAL.CAPAdminDAL().GetSubjectMonthAttendance(Posted(subjects), Posted(ddlSections), Posted(ddlMonth), Posted(ddlYear));
+        report.TableName = "Attendance " + General.GetMonthName(Math.Max(Posted(ddlMonth), 1), true) + " " + Posted(ddlYear);
+        CrystalReportViewer1.ReportSource = report;
+    }
+
+    #endregion
 
     [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string ShowClassAttendance(int branchId, int semesterId, int section, string doa)
@@ -118,7 +351,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
                     }
                     else
                     {
-                        sbData.Append("<td>&nsbp;</td>");
+                        sbData.Append("<td>&nbsp;</td>");
                     }
                 }
 
@@ -269,7 +502,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
 
                 foreach (DataRow row in rowsOrderByPeriod)
                 {
-                    dr = dtSubjects.Select("period=" + row["period"]);
+                    dr = dtSubjects.Select("period=" + row["period"] + " and subjectid=" + row["subjectid"]);
 
                     if (dr.Length > 0)
                     {
@@ -305,7 +538,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
             }
             else
             {
-                sbData.Append("<span class='styl24'>No attendance subjects on selected date</span>");
+                sbData.Append("<span class='style24'>No attendance subjects on selected date</span>");
             }
         }
         else
@@ -409,7 +642,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
                     }
                     else
                     {
-                        sbData.Append("<td>&nsbp;</td>");
+                        sbData.Append("<td>&nbsp;</td>");
                     }
                 }
 
@@ -544,7 +777,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
 
                 foreach (DataRow row in rowsOrderByPeriod)
                 {
-                    dr = dtSubjects.Select("period=" + row["period"]);
+                    dr = dtSubjects.Select("period=" + row["period"] + " and subjectid=" + row["subjectid"]);
 
                     if (dr.Length > 0)
                     {
@@ -580,7 +813,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
             }
             else
             {
-                sbData.Append("<span class='styl24'>No attendance subjects on selected date</span>");
+                sbData.Append("<span class='style24'>No attendance subjects on selected date</span>");
             }
         }
         else
@@ -831,7 +1064,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
                     }
                     else
                     {
-                        sbData.Append("<td>&nsbp;</td>");
+                        sbData.Append("<td>&nbsp;</td>");
                     }
                 }
 
@@ -918,7 +1151,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
                             }
                             else
                             {
-                                dr = dtPlan.Select("studentid=" + row["studentid"] + " and electiveid=" + periodRow["subjectid"]);
+                                dr = ds.Tables[6].Select("studentid=" + row["studentid"] + " and electiveid=" + periodRow["subjectid"]);
                                 if (dr.Length > 0)
                                 {
                                     sbData.Append("<input type='checkbox'/>");
@@ -957,7 +1190,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
             }
             else
             {
-                sbData.Append("<span class='styl24'>No attendance subjects on selected date</span>");
+                sbData.Append("<span class='style24'>No attendance subjects on selected date</span>");
             }
         }
         else

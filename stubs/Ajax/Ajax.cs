@@ -44,13 +44,10 @@ namespace Ajax
             name = name.Substring(0, name.Length - ".ashx".Length);
             if (name == "common")
                 return new Handler(null, null);
-            Type type = FindType(name);
-            if (type == null && context.Request.QueryString["page"] != null)
-            {
-                // the page that registered the type is not compiled since the application started: compile it
+            // the page that registered the type compiles it (again, when its files changed); the newest build is used
+            if (context.Request.QueryString["page"] != null)
                 System.Web.Compilation.BuildManager.GetCompiledType(context.Request.QueryString["page"]);
-                type = FindType(name);
-            }
+            Type type = FindType(name);
             if (type == null)
                 throw new HttpException(404, "Unknown Ajax type " + name);
             MethodInfo method = context.Request.HttpMethod == "POST" ? AjaxMethods(type).FirstOrDefault(m => m.Name == context.Request.QueryString["_method"]) : null;
@@ -66,7 +63,7 @@ namespace Ajax
 
         static Type FindType(string name)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Reverse())
             {
                 Type type = assembly.GetType(name, false);
                 if (type != null)

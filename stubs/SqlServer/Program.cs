@@ -229,7 +229,7 @@ class Session
                 r.SkipAllHeaders();
                 text = r.Unicode((message.Length - r.Position) / 2);
             }
-            Translator.Call call = isProcedure ? Translator.Procedure(db, text, parameters) : Translator.Statement(db, text, parameters);
+            Translator.Call call = isProcedure ? Translator.Procedure(db, transaction, text, parameters) : Translator.Statement(db, transaction, text, parameters);
             using (MySqlCommand command = new MySqlCommand(call.Sql, db, transaction))
             {
                 command.Parameters.AddRange(call.Parameters.ToArray());
@@ -267,7 +267,7 @@ class Session
             else
                 w.Done(0xFD, 0, 0);
         }
-        catch (Exception ex) when (ex is MySqlException || ex is NotSupportedException || ex is ArgumentException || ex is FormatException || ex is InvalidCastException)
+        catch (Exception ex) when (ex is MySqlException || ex is NotSupportedException || ex is ArgumentException || ex is FormatException || ex is InvalidCastException || ex is InvalidOperationException)
         {
             w = new TdsWriter();
             w.Error(ex.Message);

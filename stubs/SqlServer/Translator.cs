@@ -34,20 +34,20 @@ static class Translator
     public static string Unquote(string name) => name.Split('.').Last().Trim('[', ']');
 
     /// <summary>RPC to a named procedure: the arguments in the procedure's declared order, matched by name.</summary>
-    public static Call Procedure(MySqlConnection db, string name, List<RpcParameter> parameters)
+    public static Call Procedure(MySqlConnection db, MySqlTransaction transaction, string name, List<RpcParameter> parameters)
     {
-        var declared = DeclaredParameters(db, name) ?? new List<(string, string)>();
+        var declared = DeclaredParameters(db, transaction, name) ?? new List<(string, string)>();
         return BuildCall(name, declared.Select(d => (d, parameters.FirstOrDefault(p => Same(p.Name, d.Name)))).ToList());
     }
 
     /// <summary>A batch or sp_executesql: "[EXEC] name @a, @b OUTPUT" calls the procedure; anything else goes to MariaDB as it is.</summary>
-    public static Call Statement(MySqlConnection db, string text, List<RpcParameter> parameters)
+    public static Call Statement(MySqlConnection db, MySqlTransaction transaction, string text, List<RpcParameter> parameters)
     {
         Match m = ExecCall.Match(text);
         if (m.Success)
         {
             string name = Unquote(m.Groups["name"].Value);
-            var declared = DeclaredParameters(db, name);
+            var declared = DeclaredParameters(db, transaction, name);
             if (declared != null)
             {
                 string[] args = m.Groups["args"].Success ? m.Groups["args"].Value.Split(',').Select(a => a.Trim().Split(' ', '\t')[0]).ToArray() : new string[0];
@@ -91,12 +91,12 @@ static class Translator
     }
 
     /// <summary>The procedure's parameters in declared order, or null where no such procedure exists.</summary>
-    static List<(string Name, string Mode)> DeclaredParameters(MySqlConnection db, string name)
+    static List<(string Name, string Mode)> DeclaredParameters(MySqlConnection db, MySqlTransaction transaction, string name)
     {
         using MySqlCommand command = new MySqlCommand(
             "SELECT p.PARAMETER_NAME, p.PARAMETER_MODE FROM information_schema.ROUTINES r LEFT JOIN information_schema.PARAMETERS p " +
             "ON p.SPECIFIC_SCHEMA = r.ROUTINE_SCHEMA AND p.SPECIFIC_NAME = r.ROUTINE_NAME AND p.ROUTINE_TYPE = 'PROCEDURE' " +
-            "WHERE r.ROUTINE_SCHEMA = DATABASE() AND r.ROUTINE_NAME = @name AND r.ROUTINE_TYPE = 'PROCEDURE' ORDER BY p.ORDINAL_POSITION", db);
+            "WHERE r.ROUTINE_SCHEMA = DATABASE() AND r.ROUTINE_NAME = @name AND r.ROUTINE_TYPE = 'PROCEDURE' ORDER BY p.ORDINAL_POSITION", db, transaction);
         command.Parameters.AddWithValue("@name", name);
         using MySqlDataReader reader = command.ExecuteReader();
         List<(string, string)> result = null;

@@ -327,6 +327,182 @@ namespace NsCAPDAL
             return FillDataSet("co_getattendanceshortage @courseid,@branchid,@percentage", CommandType.Text, courseId, branchId, percentage).Tables[0];
         }
 
+        /// <summary>
+        /// Gets a class's day as the faculty member marks its attendance: the periods they teach, the students,
+        /// the absentees saved, the periods held, extra classes, lesson plans, electives and substitute subjects
+        /// </summary>
+        public DataSet ShowFacultySubjectsOnDay(int branchId, int semesterId, int section, string doa, int userid, out string strMessage, out string strVirtualId)
+        {
+            return FacultyClassDay("co_showfacultysubjectsonday", branchId, semesterId, section, doa, userid, out strMessage, out strVirtualId);
+        }
+
+        /// <summary>
+        /// Gets a class's day as ShowFacultySubjectsOnDay does, for the periods the faculty member substitutes for
+        /// </summary>
+        public DataSet ShowFacultySubstituteSubjectsOnDay(int branchId, int semesterId, int section, string doa, int userid, out string strMessage, out string strVirtualId)
+        {
+            return FacultyClassDay("co_showfacultysubstitutesubjectsonday", branchId, semesterId, section, doa, userid, out strMessage, out strVirtualId);
+        }
+
+        private DataSet FacultyClassDay(string procedure, int branchId, int semesterId, int section, string doa, int userid, out string strMessage, out string strVirtualId)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[7];
+                SqlParm[0] = new SqlParameter("@branchid", SqlDbType.Int);
+                SqlParm[0].Value = branchId;
+                SqlParm[1] = new SqlParameter("@semesterid", SqlDbType.Int);
+                SqlParm[1].Value = semesterId;
+                SqlParm[2] = new SqlParameter("@section", SqlDbType.SmallInt);
+                SqlParm[2].Value = section;
+                SqlParm[3] = new SqlParameter("@doa", SqlDbType.VarChar, 50);
+                SqlParm[3].Value = doa;
+                SqlParm[4] = new SqlParameter("@userid", SqlDbType.Int);
+                SqlParm[4].Value = userid;
+                SqlParm[5] = new SqlParameter("@strMessage", SqlDbType.VarChar, 200);
+                SqlParm[5].Direction = ParameterDirection.Output;
+                SqlParm[6] = new SqlParameter("@strVirtualId", SqlDbType.VarChar, 50);
+                SqlParm[6].Direction = ParameterDirection.Output;
+                DataSet ds = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, procedure, SqlParm);
+                strMessage = SqlParm[5].Value.ToString();
+                strVirtualId = SqlParm[6].Value.ToString();
+                return ds;
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
+
+        /// <summary>
+        /// Saves the periods marked (for the class that tableName names), their absentees and the sessions of
+        /// the plan covered, a row at a time, in one transaction
+        /// </summary>
+        public string SaveAttendance(DataTable dtSubject, DataTable dtAbsentees, string tableName, string remarks, DataTable dtPlan, string mode, int userId)
+        {
+            using (SqlConnection myconnection = new SqlConnection(DbConnectionString))
+            {
+                myconnection.Open();
+                SqlTransaction transaction = myconnection.BeginTransaction();
+                try
+                {
+                    foreach (DataRow dr in dtSubject.Rows)
+                    {
+                        SqlCommand mycommand = new SqlCommand("co_saveattendanceperiod", myconnection, transaction);
+                        mycommand.CommandType = CommandType.StoredProcedure;
+                        mycommand.Parameters.Add("@tablename", SqlDbType.VarChar, 100).Value = tableName;
+                        mycommand.Parameters.Add("@doattendance", SqlDbType.Date).Value = dr["DOAttendance"];
+                        mycommand.Parameters.Add("@periodno", SqlDbType.SmallInt).Value = dr["PeriodNo"];
+                        mycommand.Parameters.Add("@subjectid", SqlDbType.SmallInt).Value = dr["SubjectId"];
+                        mycommand.Parameters.Add("@batchid", SqlDbType.SmallInt).Value = dr["BatchId"];
+                        mycommand.Parameters.Add("@noofperiods", SqlDbType.SmallInt).Value = dr["NoOfPeriods"];
+                        mycommand.ExecuteNonQuery();
+                    }
+                    foreach (DataRow dr in dtAbsentees.Rows)
+                    {
+                        SqlCommand mycommand = new SqlCommand("co_saveabsentee", myconnection, transaction);
+                        mycommand.CommandType = CommandType.StoredProcedure;
+                        mycommand.Parameters.Add("@doattendance", SqlDbType.Date).Value = dr["DOAttendance"];
+                        mycommand.Parameters.Add("@periodno", SqlDbType.SmallInt).Value = dr["PeriodNo"];
+                        mycommand.Parameters.Add("@subjectid", SqlDbType.SmallInt).Value = dr["SubjectId"];
+                        mycommand.Parameters.Add("@studentid", SqlDbType.Int).Value = dr["StudentId"];
+                        mycommand.Parameters.Add("@userid", SqlDbType.Int).Value = userId;
+                        mycommand.ExecuteNonQuery();
+                    }
+                    foreach (DataRow dr in dtPlan.Rows)
+                    {
+                        SqlCommand mycommand = new SqlCommand("co_saveunitscovered", myconnection, transaction);
+                        mycommand.CommandType = CommandType.StoredProcedure;
+                        mycommand.Parameters.Add("@serialno", SqlDbType.Int).Value = dr["SerialNo"];
+                        mycommand.Parameters.Add("@employeeid", SqlDbType.Int).Value = dr["EmployeeId"];
+                        mycommand.Parameters.Add("@subjectid", SqlDbType.SmallInt).Value = dr["SubjectId"];
+                        mycommand.Parameters.Add("@dateofteach", SqlDbType.Date).Value = dr["DateOfTeach"];
+                        mycommand.Parameters.Add("@unit", SqlDbType.VarChar, 20).Value = dr["Unit"];
+                        mycommand.Parameters.Add("@noofperiods", SqlDbType.VarChar, 5).Value = dr["NoOfPeriods"];
+                        mycommand.Parameters.Add("@topics", SqlDbType.VarChar, 500).Value = dr["Topics"];
+                        mycommand.Parameters.Add("@sectionid", SqlDbType.SmallInt).Value = dr["SectionId"];
+                        mycommand.Parameters.Add("@remarks", SqlDbType.VarChar, 100).Value = dr["Remarks"];
+                        mycommand.Parameters.Add("@sessionno", SqlDbType.TinyInt).Value = dr["sessionno"];
+                        mycommand.ExecuteNonQuery();
+                    }
+                    transaction.Commit();
+                    return "Attendance saved successfully";
+                }
+                catch (SqlException ex)
+                {
+                    transaction.Rollback();
+                    return ex.Message;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the subjects of a semester a faculty member teaches
+        /// </summary>
+        public DataSet GetFacultySubjects(int userId, int semesterId)
+        {
+            return FillDataSet("co_getfacultysubjects @userid,@semesterid", CommandType.Text, userId, semesterId);
+        }
+
+        /// <summary>
+        /// Gets the periods of a branch's time table
+        /// </summary>
+        public DataSet GetPeriods(int branchId)
+        {
+            return FillDataSet("co_getperiods @branchid", CommandType.Text, branchId);
+        }
+
+        /// <summary>
+        /// Gets a day's strength of each class of a section (all for 0): students, absent, present
+        /// </summary>
+        public DataTable GetStrength(DateTime day, int sectionId)
+        {
+            return FillDataSet("co_getstrength @doa,@sectionid", CommandType.Text, day.Date, sectionId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the days of a month on which a subject's class and section gave fingerprints
+        /// </summary>
+        public DataTable GetFingerprintDays(int year, int month, int sectionId, int subjectId)
+        {
+            return FillDataSet("co_getfingerprintdays @year,@month,@sectionid,@subjectid", CommandType.Text, year, month, sectionId, subjectId).Tables[0];
+        }
+
+        /// <summary>
+        /// Records a subject's period of a day from the fingerprints; returns the outcome
+        /// </summary>
+        public string SyncFingerprintAttendance(DateTime doa, int sectionId, int subjectId, int periodNo)
+        {
+            return FillDataSet("co_syncfingerprintattendance @doa,@sectionid,@subjectid,@periodno", CommandType.Text, doa, sectionId, subjectId, periodNo).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Gets a subject's class and section with their attendance and remarks in a period, and the day's unplanned periods
+        /// </summary>
+        public DataSet GetPeriodAttendance(DateTime doa, int subjectId, int sectionId, int periodNo)
+        {
+            return FillDataSet("co_getperiodattendance @doa,@subjectid,@sectionid,@periodno", CommandType.Text, doa, subjectId, sectionId, periodNo);
+        }
+
+        /// <summary>
+        /// Saves a student's attendance (P or A) and remarks in a period
+        /// </summary>
+        public void SavePeriodAttendance(DateTime doa, int periodNo, int subjectId, int sectionId, int studentId, string status, string remarks)
+        {
+            FillDataSet("co_saveperiodattendance @doa,@periodno,@subjectid,@sectionid,@studentid,@status,@remarks", CommandType.Text, doa, periodNo, subjectId, sectionId, studentId, status, remarks);
+        }
+
+        /// <summary>
+        /// Gets a subject's class and section with the classes held and attended in a month
+        /// </summary>
+        public DataTable GetSubjectMonthAttendance(int subjectId, int sectionId, int month, int year)
+        {
+            return FillDataSet("co_getsubjectmonthattendance @subjectid,@sectionid,@month,@year", CommandType.Text, subjectId, sectionId, month, year).Tables[0];
+        }
+
         #endregion Attendance Offline
 
 
