@@ -3,8 +3,8 @@
 DELIMITER //
 
 -- A class's day as a faculty member marks it: the periods they teach (their time table, or the periods they
--- substitute for when substitute is 1), the students, the absentees already saved, the periods held, their
--- extra classes, the lesson plans, the students' electives and their substitute subjects.
+-- substitute for when substitute is 1), the students, the absentees already saved, the periods held, the
+-- extra classes of their subjects, the lesson plans, the students' electives and their substitute subjects.
 CREATE PROCEDURE co_facultyclassday(IN branchid INT, IN semesterid INT, IN section SMALLINT, IN doa VARCHAR(50),
     IN userid INT, IN substitute TINYINT, OUT strMessage VARCHAR(200), OUT strVirtualId VARCHAR(50))
 main: BEGIN
@@ -58,8 +58,8 @@ main: BEGIN
 
     SELECT e.subjectid AS SubjectId, e.batchid AS BatchId, e.noofperiods AS NoOfPeriods, sub.subjectcode AS ShortForm
     FROM tblextraclasses e INNER JOIN tblsubjects sub ON sub.subjectid = e.subjectid
-    WHERE e.employeeid = userid AND e.classon = dt AND e.cid = courseid AND e.branchid = branchid
-      AND e.semesterid = semesterid AND e.sectionid = section;
+    WHERE e.classon = dt AND e.cid = courseid AND e.branchid = branchid AND e.semesterid = semesterid AND e.sectionid = section
+      AND e.subjectid IN (SELECT t.subjectid FROM tbltimetable t WHERE t.employeeid = userid);
 
     SELECT p.subjectid, p.sessionno, p.unit, p.topics FROM tbllessonplan p INNER JOIN tblsubjects sub ON sub.subjectid = p.subjectid
     WHERE p.sectionid = section AND sub.courseid = courseid AND sub.branchid = branchid AND sub.semesterid = semesterid;

@@ -139,7 +139,7 @@ CREATE TABLE tblclassadjustments (
     substituteid INT NOT NULL
 );
 
--- extra classes held; periods of an extra class are recorded from 200 on
+-- extra classes held
 CREATE TABLE tblextraclasses (
     serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     classon DATE NOT NULL,
@@ -150,8 +150,7 @@ CREATE TABLE tblextraclasses (
     subjectid SMALLINT NOT NULL,
     noofperiods SMALLINT NOT NULL,
     batchid SMALLINT NOT NULL DEFAULT 0,
-    noofbatches SMALLINT NOT NULL DEFAULT 0,
-    employeeid INT NOT NULL
+    noofbatches SMALLINT NOT NULL DEFAULT 0
 );
 
 -- a subject's lesson plan for a section: its sessions, their units and topics
@@ -203,3 +202,28 @@ CREATE TABLE tblfingerprints (
     punchtime DATETIME NOT NULL,
     PRIMARY KEY (studentid, punchtime)
 );
+
+-- files uploaded from the offline tools: attendance, lesson plans or marks
+CREATE TABLE tblofflinefiles (
+    fileid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    reporttype VARCHAR(20) NOT NULL,
+    filename VARCHAR(260) NOT NULL,
+    content LONGBLOB NOT NULL,
+    uploadedon DATETIME NOT NULL
+);
+
+-- each student's promotion from a semester: P promoted, D detained (detainedby gives why)
+CREATE TABLE tblpromotions (
+    studentid INT NOT NULL,
+    semesterid INT NOT NULL,
+    promotestatus CHAR(1) NOT NULL,
+    detainedby CHAR(1) NULL,
+    remarks VARCHAR(200) NULL,
+    acadamicyear SMALLINT NOT NULL,
+    PRIMARY KEY (studentid, semesterid)
+);
+
+-- the tables of the database, as SQL Server's Sysobjects lists them (xtype U)
+CREATE VIEW Sysobjects AS
+    SELECT CRC32(TABLE_NAME) AS Id, TABLE_NAME AS Name, 'U' AS xtype FROM information_schema.TABLES
+    WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE';

@@ -40,6 +40,20 @@ public class Site
         return (response.StatusCode, response.Content.ReadAsStringAsync().Result, response.Headers.Location?.ToString());
     }
 
+    // Posts the form as multipart, with a file in the given field, as a browser does for a page with a file upload.
+    public (HttpStatusCode Status, string Body, string Location) PostBackFile(string path, string page, Dictionary<string, string> fields, string fileField, string fileName, byte[] content)
+    {
+        MultipartFormDataContent form = new MultipartFormDataContent();
+        foreach (Match m in Regex.Matches(page, "<input type=\"hidden\"[^>]*>"))
+            if (!fields.ContainsKey(Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value))
+                form.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value);
+        foreach (KeyValuePair<string, string> field in fields)
+            form.Add(new StringContent(field.Value), field.Key);
+        form.Add(new ByteArrayContent(content), fileField, fileName);
+        HttpResponseMessage response = client.PostAsync(Root + path, form).Result;
+        return (response.StatusCode, response.Content.ReadAsStringAsync().Result, response.Headers.Location?.ToString());
+    }
+
     // Calls an [AjaxMethod] as the page's proxy does; returns the JSON answer {value, error}.
     public System.Text.Json.JsonElement Ajax(string type, string method, object args)
     {

@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using NsCAPDAL;
-using NsCAPEncDec;
+using Ajax;
 using System.Xml.XPath;
 using System.Data;
 using System.Data.Odbc;
@@ -17,15 +17,27 @@ using System.IO;
 public partial class AttendanceOffLine : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin;
+    CAPEmpDAL objEmp;
+
     protected void Page_Load(object sender, EventArgs e)
     {
+        Utility.RegisterTypeForAjax(typeof(AttendanceOffLine));
+
         if (!IsPostBack)
         {
-            HtmlGenericControl myBody = (HtmlGenericControl)Master.FindControl("MasterBody");
-            if (myBody != null)
+            objAdmin = new CAPAdminDAL();
+            try
             {
-                myBody.Attributes.Add("onload", "_onBodyLoad()");
-           }
+                HtmlGenericControl myBody = (HtmlGenericControl)Master.FindControl("MasterBody");
+                if (myBody != null)
+                {
+                    myBody.Attributes.Add("onload", "_onBodyLoad()");
+                }
+            }
+            catch (Exception ex)
+            {
+                lblErr.Text = "Error : " + ex.Message;
+            }
         }
     }
     protected void btnUpLoad_Click(object sender, EventArgs e)
@@ -145,6 +157,41 @@ public partial class AttendanceOffLine : System.Web.UI.Page
     protected void ExportAttendance(object sender, EventArgs e)
     {
         string strFilePath = fuAttendance.PostedFile.FileName;
+
+        // A file of the offline tools (.csv) is kept through the employee data layer for its report type
+        if (strFilePath.Trim().EndsWith(".csv"))
+        {
+            CAPEmpDAL objEmp = new CAPEmpDAL();
+            string err_msg = string.Empty;
+            string fname=fuAttendance.PostedFile.FileName.Trim();
+            int len=fuAttendance.PostedFile.ContentLength;
+            byte[] bytea=new byte[len];
+            fuAttendance.PostedFile.InputStream.Read(bytea,0,len);
+            string rptype;
+            switch(hdnRptType.Value.ToString())
+            {
+                case "Attendance":
+                    rptype="OFFLINEATTENDANCE";
+                    break;
+                case "Lesson Plan":
+                    rptype="OFFLINELP";
+                    break;
+                case "Marks":
+                    rptype="OFFLINEMARKS";
+                    break;
+            default:
+                    rptype="Invalid";
+                    break;
+            }
+            if(rptype!="Invalid")
+            {
+                err_msg = objEmp.ExportFile(rptype, fname, bytea);
+                lblErr.Text = err_msg;
+            }
+            else
+                lblErr.Text="Invalid Request arrived";
+            return;
+        }
 
         if (strFilePath != "")
         {

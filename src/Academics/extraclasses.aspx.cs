@@ -15,6 +15,11 @@ public partial class Academics_extraclasses : System.Web.UI.Page
 
     CAPAdminDAL objAdmin;
 
+    /// <summary>
+    /// Data access helper; the load handler does nothing with it.
+    /// </summary>
+    db_operations dataaccess = new db_operations();
+
     #endregion 
 
     #region Events

@@ -13,6 +13,12 @@ using Ajax;
 
 public partial class Academics_rptextraclass : System.Web.UI.Page
 {
+    #region Declarations
+
+    CAPAdminDAL objAdmin;
+
+    #endregion
+
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Academics_rptextraclass));

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using Ajax;
 using NsCAPDAL;
-using NsGeneral;
 public partial class Academics_setsubstitutesubject : System.Web.UI.Page
 {
     #region Properties

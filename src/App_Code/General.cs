@@ -104,4 +104,28 @@ public class General
             sb.Append("<tr><td>" + dr["StartDate"] + "</td><td>To</td><td>" + dr["EndDate"] + "</td><td align='left'>" + dr["InstructionDescription"] + "</td></tr>");
         return sb.Append("</table>").ToString();
     }
+
+    /// <summary>
+    /// A class's subjects as a list (ddlSubjects) that runs the given script on change
+    /// </summary>
+    public string ShowSubjects(int courseId, int branchId, int semesterId, bool showSelect, string onChange, bool isEnabled)
+    {
+        StringBuilder sb = new StringBuilder("<select id='ddlSubjects' onchange=\"" + onChange + "\"" + (isEnabled ? "" : " disabled='disabled'") + ">");
+        if (showSelect)
+            sb.Append("<option value='0'>-Select-</option>");
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetSubjects(courseId, branchId, semesterId).Tables[0].Rows)
+            sb.Append("<option value='" + dr["subjectid"] + "' title='" + dr["subjecttype"] + "'>" + dr["subjectname"] + "</option>");
+        return sb.Append("</select>").ToString();
+    }
+
+    /// <summary>
+    /// A class section's lab batches as a list (ddlBatches), the whole class first under the given text
+    /// </summary>
+    public string ShowBatches(int courseId, int branchId, int semesterId, int section, string firstText)
+    {
+        StringBuilder sb = new StringBuilder("<select id='ddlBatches'><option value='0'>" + firstText + "</option>");
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetBatches(courseId, branchId, semesterId, section).Tables[0].Rows)
+            sb.Append("<option value='" + dr["batchid"] + "'>Batch-" + dr["batchid"] + "</option>");
+        return sb.Append("</select>").ToString();
+    }
 }

@@ -30,6 +30,8 @@ static class Translator
 
     static readonly Regex ExecCall = new Regex(@"^\s*(?:exec(?:ute)?\s+)?(?<name>\[?[\w]+\]?(?:\.\[?[\w]+\]?)*)\s*(?<args>@\w+(?:\s+out(?:put)?)?(?:\s*,\s*@\w+(?:\s+out(?:put)?)?)*)?\s*;?\s*$", RegexOptions.IgnoreCase);
     static readonly Regex Brackets = new Regex(@"'(?:[^']|'')*'|\[([^\]]*)\]");
+    static readonly Regex IfExists = new Regex(@"^\s*if\s+(?<not>not\s+)?exists\s*\((?<query>[^()]*)\)\s*begin\s+(?<then>.*?)\s+end\s+else\s+(?<else>.*?)\s*;?\s*$",
+        RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
     public static string Unquote(string name) => name.Split('.').Last().Trim('[', ']');
 
@@ -54,6 +56,11 @@ static class Translator
                 return BuildCall(name, declared.Select((d, i) => (d, i < args.Length ? parameters.FirstOrDefault(p => Same(p.Name, args[i])) : null)).ToList());
             }
         }
+        // T-SQL's "If [Not] Exists(query) begin A end else B" runs as a MariaDB compound statement
+        Match ifExists = IfExists.Match(text);
+        if (ifExists.Success)
+            text = "BEGIN NOT ATOMIC IF " + ifExists.Groups["not"].Value + "EXISTS(" + ifExists.Groups["query"].Value + ") THEN "
+                + ifExists.Groups["then"].Value + "; ELSE " + ifExists.Groups["else"].Value + "; END IF; END";
         Call call = new Call { Sql = Brackets.Replace(text, b => b.Groups[1].Success ? "`" + b.Groups[1].Value + "`" : b.Value) };
         foreach (RpcParameter p in parameters)
             call.Parameters.Add(new MySqlParameter(p.Name, p.Value ?? DBNull.Value));

@@ -503,6 +503,181 @@ namespace NsCAPDAL
             return FillDataSet("co_getsubjectmonthattendance @subjectid,@sectionid,@month,@year", CommandType.Text, subjectId, sectionId, month, year).Tables[0];
         }
 
+        /// <summary>
+        /// Records an extra class (serial number 0) or changes one; returns the outcome
+        /// </summary>
+        public string SaveExtraClassWork(int serialNo, string classOn, int sectionId, int subjectId, int noOfPeriods, int batchId, int noOfBatches)
+        {
+            return FillDataSet("co_saveextraclasswork @serialno,@classon,@sectionid,@subjectid,@noofperiods,@batchid,@noofbatches", CommandType.Text,
+                serialNo, classOn, sectionId, subjectId, noOfPeriods, batchId, noOfBatches).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Gets a class's extra classes on a date (dd/MM/yyyy)
+        /// </summary>
+        public DataTable GetExtraClassWorks(int courseId, int branchId, int semesterId, int section, string classOn)
+        {
+            return FillDataSet("co_getextraclassworks @courseid,@branchid,@semesterid,@sectionid,@classon", CommandType.Text, courseId, branchId, semesterId, section, classOn).Tables[0];
+        }
+
+        public string DeleteExtraClassWork(int serialNo)
+        {
+            return FillDataSet("co_deleteextraclasswork @serialno", CommandType.Text, serialNo).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Gets all extra classes held on a date (dd/MM/yyyy)
+        /// </summary>
+        public DataTable GetExtraClassWorkReport(string classesOn)
+        {
+            return FillDataSet("co_getextraclassworkreport @classeson", CommandType.Text, classesOn).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the lab batches of a class's section
+        /// </summary>
+        public DataSet GetBatches(int courseId, int branchId, int semesterId, int section)
+        {
+            return FillDataSet("co_getbatches @courseid,@branchid,@semesterid,@sectionid", CommandType.Text, courseId, branchId, semesterId, section);
+        }
+
+        /// <summary>
+        /// Gets a class's subjects (regulation SS for substitutes), its detained students and their saved substitutes
+        /// </summary>
+        public DataSet GetStudentsForSubjectSubstitute(int courseid, int branchid, int semesterid)
+        {
+            return FillDataSet("co_getstudentsforsubjectsubstitute @courseid,@branchid,@semesterid", CommandType.Text, courseid, branchid, semesterid);
+        }
+
+        /// <summary>
+        /// Runs the given delete and saves the students' substitute subjects a row at a time
+        /// </summary>
+        public string SaveStudentsSubstituteSubjects(string deleteQuery, DataTable dtSubstitutes)
+        {
+            using (SqlConnection myconnection = new SqlConnection(DbConnectionString))
+            {
+                myconnection.Open();
+                SqlTransaction transaction = myconnection.BeginTransaction();
+                try
+                {
+                    new SqlCommand(deleteQuery, myconnection, transaction).ExecuteNonQuery();
+                    foreach (DataRow dr in dtSubstitutes.Rows)
+                    {
+                        SqlCommand mycommand = new SqlCommand("co_savesubstitutesubject", myconnection, transaction);
+                        mycommand.CommandType = CommandType.StoredProcedure;
+                        mycommand.Parameters.Add("@studentid", SqlDbType.Int).Value = dr["studentid"];
+                        mycommand.Parameters.Add("@semesterid", SqlDbType.SmallInt).Value = dr["semesterid"];
+                        mycommand.Parameters.Add("@regulationsubject", SqlDbType.SmallInt).Value = dr["regulationsubject"];
+                        mycommand.Parameters.Add("@substitutesubject", SqlDbType.SmallInt).Value = dr["substitutesubject"];
+                        mycommand.Parameters.Add("@acadamicbatch", SqlDbType.SmallInt).Value = dr["acadamicbatch"];
+                        mycommand.ExecuteNonQuery();
+                    }
+                    transaction.Commit();
+                    return "Substitute subjects saved successfully";
+                }
+                catch (SqlException ex)
+                {
+                    transaction.Rollback();
+                    return ex.Message;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a course's semesters with the academic year each was studied in (accyear)
+        /// </summary>
+        public DataTable getSemesters(int courseId)
+        {
+            return FillDataSet("co_getsemesters @courseid", CommandType.Text, courseId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a class's students with their promotion status
+        /// </summary>
+        public DataTable GetStudentsForPromotions(int CourseId, int BranchId, int SemesterId, int Section)
+        {
+            return FillDataSet("co_getstudentsforpromotions @courseid,@branchid,@semesterid,@section", CommandType.Text, CourseId, BranchId, SemesterId, Section).Tables[0];
+        }
+
+        /// <summary>
+        /// First pass: the table the class's attendance summary is kept in and its number of sections (or why it
+        /// can not be promoted). Second pass: promotes each student (DetainedBy P) or detains them. "" when done.
+        /// </summary>
+        public string StudentsPromotion(int CourseId, int SemesterId, int BranchId, int Section, DataTable dtStudents, bool isCheck,
+            ref string previousAttendanceTable, ref int noOfSections, bool isCheckForStudents, int acadamicYear)
+        {
+            using (SqlConnection myconnection = new SqlConnection(DbConnectionString))
+            {
+                myconnection.Open();
+                if (isCheck)
+                {
+                    SqlCommand check = new SqlCommand("co_checkpromotion", myconnection);
+                    check.CommandType = CommandType.StoredProcedure;
+                    check.Parameters.Add("@courseid", SqlDbType.Int).Value = CourseId;
+                    check.Parameters.Add("@semesterid", SqlDbType.Int).Value = SemesterId;
+                    check.Parameters.Add("@branchid", SqlDbType.Int).Value = BranchId;
+                    check.Parameters.Add("@previousattendancetable", SqlDbType.VarChar, 100).Direction = ParameterDirection.Output;
+                    check.Parameters.Add("@noofsections", SqlDbType.Int).Direction = ParameterDirection.Output;
+                    check.Parameters.Add("@message", SqlDbType.VarChar, 200).Direction = ParameterDirection.Output;
+                    check.ExecuteNonQuery();
+                    previousAttendanceTable = check.Parameters["@previousattendancetable"].Value.ToString();
+                    noOfSections = Convert.ToInt32(check.Parameters["@noofsections"].Value);
+                    return check.Parameters["@message"].Value.ToString();
+                }
+                SqlTransaction transaction = myconnection.BeginTransaction();
+                foreach (DataRow dr in dtStudents.Rows)
+                {
+                    SqlCommand mycommand = new SqlCommand("co_promotestudent", myconnection, transaction);
+                    mycommand.CommandType = CommandType.StoredProcedure;
+                    mycommand.Parameters.Add("@studentid", SqlDbType.Int).Value = dr["StudentId"];
+                    mycommand.Parameters.Add("@semesterid", SqlDbType.Int).Value = SemesterId;
+                    mycommand.Parameters.Add("@status", SqlDbType.Char, 1).Value = dr["DetainedBy"].ToString();
+                    mycommand.Parameters.Add("@acadamicyear", SqlDbType.SmallInt).Value = acadamicYear;
+                    mycommand.ExecuteNonQuery();
+                }
+                transaction.Commit();
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// Gets a class section's attendance by subject: subjects held, held by batch, held by student, students,
+        /// attended by student, subjects offered, electives offered
+        /// </summary>
+        public DataSet GetClassAttendance(int CourseId, int BranchId, int SemesterId, int SectionNo, string fromDate, string toDate)
+        {
+            return FillDataSet("co_getclassattendance @courseid,@branchid,@semesterid,@section,@fromdate,@todate", CommandType.Text, CourseId, BranchId, SemesterId, SectionNo, fromDate, toDate);
+        }
+
+        /// <summary>
+        /// Runs the given create-or-clear SQL for the summary table, then saves the summary a row at a time; "" when done
+        /// </summary>
+        public string SaveStudentsPreviousAttendance(string tableName, DataTable dtSummary, string createSql)
+        {
+            try
+            {
+                using (SqlConnection myconnection = new SqlConnection(DbConnectionString))
+                {
+                    myconnection.Open();
+                    new SqlCommand(createSql, myconnection).ExecuteNonQuery();
+                    foreach (DataRow dr in dtSummary.Rows)
+                    {
+                        SqlCommand mycommand = new SqlCommand("INSERT INTO " + tableName + " (StudentId, subjectid, classesheld, classesattend) VALUES (@StudentId, @subjectid, @classesheld, @classesattend)", myconnection);
+                        mycommand.Parameters.Add("@StudentId", SqlDbType.Int).Value = dr["StudentId"];
+                        mycommand.Parameters.Add("@subjectid", SqlDbType.SmallInt).Value = dr["subjectid"];
+                        mycommand.Parameters.Add("@classesheld", SqlDbType.VarChar, 3).Value = dr["classesheld"].ToString();
+                        mycommand.Parameters.Add("@classesattend", SqlDbType.VarChar, 3).Value = dr["classesattend"].ToString();
+                        mycommand.ExecuteNonQuery();
+                    }
+                }
+                return "";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
         #endregion Attendance Offline
 
 

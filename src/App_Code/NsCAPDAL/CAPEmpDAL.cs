@@ -47,5 +47,30 @@ namespace NsCAPDAL
                     sqlCon.Close();
             }
         }
+
+        /// <summary>
+        /// Keeps a file uploaded from an offline tool (OFFLINEATTENDANCE, OFFLINELP or OFFLINEMARKS); returns the outcome
+        /// </summary>
+        public string ExportFile(string reportType, string fileName, byte[] content)
+        {
+            SqlConnection sqlCon = null;
+            try
+            {
+                sqlCon = new SqlConnection(DbConnectionString);
+                SqlParameter[] SqlParm = new SqlParameter[3];
+                SqlParm[0] = new SqlParameter("@reporttype", SqlDbType.VarChar, 20);
+                SqlParm[0].Value = reportType;
+                SqlParm[1] = new SqlParameter("@filename", SqlDbType.VarChar, 260);
+                SqlParm[1].Value = fileName;
+                SqlParm[2] = new SqlParameter("@content", SqlDbType.VarBinary, -1);
+                SqlParm[2].Value = content;
+                return SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_exportfile", SqlParm).Tables[0].Rows[0][0].ToString();
+            }
+            finally
+            {
+                if (sqlCon != null)
+                    sqlCon.Close();
+            }
+        }
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Data access through SQL text
+/// </summary>
+public class db_operations
+{
+}
