@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 . ./settings.sh
-mkdir -p "$RUN_DIR" src/TempPhotos
+mkdir -p "$RUN_DIR" src/TempPhotos src/EP
 export MONO_IOMAP=all
 DATA="$RUN_DIR/mariadb"
 MYSQL="mariadb --no-defaults --socket=$RUN_DIR/mariadb.sock -uroot"

@@ -204,7 +204,7 @@ END //
 
 CREATE PROCEDURE co_getsubjects(IN courseid INT, IN branchid INT, IN semesterid INT)
 BEGIN
-    SELECT s.subjectid, s.subjectname, s.subjectcode, s.subjecttype FROM tblsubjects s
+    SELECT s.subjectid, s.subjectname, s.subjectcode, s.subjectcode AS shortform, s.subjecttype FROM tblsubjects s
     WHERE s.courseid = courseid AND s.branchid = branchid AND s.semesterid = semesterid ORDER BY s.subjectname;
 END //
 

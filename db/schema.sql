@@ -153,7 +153,7 @@ CREATE TABLE tblextraclasses (
     noofbatches SMALLINT NOT NULL DEFAULT 0
 );
 
--- a subject's lesson plan for a section: its sessions, their units and topics
+-- a subject's lesson plan for a section: its sessions, their units (chapters) and topics (parts), and when each is planned
 CREATE TABLE tbllessonplan (
     subjectid SMALLINT NOT NULL,
     sectionid SMALLINT NOT NULL,
@@ -161,6 +161,7 @@ CREATE TABLE tbllessonplan (
     unit VARCHAR(20) NOT NULL,
     topics VARCHAR(500) NOT NULL,
     employeeid INT NOT NULL,
+    planneddate DATE NULL,
     PRIMARY KEY (subjectid, sectionid, sessionno)
 );
 
@@ -227,3 +228,56 @@ CREATE TABLE tblpromotions (
 CREATE VIEW Sysobjects AS
     SELECT CRC32(TABLE_NAME) AS Id, TABLE_NAME AS Name, 'U' AS xtype FROM information_schema.TABLES
     WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE';
+
+CREATE TABLE tbldepartments (
+    departmentid INT NOT NULL PRIMARY KEY,
+    departmentname VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE tblemployees (
+    employeeid INT NOT NULL PRIMARY KEY,
+    employeename VARCHAR(100) NOT NULL,
+    departmentid INT NOT NULL,
+    designation VARCHAR(50) NULL
+);
+
+-- when a faculty member conducted a session of a subject's plan for a section, and its verification by the HOD
+CREATE TABLE tblsessionsconducted (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    subjectid SMALLINT NOT NULL,
+    sessionid TINYINT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    employeeid INT NOT NULL,
+    conductedon DATE NOT NULL,
+    verifiedbyhod BOOLEAN NULL,
+    remarks VARCHAR(200) NULL
+);
+
+-- time tables of past academic years: a class section's time table (batch, in force from wef) and its periods
+CREATE TABLE tbltimetables (
+    selectionid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    academicyear SMALLINT NOT NULL,
+    cid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    batch VARCHAR(20) NOT NULL,
+    wef DATE NULL
+);
+
+CREATE TABLE tbltimetableperiods (
+    selectionid INT NOT NULL,
+    dayid TINYINT NOT NULL,
+    period SMALLINT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    employeeid INT NOT NULL,
+    batchid SMALLINT NOT NULL DEFAULT 0
+);
+
+-- a course semester's internal examinations
+CREATE TABLE tblinternalexams (
+    examid INT NOT NULL PRIMARY KEY,
+    examname VARCHAR(100) NOT NULL,
+    courseid INT NOT NULL,
+    semesterid INT NOT NULL
+);

@@ -24,6 +24,19 @@ public static class Db
         return output;
     }
 
+    // The site's folder (src), where pages write the files they make for the user
+    public static string SiteFolder => Path.Combine(Path.GetDirectoryName(DataFolder), "..", "src");
+
+    // The text of a PDF the site wrote
+    public static string PdfText(string file)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { RedirectStandardOutput = true };
+        using Process process = Process.Start(start);
+        string text = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return System.Text.RegularExpressions.Regex.Replace(text, @"\s+", " ");
+    }
+
     static string DataFolder
     {
         get

@@ -37,7 +37,7 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
             DataTable dtSubjects;
             DataTable dtLeaveHistory;
 
-            dtSubjects = objEmp.GetEmployeeSubjects(iLogEmpId, out strErrmsg);
+            dtSubjects = objEmp.GetEmployeeSubjects(iLogEmpId, ref strErrmsg);
             if (strErrmsg == "" && dtSubjects.Rows.Count > 0)
             {
                 CAPAdminDAL oAdmin = new CAPAdminDAL();

@@ -7,13 +7,25 @@ using System.Data;
 using System.Text;
 using NsCAPDAL;
 
-public class Academics_lpcopy : System.Web.UI.Page
+public partial class Academics_lpcopy : System.Web.UI.Page
 {
     private CAPAdminDAL objAdmin;
 
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Academics_lpcopy));
+        if (!IsPostBack)
+        {
+            DataTable courses = new CAPAdminDAL().GetCourses(false).Tables[0];
+            foreach (System.Web.UI.WebControls.DropDownList ddlCourse in new[] { ddlCourse_F, ddlCourse_T })
+            {
+                ddlCourse.DataTextField = "coursename";
+                ddlCourse.DataValueField = "courseid";
+                ddlCourse.DataSource = courses;
+                ddlCourse.DataBind();
+                ddlCourse.Items.Insert(0, new System.Web.UI.WebControls.ListItem("-Select-", "0"));
+            }
+        }
     }
     /// <summary>
     /// Filling Semester and Branch

@@ -4,11 +4,14 @@ using NsCAPDAL;
 using System.Text;
 using System.Web;
 using Ajax;
-public class Academics_lpreport:System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState  
+public partial class Academics_lpreport:System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState  
 {
     CAPAdminDAL objAdmin;
-    protected System.Web.UI.WebControls.Label lblHead;
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
+
+    /// <summary>
+    /// Data access helper; the load handler does nothing with it.
+    /// </summary>
+    db_operations dataaccess = new db_operations();
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Academics_lpreport));

@@ -11,8 +11,6 @@ using Ajax;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using TransOrg;
-using OrgPdf;
 
 public partial class Academics_rptlplanprevious : System.Web.UI.Page
 {
@@ -30,10 +28,10 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
         string strResult = string.Empty;
         string strPath = string.Empty;
         Document doc = new Document(new Rectangle(594.90F, 841.35F), 14.16F, 14.16F, 14.16F, 14.16F);
-        iTextSharp.text.Font Font1 = FontFactory.GetFont("Times-Roman", 14, Font.BOLD | Font.UNDERLINE, BaseColor.BLACK);
-        iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.BLACK);
-        iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.BLACK);
-        string strserverFilepath = HttpContext.Current.Server.MapPath("~\\TempPhotos\\");
+        iTextSharp.text.Font Font1 = FontFactory.GetFont("Times-Roman", 14, Font.BOLD | Font.UNDERLINE, BaseColor.Black);
+        iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
+        iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
+        string strserverFilepath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
         strPath = strserverFilepath + "\\lplan_previous.pdf";
 
         using (FileStream fs = new FileStream(strPath, FileMode.Create))
@@ -59,7 +57,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                             table.LockedWidth = true;
                             table.DefaultCell.Border = 0;
                             string strImagePath = string.Empty;
-                            strImagePath = HttpContext.Current.Server.MapPath("~\\collegeimages\\") + "reporthead.png";
+                            strImagePath = HttpContext.Current.Server.MapPath("~/collegeimages/") + "reporthead.png";
                             iTextSharp.text.Image imglog = iTextSharp.text.Image.GetInstance(strImagePath);
                             imglog.ScaleToFit(562F, 64.5F);
                             PdfPCell cellimglog = new PdfPCell(imglog);
@@ -251,10 +249,10 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
         string strResult = string.Empty;
         string strPath = string.Empty;
         Document doc = new Document(new Rectangle(594.90F, 841.35F), 14.16F, 14.16F, 14.16F, 14.16F);
-        iTextSharp.text.Font Font1 = FontFactory.GetFont("Times-Roman", 14, Font.BOLD | Font.UNDERLINE, BaseColor.BLACK);
-        iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.BLACK);
-        iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.BLACK);
-        string strserverFilepath = HttpContext.Current.Server.MapPath("~\\TempPhotos\\");
+        iTextSharp.text.Font Font1 = FontFactory.GetFont("Times-Roman", 14, Font.BOLD | Font.UNDERLINE, BaseColor.Black);
+        iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
+        iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
+        string strserverFilepath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
         strPath = strserverFilepath + "\\timetable_previous.pdf";
         using (FileStream fs = new FileStream(strPath, FileMode.Create))
         {
@@ -289,7 +287,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                                 table.DefaultCell.Border = 0;
 
                                 string strImagePath = string.Empty;
-                                strImagePath = HttpContext.Current.Server.MapPath("~\\collegeimages\\") + "reporthead.png";
+                                strImagePath = HttpContext.Current.Server.MapPath("~/collegeimages/") + "reporthead.png";
                                 iTextSharp.text.Image imglog = iTextSharp.text.Image.GetInstance(strImagePath);
                                 imglog.ScaleToFit(562F, 64.5F);
                                 PdfPCell cellimglog = new PdfPCell(imglog);

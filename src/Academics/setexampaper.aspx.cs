@@ -11,13 +11,12 @@ using NsCAPDAL;
 using Ajax;
 using System.Text;
 using System.IO;
+using System.Xml.XPath;
 
 public partial class Academics_setexampaper : System.Web.UI.Page
 {
     CAPEmpDAL objEmp;
     CAPAdminDAL objAdmin;
-    
-    protected System.Web.UI.WebControls.DropDownList ddlSubject;
     
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -127,9 +126,13 @@ public partial class Academics_setexampaper : System.Web.UI.Page
             ex = e.Message;
         }
 
-        if(!deleted)
+        if(!deleted && ex == string.Empty)
             ex = "File doesn't exist";
 
         return ex;
+    }
+
+    protected void Cancel(object sender, EventArgs e)
+    {
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using System.Globalization;
 
 /// <summary>
@@ -66,6 +67,28 @@ public class General
     }
 
     /// <summary>
+    /// The heading of a report with a block of captions and their values
+    /// </summary>
+    public static string ReportHead(string title, string[] captions, string[] values)
+    {
+        StringBuilder sb = new StringBuilder(ReportHead(title) + "<table width='100%' cellpadding='2' cellspacing='0' class='reportData2'>");
+        for (int i = 0; i < captions.Length; i += 2)
+        {
+            sb.Append("<tr><td align='left' style='width:50%'>" + captions[i] + ": " + values[i] + "</td>");
+            sb.Append(i + 1 < captions.Length ? "<td align='left'>" + captions[i + 1] + ": " + values[i + 1] + "</td></tr>" : "<td></td></tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// A section's letter: 1 is A, 2 is B, ...
+    /// </summary>
+    public static string GetSectionCharacter(int sectionId)
+    {
+        return GetSectionName((short)sectionId);
+    }
+
+    /// <summary>
     /// A section's name: 1 is A, 2 is B, ...; none for 0
     /// </summary>
     public static string GetSectionName(short sectionId)
@@ -126,6 +149,64 @@ public class General
         StringBuilder sb = new StringBuilder("<select id='ddlBatches'><option value='0'>" + firstText + "</option>");
         foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetBatches(courseId, branchId, semesterId, section).Tables[0].Rows)
             sb.Append("<option value='" + dr["batchid"] + "'>Batch-" + dr["batchid"] + "</option>");
+        return sb.Append("</select>").ToString();
+    }
+
+    /// <summary>
+    /// A subject's planned sessions, each with a link (_onViewClick) to its report
+    /// </summary>
+    public string ShowLessonPlans(int subjectId, string subjectName)
+    {
+        DataTable plans = new NsCAPDAL.CAPAdminDAL().GetLessonPlans(subjectId, 0);
+        if (plans.Rows.Count == 0)
+            return "<span class='style24'>No lesson plan for " + HttpUtility.HtmlEncode(subjectName) + "</span>";
+        StringBuilder sb = new StringBuilder("<table width='95%' class='popupTable' cellspacing='0' cellpadding='2' id='tblPlans'>");
+        sb.Append("<tr class='gvHeaderStyle' align='left'><td>Session</td><td>Section</td><td>Unit</td><td>Topics</td><td>Planned On</td><td>Covered On</td><td></td></tr>");
+        foreach (DataRow dr in plans.Rows)
+        {
+            sb.Append("<tr align='left'><td>" + dr["sessionno"] + "</td><td>" + GetSectionCharacter(Convert.ToInt32(dr["sectionid"])) + "</td><td>" + HttpUtility.HtmlEncode(dr["unit"].ToString()) + "</td>");
+            sb.Append("<td>" + HttpUtility.HtmlEncode(dr["topics"].ToString()) + "</td><td>" + dr["planneddate"] + "</td><td>" + dr["coveredon"] + "</td>");
+            sb.Append("<td><span class='spanLink' onclick=\"_onViewClick(" + subjectId + "," + dr["sessionno"] + ",'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(subjectName)) + "')\">View</span></td></tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// The report of one session of a subject's plan (in each section); with the utility buttons in mode 1
+    /// </summary>
+    public string ShowLessonPlanReport(int subjectId, int sessionId, string subjectName, int mode)
+    {
+        DataTable plans = new NsCAPDAL.CAPAdminDAL().GetLessonPlans(subjectId, sessionId);
+        if (plans.Rows.Count == 0)
+            return "<span class='style24'>No lesson plan for session " + sessionId + "</span>";
+        StringBuilder sb = new StringBuilder("<div id='divLessonPlanReport'><div id='tblReport' style='background-color:White'>");
+        sb.Append(ReportHead("LESSON PLAN: " + HttpUtility.HtmlEncode(subjectName) + ", SESSION " + sessionId));
+        sb.Append("<table width='95%' class='reportTable' cellspacing='0' cellpadding='2'><tr class='reportHeading2WithBackground'>");
+        sb.Append("<td>Section</td><td>Unit</td><td>Topics</td><td>Planned On</td><td>Faculty</td><td>Covered On</td></tr>");
+        foreach (DataRow dr in plans.Rows)
+        {
+            sb.Append("<tr><td>" + GetSectionCharacter(Convert.ToInt32(dr["sectionid"])) + "</td><td>" + HttpUtility.HtmlEncode(dr["unit"].ToString()) + "</td>");
+            sb.Append("<td>" + HttpUtility.HtmlEncode(dr["topics"].ToString()) + "</td><td>" + dr["planneddate"] + "</td><td>" + HttpUtility.HtmlEncode(dr["faculty"].ToString()) + "</td><td>" + dr["coveredon"] + "</td></tr>");
+        }
+        sb.Append("</table></div>");
+        if (mode == 1)
+            sb.Append(AppendUtilityButtons(true, "$('#divLessonPlanReport').remove();"));
+        return sb.Append("</div>").ToString();
+    }
+
+    /// <summary>
+    /// A course's branch list and year-semester list (title: the batch) for one side of a page (controlType), separated by ~
+    /// </summary>
+    public string ShowBranchAndYear(int courseId, string controlType, string onBranchChange, string onYearChange)
+    {
+        DataSet ds = new NsCAPDAL.CAPAdminDAL().GetBranchesAndSemestersByCourseId(courseId);
+        StringBuilder sb = new StringBuilder("<select id='ddlBranch_" + controlType + "' onchange=\"" + onBranchChange + "\">");
+        foreach (DataRow dr in ds.Tables[0].Rows)
+            sb.Append("<option value='" + dr["branchid"] + "'>" + HttpUtility.HtmlEncode(dr["branchname"].ToString()) + "</option>");
+        sb.Append("</select>~<select id='ddlYear_" + controlType + "' onchange=\"" + onYearChange + "\"><option value='0'>-Select-</option>");
+        foreach (DataRow dr in ds.Tables[1].Rows)
+            if (dr["batch"].ToString() != string.Empty)
+                sb.Append("<option value='" + dr["semesterid"] + "' title='" + dr["batch"] + "'>" + HttpUtility.HtmlEncode(dr["semestername"].ToString()) + "</option>");
         return sb.Append("</select>").ToString();
     }
 }

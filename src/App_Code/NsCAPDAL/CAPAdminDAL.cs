@@ -678,6 +678,87 @@ namespace NsCAPDAL
             }
         }
 
+        /// <summary>
+        /// Gets a student's subjects (by roll number) with the faculty who teach them; count gets the student's section
+        /// </summary>
+        public DataTable ShowStudentSubjects(string studentCode, ref int count)
+        {
+            SqlParameter[] SqlParm = new SqlParameter[2];
+            SqlParm[0] = new SqlParameter("@rollno", SqlDbType.VarChar, 20);
+            SqlParm[0].Value = studentCode;
+            SqlParm[1] = new SqlParameter("@section", SqlDbType.SmallInt);
+            SqlParm[1].Direction = ParameterDirection.Output;
+            DataSet ds = SqlHelper.ExecuteDataset(new SqlConnection(DbConnectionString), CommandType.StoredProcedure, "co_showstudentsubjects", SqlParm);
+            if (SqlParm[1].Value != DBNull.Value)
+                count = Convert.ToInt32(SqlParm[1].Value);
+            return ds.Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the subjects of a class (of an academic batch) with their type and short form
+        /// </summary>
+        public DataTable GetSubjects(int courseId, int branchId, int semesterId, int batch)
+        {
+            return GetSubjects(courseId, branchId, semesterId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a subject's planned sessions (all for session 0)
+        /// </summary>
+        public DataTable GetLessonPlans(int subjectId, int sessionNo)
+        {
+            return FillDataSet("co_getlessonplans @subjectid,@sessionno", CommandType.Text, subjectId, sessionNo).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a past year's lesson plan of a subject section from that year's table; null when there is none
+        /// </summary>
+        public DataTable GetPerviousLessonPlan(string strTableName, int subjectid, int sectionid)
+        {
+            DataSet ds = FillDataSet("co_getpreviouslessonplan @tablename,@subjectid,@sectionid", CommandType.Text, strTableName, subjectid, sectionid);
+            return ds.Tables.Count > 0 ? ds.Tables[0] : null;
+        }
+
+        /// <summary>
+        /// Gets a class section's time tables of an academic year and their periods
+        /// </summary>
+        public DataSet GetPreviousTimeTable(int courseid, int branchid, int semesterid, int sectionid, int academicyear)
+        {
+            return FillDataSet("co_getprevioustimetable @courseid,@branchid,@semesterid,@sectionid,@academicyear", CommandType.Text, courseid, branchid, semesterid, sectionid, academicyear);
+        }
+
+        /// <summary>
+        /// Gets the departments (all for 0)
+        /// </summary>
+        public DataTable GetDepartments(int departmentId)
+        {
+            return FillDataSet("co_getdepartments @departmentid", CommandType.Text, departmentId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a class section's subjects with their faculty and weekly periods
+        /// </summary>
+        public DataTable TeachingDistributionLoad(int CourseId, int BranchId, int SemesterId, int Section)
+        {
+            return FillDataSet("co_teachingloadbyclass @courseid,@branchid,@semesterid,@section", CommandType.Text, CourseId, BranchId, SemesterId, Section).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a department's faculty, and the weekly theory and lab periods each takes a class section
+        /// </summary>
+        public DataSet TeachingDistributionLoad(int DepartmentId)
+        {
+            return FillDataSet("co_teachingloadbydepartment @departmentid", CommandType.Text, DepartmentId);
+        }
+
+        /// <summary>
+        /// Gets a course semester's internal examinations
+        /// </summary>
+        public DataSet GetInternalExams(int courseId, int semesterId)
+        {
+            return FillDataSet("co_getinternalexams @courseid,@semesterid", CommandType.Text, courseId, semesterId);
+        }
+
         #endregion Attendance Offline
 
 

@@ -17,6 +17,87 @@ namespace NsCAPDAL
             DbConnectionString = Settings.database.ConnectionString;
         }
 
+        private DataSet Fill(string sqlText, params object[] values)
+        {
+            return SqlHelper.ExecuteDataset(new SqlConnection(DbConnectionString), CommandType.Text, sqlText, values);
+        }
+
+        /// <summary>
+        /// Gets the subjects and sections an employee teaches: Subject, SubjectValue (subjectid_sectionid_courseid_semesterid), SemesterName
+        /// </summary>
+        public DataTable GetEmployeeSubjects(int empId, ref string error)
+        {
+            try
+            {
+                return Fill("co_getemployeesubjects @empid", empId).Tables[0];
+            }
+            catch (SqlException ex)
+            {
+                error = ex.Message;
+                return new DataTable();
+            }
+        }
+
+        /// <summary>
+        /// Gets a subject section's lesson plan against what was covered; faculty gets the faculty list (leading comma)
+        /// </summary>
+        public DataTable GetLPlan(int subjectId, int sectionId, ref string faculty)
+        {
+            SqlParameter[] SqlParm = new SqlParameter[3];
+            SqlParm[0] = new SqlParameter("@subjectid", SqlDbType.SmallInt);
+            SqlParm[0].Value = subjectId;
+            SqlParm[1] = new SqlParameter("@sectionid", SqlDbType.SmallInt);
+            SqlParm[1].Value = sectionId;
+            SqlParm[2] = new SqlParameter("@faculty", SqlDbType.VarChar, 500);
+            SqlParm[2].Direction = ParameterDirection.Output;
+            DataSet ds = SqlHelper.ExecuteDataset(new SqlConnection(DbConnectionString), CommandType.StoredProcedure, "co_getlplan", SqlParm);
+            faculty = SqlParm[2].Value.ToString();
+            return ds.Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a subject section's planned sessions with when each was conducted and its verification
+        /// </summary>
+        public DataTable GetSubjectSessions(int subjectId, int sectionId)
+        {
+            return Fill("co_getsubjectsessions @subjectid,@sectionid", subjectId, sectionId).Tables[0];
+        }
+
+        public string SaveSubjectSessionConductedOn(int serialNo, int subjectId, int empId, int sessionId, int sectionId, string conductedOn)
+        {
+            return Fill("co_savesubjectsessionconductedon @serialno,@subjectid,@empid,@sessionid,@sectionid,@conductedon",
+                serialNo, subjectId, empId, sessionId, sectionId, conductedOn).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Gets the sessions conducted for a class section on a date (dd/MM/yyyy)
+        /// </summary>
+        public DataTable GetConductedSessions(int branchId, int semesterId, int sectionId, string conductedOn)
+        {
+            return Fill("co_getconductedsessions @branchid,@semesterid,@sectionid,@conductedon", branchId, semesterId, sectionId, conductedOn).Tables[0];
+        }
+
+        public string UpdateSubjectSessionVerified(int serialNo, bool verify, string remarks)
+        {
+            return Fill("co_updatesubjectsessionverified @serialno,@verify,@remarks", serialNo, verify, remarks).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Gets the sessions an employee covered of a subject for a section
+        /// </summary>
+        public DataTable getUnitsCovered(int employeeId, int subjectId, int sectionId)
+        {
+            return Fill("co_getunitscovered @employeeid,@subjectid,@sectionid", employeeId, subjectId, sectionId).Tables[0];
+        }
+
+        /// <summary>
+        /// Copies a subject section's lesson plan to another subject section; returns the outcome
+        /// </summary>
+        public string CopyLessonPlan(int sourceSubject, int destinationSubject, int fromSection, int toSection)
+        {
+            return Fill("co_copylessonplan @sourcesubject,@destinationsubject,@fromsection,@tosection", sourceSubject, destinationSubject, fromSection, toSection).Tables[0].Rows[0][0].ToString();
+        }
+
         /// <summary>
         /// Gets the entry an employee made for a session of a subject's plan on a date (dd/MM/yyyy)
         /// </summary>
