@@ -234,11 +234,14 @@ CREATE TABLE tbldepartments (
     departmentname VARCHAR(100) NOT NULL
 );
 
+-- staff: stafftype T teaching, N non-teaching
 CREATE TABLE tblemployees (
     employeeid INT NOT NULL PRIMARY KEY,
     employeename VARCHAR(100) NOT NULL,
     departmentid INT NOT NULL,
-    designation VARCHAR(50) NULL
+    designation VARCHAR(50) NULL,
+    employeecode VARCHAR(20) NOT NULL,
+    stafftype CHAR(1) NOT NULL DEFAULT 'T'
 );
 
 -- when a faculty member conducted a session of a subject's plan for a section, and its verification by the HOD
@@ -280,4 +283,45 @@ CREATE TABLE tblinternalexams (
     examname VARCHAR(100) NOT NULL,
     courseid INT NOT NULL,
     semesterid INT NOT NULL
+);
+
+-- responsibilities given to a faculty member besides teaching
+CREATE TABLE tbladditionalwork (
+    employeeid INT NOT NULL,
+    responsibility VARCHAR(200) NOT NULL,
+    fromdate DATE NOT NULL,
+    todate DATE NULL
+);
+
+-- conferences and workshops a faculty member attended (type I international, N national); the paper and
+-- certificate files are kept in the conferences folder
+CREATE TABLE tblfacultyconferences (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    employeeid INT NOT NULL,
+    theme VARCHAR(200) NOT NULL,
+    fromdate DATE NOT NULL,
+    todate DATE NOT NULL,
+    organizedby INT NOT NULL,
+    organization VARCHAR(200) NOT NULL,
+    venueid INT NOT NULL,
+    venuename VARCHAR(200) NOT NULL,
+    title VARCHAR(200) NOT NULL,
+    conferencetype CHAR(1) NOT NULL,
+    paperfile VARCHAR(200) NULL,
+    certfile VARCHAR(200) NULL
+);
+
+-- research papers a faculty member published (type N national, I international)
+CREATE TABLE tblresearchpapers (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    employeeid INT NOT NULL,
+    papertitle VARCHAR(300) NOT NULL,
+    journal VARCHAR(200) NOT NULL,
+    indexfactor VARCHAR(50) NULL,
+    doi DATE NULL,
+    publicationdate DATE NULL,
+    url VARCHAR(300) NULL,
+    volume VARCHAR(50) NULL,
+    typeofpaper CHAR(1) NOT NULL,
+    filename VARCHAR(200) NULL
 );

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using Ajax;
 using NsCAPDAL;
-using NsGeneral;
 
 public partial class Academics_facultyacadamicdetails : System.Web.UI.Page
 {

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using TransOrg;
 using System.Text;
 using Ajax;
 using NsCAPDAL;
@@ -75,7 +74,6 @@ public partial class Academics_facultyconferences : System.Web.UI.Page
                             sb.Append("<div class='deleteimage' onclick='onConferenceDeleteClick(" + dr["serialno"].ToString() + ")'></div>");
                         }
                         sb.Append("</td>");
-                        sb.Append("</tr>");
                         sb.Append("</tr>");
                         slno = slno + 1;
                     }

@@ -9,10 +9,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Text;
 
-public class Academics_facultypaperresearch : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class Academics_facultypaperresearch : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     NsCAPDAL.CAPAdminDAL objAdmin;
-    protected DropDownList ddlDepartment;
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Academics_facultypaperresearch));
@@ -144,4 +143,68 @@ public class Academics_facultypaperresearch : System.Web.UI.Page, System.Web.Ses
         }
         return result;
     }
+
+    #region Members the markup calls
+
+    /// <summary>
+    /// The department options
+    /// </summary>
+    [Ajax.AjaxMethod()]
+    public string[] GetDepartments()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetDepartments(0).Rows)
+            sb.Append("<option value='" + dr["DepartmentId"] + "'>" + HttpUtility.HtmlEncode(dr["DepartmentName"].ToString()) + "</option>");
+        return new string[] { sb.ToString() };
+    }
+
+    /// <summary>
+    /// A paper's record as the markup reads it, fields separated by ¥: [0] employee, [1] department, [88] publication
+    /// date, [92] designation, [102] journal (the area of research)
+    /// </summary>
+    [Ajax.AjaxMethod()]
+    public string GetPaperResearchDetails(int id)
+    {
+        DataRow paper = new NsCAPDAL.CAPAdminDAL().GetResearchPaper(id);
+        string[] fields = new string[103];
+        fields[0] = paper["employeeid"].ToString();
+        fields[1] = paper["departmentid"].ToString();
+        fields[88] = paper["publicationdate"].ToString();
+        fields[92] = paper["designation"].ToString();
+        fields[102] = paper["journal"].ToString();
+        return string.Join("¥", fields);
+    }
+
+    /// <summary>
+    /// Saves (status I new, U change) or deletes (status D) the paper id from the form's values: department,
+    /// employee, designation, journal (area of research), title, publication date (dd/MM/yyyy) and type;
+    /// [0] of the answer is the paper's id, [1] the outcome
+    /// </summary>
+    [Ajax.AjaxMethod()]
+    public string[] ModifyPaperResearch(string status, int id, string[] values)
+    {
+        objAdmin = new NsCAPDAL.CAPAdminDAL();
+        if (status == "D")
+            return new string[] { "0", objAdmin.DeleteFacultyResearchPaper(id) == string.Empty ? "Research paper deleted" : "Delete failed" };
+        if (status != "I" && status != "U")
+            return new string[] { id.ToString(), "Fill all the fields" };
+        string result = objAdmin.InsertUpdateFacultyResearchPaper(status == "U" ? id : 0, int.Parse(values[1]), values[4], values[3], "", "",
+            General.DateConversion(values[5]), "", "", char.Parse(values[6]), "");
+        return new string[] { id.ToString(), result };
+    }
+
+    /// <summary>
+    /// The grid of a department's research papers (filter: the department); a row's first cell holds the paper's id
+    /// </summary>
+    [Ajax.AjaxMethod()]
+    public string GetData(string filter)
+    {
+        StringBuilder sb = new StringBuilder("<table class='popupTable' width='95%' id='tblGrid'><tr class='gvHeaderStyle'><td style='display:none'></td><td>Faculty</td><td>Paper Title</td><td>Journal</td><td>Publication Date</td></tr>");
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetDepartmentResearchPapers(Convert.ToInt32(filter)).Rows)
+            sb.Append("<tr onclick='_onRowSelected(this)' style='cursor:pointer'><td style='display:none'>" + dr["SerialNo"] + "</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString())
+                + "</td><td>" + HttpUtility.HtmlEncode(dr["papertitle"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["journal"].ToString()) + "</td><td>" + dr["publicationdate"] + "</td></tr>");
+        return sb.Append("</table>").ToString();
+    }
+
+    #endregion
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Web;
+using System.Web.UI.WebControls;
 using System.Globalization;
 
 /// <summary>
@@ -208,5 +209,88 @@ public class General
             if (dr["batch"].ToString() != string.Empty)
                 sb.Append("<option value='" + dr["semesterid"] + "' title='" + dr["batch"] + "'>" + HttpUtility.HtmlEncode(dr["semestername"].ToString()) + "</option>");
         return sb.Append("</select>").ToString();
+    }
+
+    /// <summary>
+    /// Fills a list with the departments, the given text first, and runs the given script on change
+    /// </summary>
+    public void FillDepartmentDropDown(DropDownList list, string firstText, string onChange)
+    {
+        list.DataTextField = "DepartmentName";
+        list.DataValueField = "DepartmentId";
+        list.DataSource = new NsCAPDAL.CAPAdminDAL().GetDepartments(0);
+        list.DataBind();
+        list.Items.Insert(0, new ListItem(firstText, "0"));
+        list.Attributes.Add("onchange", onChange);
+    }
+
+    /// <summary>
+    /// A department's teaching staff as a list box (lstEmployees; title: the employee code) of the given width in percent
+    /// </summary>
+    public string EmployeesListBox(int departmentId, int width, string onChange)
+    {
+        StringBuilder sb = new StringBuilder("<select id='lstEmployees' size='10' style='width:" + width + "%'" + (onChange == "" ? "" : " onchange=\"" + onChange + "\"") + ">");
+        foreach (DataRow dr in new NsCAPDAL.CAPEmpDAL().GetEmployeeList(departmentId, 'T').Rows)
+            sb.Append("<option value='" + dr["EmployeeId"] + "' title='" + HttpUtility.HtmlAttributeEncode(dr["EmployeeCode"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</option>");
+        return sb.Append("</select>").ToString();
+    }
+
+    /// <summary>
+    /// A faculty member's (by code) weekly time table: days against periods
+    /// </summary>
+    public string FillEmployeeWorkOrder(string empCode)
+    {
+        DataTable periods = new NsCAPDAL.CAPAdminDAL().GetEmployeeTimeTable(empCode);
+        if (periods.Rows.Count == 0)
+            return "No time table";
+        int lastPeriod = 0;
+        foreach (DataRow dr in periods.Rows)
+            lastPeriod = Math.Max(lastPeriod, Convert.ToInt32(dr["periodno"]));
+        StringBuilder sb = new StringBuilder("<table width='100%' border='1' cellspacing='0' cellpadding='2'><tr class='reportHeading2'><td>Day</td>");
+        for (int period = 1; period <= lastPeriod; period++)
+            sb.Append("<td align='center'>" + period + "</td>");
+        sb.Append("</tr>");
+        for (int day = 2; day <= 7; day++)
+        {
+            sb.Append("<tr class='reportData1'><td>" + CultureInfo.InvariantCulture.DateTimeFormat.GetAbbreviatedDayName((DayOfWeek)(day - 1)) + "</td>");
+            for (int period = 1; period <= lastPeriod; period++)
+            {
+                DataRow[] classes = periods.Select("dayofweek=" + day + " and periodno=" + period);
+                sb.Append("<td align='center'>" + (classes.Length > 0 ? HttpUtility.HtmlEncode(classes[0]["class"].ToString()) : "-") + "</td>");
+            }
+            sb.Append("</tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// A faculty member's responsibilities besides teaching
+    /// </summary>
+    public string FillEmployeeAdditionalWork(int empId)
+    {
+        DataTable work = new NsCAPDAL.CAPAdminDAL().GetAdditionalWork(empId);
+        StringBuilder sb = new StringBuilder("<table width='100%' border='1' cellspacing='0' cellpadding='2'><tr class='reportHeading2' align='left'><td>Sl.No.</td><td>Responsibility</td><td>From</td><td>To</td></tr>");
+        for (int i = 0; i < work.Rows.Count; i++)
+            sb.Append("<tr class='reportData1'><td>" + (i + 1) + "</td><td>" + HttpUtility.HtmlEncode(work.Rows[i]["responsibility"].ToString()) + "</td><td>" + work.Rows[i]["fromdate"] + "</td><td>" + work.Rows[i]["todate"] + "</td></tr>");
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// Deletes the files of a folder of the site whose names start with the prefix; "" when done
+    /// </summary>
+    public static string DeleteFilesInFolder(string folder, string fileNamePrefix)
+    {
+        try
+        {
+            string path = HttpContext.Current.Server.MapPath("~/" + folder);
+            if (System.IO.Directory.Exists(path))
+                foreach (string file in System.IO.Directory.GetFiles(path, fileNamePrefix + "*"))
+                    System.IO.File.Delete(file);
+            return "";
+        }
+        catch (Exception ex)
+        {
+            return ex.Message;
+        }
     }
 }

@@ -3,7 +3,7 @@
 DELETE FROM tbldepartments; DELETE FROM tblemployees; DELETE FROM tblsessionsconducted; DELETE FROM tbltimetables;
 DELETE FROM tbltimetableperiods; DELETE FROM tblinternalexams;
 INSERT INTO tbldepartments VALUES (1, 'Mathematics'), (2, 'Physics');
-INSERT INTO tblemployees VALUES (1, 'Dr. Rao', 1, 'Professor'), (2, 'Ms. Iyer', 2, 'Lecturer');
+INSERT INTO tblemployees VALUES (1, 'Dr. Rao', 1, 'Professor', 'E001', 'T'), (2, 'Ms. Iyer', 2, 'Lecturer', 'E002', 'T');
 -- Mondays: a Physics lab by employee 2 in period 3
 INSERT INTO tblsubjects VALUES (6, 'Programming Lab', 'PL', 1, 10, 100, 'L');
 INSERT INTO tbltimetable VALUES (1, 10, 100, 1, 2, 3, 6, 1, 2);

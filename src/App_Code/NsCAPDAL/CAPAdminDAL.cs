@@ -759,6 +759,110 @@ namespace NsCAPDAL
             return FillDataSet("co_getinternalexams @courseid,@semesterid", CommandType.Text, courseId, semesterId);
         }
 
+        /// <summary>
+        /// Gets a faculty member's (by code) weekly time table
+        /// </summary>
+        public DataTable GetEmployeeTimeTable(string employeeCode)
+        {
+            return FillDataSet("co_getemployeetimetable @employeecode", CommandType.Text, employeeCode).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a faculty member and the weekly theory and lab periods they take a class section
+        /// </summary>
+        public DataSet TeachingDistributionLoadByEmployee(int empId)
+        {
+            return FillDataSet("co_teachingloadbyemployee @employeeid", CommandType.Text, empId);
+        }
+
+        public DataTable GetAdditionalWork(int empId)
+        {
+            return FillDataSet("co_getadditionalwork @employeeid", CommandType.Text, empId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the conferences and workshops a faculty member attended in a year
+        /// </summary>
+        public DataTable GetFacultyAchievements(int empId, int year)
+        {
+            return FillDataSet("co_getfacultyconferences @employeeid,@year", CommandType.Text, empId, year).Tables[0];
+        }
+
+        public DataTable GetFacultyAchievements(int empId)
+        {
+            return GetFacultyAchievements(empId, 0);
+        }
+
+        public DataTable GetFacultyConferences(int userid)
+        {
+            return GetFacultyAchievements(userid, 0);
+        }
+
+        /// <summary>
+        /// Saves a conference a faculty member attended (serial number 0 for a new one) with the names of its files
+        /// </summary>
+        public string InsertUpdateFacultyConference(int serialno, int userid, string theme, string fromdate, string todate, int organizedby, string organization,
+            int venueid, string venuename, string title, char conferencetype, string[] fileNames, string[] folderNames)
+        {
+            return FillDataSet("co_insertupdatefacultyconference @serialno,@employeeid,@theme,@fromdate,@todate,@organizedby,@organization,@venueid,@venuename,@title,@conferencetype,@paperfile,@certfile",
+                CommandType.Text, serialno, userid, theme, fromdate, todate, organizedby, organization, venueid, venuename, title, conferencetype.ToString(),
+                fileNames[0] ?? "", fileNames[1] ?? "").Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Deletes a conference; "" when done
+        /// </summary>
+        public string DeleteFacultyConference(int serialno)
+        {
+            FillDataSet("co_deletefacultyconference @serialno", CommandType.Text, serialno);
+            return "";
+        }
+
+        /// <summary>
+        /// Gets a faculty member's research papers of a year
+        /// </summary>
+        public DataTable GetFacultyResearchPapers(int empId, int year)
+        {
+            return FillDataSet("co_getfacultyresearchpapers @employeeid,@year", CommandType.Text, empId, year).Tables[0];
+        }
+
+        public DataTable GetFacultyResearchPapers(int empId)
+        {
+            return GetFacultyResearchPapers(empId, 0);
+        }
+
+        /// <summary>
+        /// Saves a research paper (serial number 0 for a new one)
+        /// </summary>
+        public string InsertUpdateFacultyResearchPaper(int SerialNo, int EmployeeId, string papertitle, string journal, string indexfactor, string doi, string dop,
+            string url, string volume, char typeofpaper, string filename)
+        {
+            return FillDataSet("co_insertupdatefacultyresearchpaper @serialno,@employeeid,@papertitle,@journal,@indexfactor,@doi,@publicationdate,@url,@volume,@typeofpaper,@filename",
+                CommandType.Text, SerialNo, EmployeeId, papertitle, journal, indexfactor, doi, dop, url, volume, typeofpaper.ToString(), filename ?? "").Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// Deletes a research paper; "" when done
+        /// </summary>
+        public string DeleteFacultyResearchPaper(int SerialNo)
+        {
+            FillDataSet("co_deletefacultyresearchpaper @serialno", CommandType.Text, SerialNo);
+            return "";
+        }
+
+        /// <summary>
+        /// Gets a research paper with its author's department and designation
+        /// </summary>
+        public DataRow GetResearchPaper(int serialNo)
+        {
+            return FillDataSet("co_getresearchpaper @serialno", CommandType.Text, serialNo).Tables[0].Rows[0];
+        }
+
+        public DataTable GetDepartmentResearchPapers(int departmentId)
+        {
+            return FillDataSet("co_getdepartmentresearchpapers @departmentid", CommandType.Text, departmentId).Tables[0];
+        }
+
         #endregion Attendance Offline
 
 

@@ -99,6 +99,14 @@ namespace NsCAPDAL
         }
 
         /// <summary>
+        /// Gets a department's staff of a type (T teaching, N non-teaching)
+        /// </summary>
+        public DataTable GetEmployeeList(int departmentId, char staffType)
+        {
+            return Fill("co_getemployeelist @departmentid,@stafftype", departmentId, staffType.ToString()).Tables[0];
+        }
+
+        /// <summary>
         /// Gets the entry an employee made for a session of a subject's plan on a date (dd/MM/yyyy)
         /// </summary>
         public DataTable GetUnitsCoveredForRemarksEntry(int userId, int subjectId, int sectionId, string dateOfTeach, bool forRemarks, int sessionNo)
