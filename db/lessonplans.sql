@@ -3,13 +3,14 @@
 DELIMITER //
 
 -- The subjects and sections a faculty member teaches (by the time table); SubjectValue is
--- subjectid_sectionid_courseid_semesterid.
+-- subjectid~sectionid~courseid~semesterid.
 CREATE PROCEDURE co_getemployeesubjects(IN empid INT)
 BEGIN
     SELECT DISTINCT CONCAT(sub.subjectname, ' (', s.semestername, ', ', COALESCE(b.branchcode, ''), ' ', CHAR(64 + t.sectionid), ')') AS Subject,
-        CONCAT(t.subjectid, '_', t.sectionid, '_', t.cid, '_', t.semesterid) AS SubjectValue, s.semestername AS SemesterName
+        CONCAT(t.subjectid, '~', t.sectionid, '~', t.cid, '~', t.semesterid) AS SubjectValue, s.semestername AS SemesterName,
+        t.sectionid AS sectionname, sub.subjectcode AS shortform, y.yearname AS yearcode, COALESCE(b.branchcode, '') AS branch
     FROM tbltimetable t INNER JOIN tblsubjects sub ON sub.subjectid = t.subjectid INNER JOIN tblsemesters s ON s.semesterid = t.semesterid
-    LEFT JOIN tblbranches b ON b.branchid = t.branchid
+    INNER JOIN tblyears y ON y.yearid = s.yearid LEFT JOIN tblbranches b ON b.branchid = t.branchid
     WHERE t.employeeid = empid ORDER BY Subject;
 END //
 

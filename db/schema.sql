@@ -325,3 +325,44 @@ CREATE TABLE tblresearchpapers (
     typeofpaper CHAR(1) NOT NULL,
     filename VARCHAR(200) NULL
 );
+
+-- assignments a faculty member gives a subject's section (internaltype: which internal assessment it counts for)
+CREATE TABLE tblassignments (
+    assignmentid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    subjectid SMALLINT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    employeeid INT NOT NULL,
+    title VARCHAR(200) NOT NULL,
+    internaltype VARCHAR(50) NOT NULL,
+    givenon DATE NOT NULL,
+    duedate DATE NOT NULL,
+    attachment VARCHAR(200) NULL
+);
+
+-- students' responses to assignments
+CREATE TABLE tblassignmentresponses (
+    assignmentid INT NOT NULL,
+    rollno VARCHAR(20) NOT NULL,
+    filename VARCHAR(200) NULL,
+    remarks VARCHAR(500) NULL,
+    submittedon DATETIME NOT NULL,
+    PRIMARY KEY (assignmentid, rollno)
+);
+
+CREATE TABLE tblleavetypes (
+    leavetypeid INT NOT NULL PRIMARY KEY,
+    leavetype VARCHAR(50) NOT NULL
+);
+
+-- leave requests: status P pending, A approved, R rejected
+CREATE TABLE tblleaverequests (
+    slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    employeeid INT NOT NULL,
+    leavetypeid INT NOT NULL,
+    fromdate DATE NOT NULL,
+    todate DATE NOT NULL,
+    noofdays DECIMAL(4,1) NOT NULL,
+    reason VARCHAR(300) NOT NULL,
+    status CHAR(1) NOT NULL DEFAULT 'P',
+    appliedon DATE NOT NULL
+);

@@ -79,7 +79,7 @@ public class LessonPlanTests
     public void SessionsShowWhenConductedAndTheDateIsSaved()
     {
         string page = site.Get("Academics/tpnew.aspx").Body;
-        Assert.Contains("<option value=\"1_1_1_100\" title=\"I Year I Sem\">Mathematics (I Year I Sem, CSE A)</option>", page);
+        Assert.Contains("<option value=\"1~1~1~100\" title=\"I Year I Sem\">Mathematics (I Year I Sem, CSE A)</option>", page);
         string sessions = Call("tpnew", "Academics_tpnew", "ShowSubjectSessions", new { subjectId = 1, sectionId = 1, subjectName = "Mathematics" });
         Assert.Contains("value='07/12/2026'", sessions);
         Assert.Contains("_onUpdateClick(this,0,2)", sessions);
@@ -122,7 +122,7 @@ public class LessonPlanTests
     [Fact]
     public void ExamPaperIsShownAndDeleted()
     {
-        Assert.Contains("<option value=\"1_1_1_100\">Mathematics (I Year I Sem, CSE A)</option>", site.Get("Academics/setexampaper.aspx").Body);
+        Assert.Contains("<option value=\"1~1~1~100\">Mathematics (I Year I Sem, CSE A)</option>", site.Get("Academics/setexampaper.aspx").Body);
         Assert.Equal("<select id='ddlExam' onchange='_onExamChange()'><option value='0'>-Select</option><option value='1'>Mid Term 1</option><option value='2'>Mid Term 2</option></select>",
             Call("setexampaper", "Academics_setexampaper", "FillInternalExams", new { courseId = 1, semesterId = 100 }));
         string paper = Path.Combine(Db.SiteFolder, "EP", "P_1_2.docx");

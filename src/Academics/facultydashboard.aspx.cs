@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using Ajax;
 using NsCAPDAL;
-using NsGeneral;
 using Newtonsoft;
 using Newtonsoft.Json;
 
@@ -124,7 +123,7 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
         if (Session["LevelId"] != null && Session["UserId"] != null)
         {
             General objGen = new General();
-            return objGen.GenerateEmployeeSchedule(Convert.ToInt16(Session["UserId"]), NsGeneral.General.ConvertUTCTimeToIndianTime().ToString("dd-MMM-yyyy"),false);
+            return objGen.GenerateEmployeeSchedule(Convert.ToInt16(Session["UserId"]), General.ConvertUTCTimeToIndianTime().ToString("dd-MMM-yyyy"),false);
         }
         else
         {

@@ -1,9 +1,9 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="setexampaper.aspx.cs" Inherits="Academics_setexampaper" Title="Exam Papers" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="server">
     <script type="text/javascript">
-        // the subject list's value is subjectid_sectionid_courseid_semesterid
+        // the subject list's value is subjectid~sectionid~courseid~semesterid
         function _subject() {
-            var parts = $('#<%= ddlSubject.ClientID %>').val().split('_');
+            var parts = $('#<%= ddlSubject.ClientID %>').val().split('~');
             return { id: parts[0], course: parts[2] || 0, semester: parts[3] || 0 };
         }
 

@@ -1,8 +1,8 @@
 // Script of tpnew.aspx: a subject's sessions, their lesson plans and the dates they were conducted on.
-// The subject list's value is subjectid_sectionid_courseid_semesterid.
+// The subject list's value is subjectid~sectionid~courseid~semesterid.
 
 function _subject() {
-    var list = $('select[id$=ddlSubject]'), parts = list.val().split('_');
+    var list = $('select[id$=ddlSubject]'), parts = list.val().split('~');
     return { id: parseInt(parts[0]), section: parseInt(parts[1] || 0), name: list.find('option:selected').text() };
 }
 

@@ -293,4 +293,33 @@ public class General
             return ex.Message;
         }
     }
+
+    /// <summary>
+    /// The attendance of a subject's class section: each student's classes held and attended; noOfStudents gets
+    /// their number. The other arguments are the report's options as the dashboard passes them (none set).
+    /// </summary>
+    public string ShowClassSubjectAtendance(int courseId, int branchId, int semesterId, short section, short subjectId, string fromDate, string toDate,
+        bool showPercentage, bool showPrint, string courseName, string branchName, string semesterName, string subjectName, bool showHead, out int noOfStudents)
+    {
+        DataTable students = new NsCAPDAL.CAPAdminDAL().GetSubjectAttendanceSummary(subjectId, section);
+        noOfStudents = students.Rows.Count;
+        StringBuilder sb = new StringBuilder("<table class='reportTable' cellspacing='0' cellpadding='2'><tr class='reportHeading2'><td>Roll No</td><td>Name</td><td>Held</td><td>Attended</td></tr>");
+        foreach (DataRow dr in students.Rows)
+            sb.Append("<tr><td>" + dr["RollNo"] + "</td><td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td><td>" + dr["ClassesHeld"] + "</td><td>" + dr["ClassesAttended"] + "</td></tr>");
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// A faculty member's classes on a date (dd-MMM-yyyy) as a table
+    /// </summary>
+    public string GenerateEmployeeSchedule(short empId, string date, bool showHead)
+    {
+        DataTable classes = new NsCAPDAL.CAPAdminDAL().GetEmployeeSchedule(empId, date);
+        if (classes.Rows.Count == 0)
+            return "<span class='style24'>No classes on " + date + "</span>";
+        StringBuilder sb = new StringBuilder((showHead ? ReportHead("CLASSES ON " + date) : "") + "<table class='popupTable' id='tblSchedule' cellspacing='0' cellpadding='2'><tr class='gvHeaderStyle'><td>Period</td><td>Subject</td><td>Class</td></tr>");
+        foreach (DataRow dr in classes.Rows)
+            sb.Append("<tr><td>" + dr["periodno"] + "</td><td>" + HttpUtility.HtmlEncode(dr["subjectname"].ToString()) + "</td><td>" + dr["coursename"] + " " + dr["semestername"] + " " + dr["branch"] + " " + dr["section"] + "</td></tr>");
+        return sb.Append("</table>").ToString();
+    }
 }

@@ -863,6 +863,28 @@ namespace NsCAPDAL
             return FillDataSet("co_getdepartmentresearchpapers @departmentid", CommandType.Text, departmentId).Tables[0];
         }
 
+        /// <summary>
+        /// Gets a faculty member's dashboard: each subject section's absentees of the date and lesson plan progress,
+        /// their pending assignments, their conferences of the year
+        /// </summary>
+        public DataSet GetFacultyDashBoardData(int empId, string date)
+        {
+            return FillDataSet("co_getfacultydashboarddata @empid,@doa", CommandType.Text, empId, date);
+        }
+
+        public DataTable GetSubjectAttendanceSummary(int subjectId, int sectionId)
+        {
+            return FillDataSet("co_getsubjectattendancesummary @subjectid,@sectionid", CommandType.Text, subjectId, sectionId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a faculty member's classes on a date (dd-MMM-yyyy)
+        /// </summary>
+        public DataTable GetEmployeeSchedule(int empId, string date)
+        {
+            return FillDataSet("co_getemployeeschedule @empid,@doa", CommandType.Text, empId, date).Tables[0];
+        }
+
         #endregion Attendance Offline
 
 

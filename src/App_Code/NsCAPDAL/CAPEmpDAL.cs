@@ -23,7 +23,7 @@ namespace NsCAPDAL
         }
 
         /// <summary>
-        /// Gets the subjects and sections an employee teaches: Subject, SubjectValue (subjectid_sectionid_courseid_semesterid), SemesterName
+        /// Gets the subjects and sections an employee teaches: Subject, SubjectValue (subjectid~sectionid~courseid~semesterid), SemesterName
         /// </summary>
         public DataTable GetEmployeeSubjects(int empId, ref string error)
         {
@@ -104,6 +104,14 @@ namespace NsCAPDAL
         public DataTable GetEmployeeList(int departmentId, char staffType)
         {
             return Fill("co_getemployeelist @departmentid,@stafftype", departmentId, staffType.ToString()).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets an employee's leave requests
+        /// </summary>
+        public DataTable GetEmployeeLeaveHistory(int empId)
+        {
+            return Fill("co_getemployeeleavehistory @empid", empId).Tables[0];
         }
 
         /// <summary>
