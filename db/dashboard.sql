@@ -30,7 +30,7 @@ END //
 CREATE PROCEDURE co_getemployeeleavehistory(IN empid INT)
 BEGIN
     SELECT l.slno, t.leavetype, DATE_FORMAT(l.fromdate, '%d/%m/%Y') AS fromdate, DATE_FORMAT(l.todate, '%d/%m/%Y') AS todate, l.noofdays,
-        CASE l.status WHEN 'A' THEN 'Approved' WHEN 'R' THEN 'Rejected' ELSE 'Pending' END AS status
+        CASE l.status WHEN 'A' THEN 'Approved' WHEN 'D' THEN 'Declined' WHEN 'C' THEN 'Cancelled' ELSE 'Pending' END AS status
     FROM tblleaverequests l INNER JOIN tblleavetypes t ON t.leavetypeid = l.leavetypeid WHERE l.employeeid = empid ORDER BY l.fromdate DESC;
 END //
 

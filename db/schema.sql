@@ -125,7 +125,8 @@ CREATE TABLE tbltimetable (
     PRIMARY KEY (cid, branchid, semesterid, sectionid, dayofweek, periodno, batchid)
 );
 
--- periods a faculty member takes for another on a date
+-- periods a faculty member (substituteid) takes for another (employeeid; the leave request slno) on a date, and
+-- their acceptance and approvals (Yes or No)
 CREATE TABLE tblclassadjustments (
     slno INT NOT NULL DEFAULT 0,
     doa DATE NOT NULL,
@@ -136,7 +137,11 @@ CREATE TABLE tblclassadjustments (
     periodno SMALLINT NOT NULL,
     subjectid SMALLINT NOT NULL,
     batchid SMALLINT NOT NULL DEFAULT 0,
-    substituteid INT NOT NULL
+    substituteid INT NOT NULL,
+    employeeid INT NOT NULL DEFAULT 0,
+    approvalbyfaculty VARCHAR(3) NULL,
+    approvalbyhod VARCHAR(3) NULL,
+    approvalbyprincipal VARCHAR(3) NULL
 );
 
 -- extra classes held
@@ -354,7 +359,7 @@ CREATE TABLE tblleavetypes (
     leavetype VARCHAR(50) NOT NULL
 );
 
--- leave requests: status P pending, A approved, R rejected
+-- leave requests: status P pending, A approved, D declined, C cancelled
 CREATE TABLE tblleaverequests (
     slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     employeeid INT NOT NULL,

@@ -10,6 +10,11 @@ using System.Web.UI.HtmlControls;
 
 public partial class Academics_LeaveReport : System.Web.UI.Page
 {
+    /// <summary>
+    /// Data access helper; the load handler does nothing with it.
+    /// </summary>
+    db_operations dataaccess = new db_operations();
+
     CAPAdminDAL objAdmin;
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -135,7 +140,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ddlstaff.SelectedIndex = staffid;
+                            ddlstaff.SelectedValue = staffid.ToString();
                         }
                         ddlstaff.Attributes.Add("onchange", "showReportDetails()");
                         StringWriter sw = new StringWriter();
@@ -178,7 +183,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                     }
                     else
                     {
-                        ddlDept.SelectedIndex = deptid;
+                        ddlDept.SelectedValue = deptid.ToString();
                     }
                     ddlDept.Attributes.Add("onchange", "fillstaff()");
 
@@ -188,7 +193,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                     ddlstaff.DataSource = objAdmin.showAllStaff(deptid);
                     ddlstaff.DataBind();
                     ddlstaff.Style.Value = "width:auto";
-                    ddlstaff.Items.Insert(0, li1);
+                    ddlstaff.Items.Insert(0, new ListItem(li1.Text, li1.Value));
                     ddlstaff.ID = "ddlstaff";
                     if (staffid == -1)
                     {
@@ -196,7 +201,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                     }
                     else
                     {
-                        ddlstaff.SelectedIndex = staffid;
+                        ddlstaff.SelectedValue = staffid.ToString();
                     }
                     ddlstaff.Attributes.Add("onchange", "showReportDetails()");
 

@@ -322,4 +322,14 @@ public class General
             sb.Append("<tr><td>" + dr["periodno"] + "</td><td>" + HttpUtility.HtmlEncode(dr["subjectname"].ToString()) + "</td><td>" + dr["coursename"] + " " + dr["semestername"] + " " + dr["branch"] + " " + dr["section"] + "</td></tr>");
         return sb.Append("</table>").ToString();
     }
+
+    /// <summary>
+    /// Selects the signed-in employee's department in a department list
+    /// </summary>
+    public static void SetStaffDepartment(DropDownList departments)
+    {
+        object department = HttpContext.Current.Session["DepartmentId"];
+        if (department != null && departments.Items.FindByValue(department.ToString()) != null)
+            departments.SelectedValue = department.ToString();
+    }
 }

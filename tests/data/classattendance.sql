@@ -5,5 +5,6 @@ DELETE FROM tblunitscovered; DELETE FROM tblsubstitutesubjects; DELETE FROM tbla
 INSERT INTO tbltimetable VALUES (1, 10, 100, 1, 2, 1, 1, 0, 1), (1, 10, 100, 1, 2, 2, 2, 0, 2);
 INSERT INTO tbllessonplan VALUES (1, 1, 1, 'U1', 'Limits', 1, '2026-12-07'), (1, 1, 2, 'U1', 'Derivatives', 1, '2026-12-08');
 -- employee 1 takes employee 2's Physics period on Monday 07/12/2026
-INSERT INTO tblclassadjustments VALUES (0, '2026-12-07', 1, 10, 100, 1, 2, 2, 0, 1);
+INSERT INTO tblclassadjustments (slno, doa, cid, branchid, semesterid, sectionid, periodno, subjectid, batchid, substituteid, employeeid)
+    VALUES (0, '2026-12-07', 1, 10, 100, 1, 2, 2, 0, 1, 2);
 INSERT INTO tblfingerprints VALUES (1, '2026-12-08 08:55:00'), (2, '2026-12-08 09:01:00'), (1, '2026-12-08 13:00:00');

@@ -885,6 +885,81 @@ namespace NsCAPDAL
             return FillDataSet("co_getemployeeschedule @empid,@doa", CommandType.Text, empId, date).Tables[0];
         }
 
+        /// <summary>
+        /// Gets the departments
+        /// </summary>
+        public DataTable showDepartments()
+        {
+            return FillDataSet("co_showdepartments", CommandType.Text).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a department's staff (EID, EmployeeName)
+        /// </summary>
+        public DataTable showDeptStaff(int deptid)
+        {
+            return FillDataSet("co_showdeptstaff @deptid", CommandType.Text, deptid).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the staff of a department, or of all for 0 or less
+        /// </summary>
+        public DataTable showAllStaff(int deptid)
+        {
+            return showDeptStaff(deptid);
+        }
+
+        /// <summary>
+        /// Gets a faculty member's periods on a date (dd/MM/yyyy) with the substitutes proposed and their approvals
+        /// </summary>
+        public DataTable getClasses(int empId, string date, string course, string semester, string section)
+        {
+            return FillDataSet("co_getclasses @empid,@doa", CommandType.Text, empId, date).Tables[0];
+        }
+
+        /// <summary>
+        /// Saves the substitutes a faculty member asks for their periods of a date (lists separated by commas, in step)
+        /// </summary>
+        public string saveSubstitureRequest(string employees, string periods, string subjects, string date, string remarks, int empId, string sections)
+        {
+            string[] employeeIds = employees.Split(','), periodNos = periods.Split(','), subjectIds = subjects.Split(','), sectionNames = sections.Split(',');
+            using (SqlConnection myconnection = new SqlConnection(DbConnectionString))
+            {
+                myconnection.Open();
+                SqlTransaction transaction = myconnection.BeginTransaction();
+                for (int i = 0; i < periodNos.Length; i++)
+                {
+                    SqlCommand mycommand = new SqlCommand("co_savesubstituterequest", myconnection, transaction);
+                    mycommand.CommandType = CommandType.StoredProcedure;
+                    mycommand.Parameters.Add("@empid", SqlDbType.Int).Value = empId;
+                    mycommand.Parameters.Add("@substituteid", SqlDbType.Int).Value = int.Parse(employeeIds[i]);
+                    mycommand.Parameters.Add("@periodno", SqlDbType.SmallInt).Value = short.Parse(periodNos[i]);
+                    mycommand.Parameters.Add("@subjectid", SqlDbType.SmallInt).Value = short.Parse(subjectIds[i]);
+                    mycommand.Parameters.Add("@doa", SqlDbType.VarChar, 20).Value = date;
+                    mycommand.Parameters.Add("@section", SqlDbType.VarChar, 2).Value = sectionNames[i].Trim();
+                    mycommand.ExecuteNonQuery();
+                }
+                transaction.Commit();
+            }
+            return "Substitution request saved";
+        }
+
+        /// <summary>
+        /// Gets the user's level and department, and the leave requests in a date range that the level sees
+        /// </summary>
+        public DataSet showStaffLeaves(int userId, string fdate, string tdate, int deptid, int staffid, int statusid)
+        {
+            return FillDataSet("co_showstaffleaves @userid,@fdate,@tdate,@deptid,@staffid,@statusid", CommandType.Text, userId, fdate, tdate, deptid, staffid, statusid);
+        }
+
+        /// <summary>
+        /// Gets a leave request's employee and dates, and the class work adjusted for it
+        /// </summary>
+        public DataSet showClassAdjustments(int slno)
+        {
+            return FillDataSet("co_showclassadjustments @slno", CommandType.Text, slno);
+        }
+
         #endregion Attendance Offline
 
 
