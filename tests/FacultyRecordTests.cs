@@ -46,17 +46,18 @@ public class FacultyRecordTests
         Assert.Equal("Conference saved", Call("facultyconferences", "Academics_facultyconferences", "SaveFacultyConference", new { serialno = 0, theme = "Topology",
             fromdate = "01/12/2026", todate = "02/12/2026", organizedby = 2, organization = "IISc", venueid = 1, venuename = "Bengaluru", title = "Knots",
             conferencetype = "I", paperfilename = "CN3_paper.pdf", certfilename = "" }));
-        Assert.Equal("Topology\t2026-12-01\tI\tCN3_paper.pdf", Db.Query("SELECT theme, fromdate, conferencetype, paperfile FROM tblfacultyconferences WHERE serialno = 3"));
+        Assert.Equal("2026-12-01\tI\tCN3_paper.pdf", Db.Query("SELECT fromdate, conferencetype, paperfile FROM tblfacultyconferences WHERE theme = 'Topology'"));
+        int serialNo = int.Parse(Db.Query("SELECT serialno FROM tblfacultyconferences WHERE theme = 'Topology'"));
         Assert.Contains(">Knots</td>", Call("facultyconferences", "Academics_facultyconferences", "FillFacultyConferences", new { allowedit = true, allowdelete = true }));
         string folder = Path.Combine(Db.SiteFolder, "conferences");
         Directory.CreateDirectory(folder);
-        File.WriteAllText(Path.Combine(folder, "CN3_paper.pdf"), "paper");
-        File.WriteAllText(Path.Combine(folder, "CN33_paper.pdf"), "another conference's paper");
-        Assert.Equal("", Call("facultyconferences", "Academics_facultyconferences", "DeleteConference", new { serialno = 3 }));
-        Assert.Equal("0", Db.Query("SELECT COUNT(*) FROM tblfacultyconferences WHERE serialno = 3"));
-        Assert.False(File.Exists(Path.Combine(folder, "CN3_paper.pdf")));
-        Assert.True(File.Exists(Path.Combine(folder, "CN33_paper.pdf")));
-        File.Delete(Path.Combine(folder, "CN33_paper.pdf"));
+        File.WriteAllText(Path.Combine(folder, "CN" + serialNo + "_paper.pdf"), "paper");
+        File.WriteAllText(Path.Combine(folder, "CN" + serialNo + "0_paper.pdf"), "another conference's paper");
+        Assert.Equal("", Call("facultyconferences", "Academics_facultyconferences", "DeleteConference", new { serialno = serialNo }));
+        Assert.Equal("0", Db.Query("SELECT COUNT(*) FROM tblfacultyconferences WHERE theme = 'Topology'"));
+        Assert.False(File.Exists(Path.Combine(folder, "CN" + serialNo + "_paper.pdf")));
+        Assert.True(File.Exists(Path.Combine(folder, "CN" + serialNo + "0_paper.pdf")));
+        File.Delete(Path.Combine(folder, "CN" + serialNo + "0_paper.pdf"));
     }
 
     [Fact]
