@@ -56,4 +56,12 @@ BEGIN
     WHERE t.employeeid = empid AND t.dayofweek = DAYOFWEEK(STR_TO_DATE(doa, '%d-%b-%Y')) ORDER BY t.periodno;
 END //
 
+-- The file of an assignment (type a) or the files of its responses.
+CREATE PROCEDURE co_getstudentsassignmentsattachments(IN assignmentid INT, IN type VARCHAR(1))
+BEGIN
+    SELECT g.attachment AS Attachment FROM tblassignments g WHERE type = 'a' AND g.assignmentid = assignmentid AND g.attachment IS NOT NULL
+    UNION ALL
+    SELECT x.filename FROM tblassignmentresponses x WHERE type <> 'a' AND x.assignmentid = assignmentid AND x.filename IS NOT NULL;
+END //
+
 DELIMITER ;

@@ -127,4 +127,43 @@ BEGIN
     WHERE e.departmentid = departmentid ORDER BY r.publicationdate, r.serialno;
 END //
 
+-- The students a faculty member counsels.
+CREATE PROCEDURE co_getcounsellingstudentsbyemployee(IN employeeid INT)
+BEGIN
+    SELECT c.studentid AS StudentId, CONCAT(r.rollno, ' - ', st.studentname) AS SName FROM tblcounsellingstudents c
+    INNER JOIN tblstudents st ON st.studentid = c.studentid INNER JOIN tblrollnumbers r ON r.studentid = c.studentid
+    WHERE c.employeeid = employeeid ORDER BY r.rollno;
+END //
+
+-- A faculty member's counselling comments for a student.
+CREATE PROCEDURE co_getcounsellingcomments(IN staffid INT, IN studentid INT)
+BEGIN
+    SELECT k.slno, k.staffcomments AS StaffComments, COALESCE(k.stdcomments, '') AS StdComments, DATE_FORMAT(k.staffcomdate, '%d/%m/%Y') AS StaffComDate
+    FROM tblcounsellingcomments k WHERE k.staffid = staffid AND k.studentid = studentid ORDER BY k.staffcomdate, k.slno;
+END //
+
+-- A counselling comment: a new one (commentid 0) or a change of one.
+CREATE PROCEDURE co_insertupdatecomments(IN commentid INT, IN studentid INT, IN staffid INT, IN comments VARCHAR(500),
+    IN response VARCHAR(500), IN commentdate VARCHAR(50))
+main: BEGIN
+    IF STR_TO_DATE(commentdate, '%Y-%m-%d') IS NULL THEN
+        SELECT 'Enter a valid date' AS message;
+        LEAVE main;
+    END IF;
+    IF commentid > 0 THEN
+        UPDATE tblcounsellingcomments k SET k.staffcomments = comments, k.stdcomments = response, k.staffcomdate = commentdate
+        WHERE k.slno = commentid AND k.staffid = staffid;
+    ELSE
+        INSERT INTO tblcounsellingcomments (staffid, studentid, staffcomments, stdcomments, staffcomdate)
+        VALUES (staffid, studentid, comments, response, commentdate);
+    END IF;
+    SELECT 'Comment saved' AS message;
+END //
+
+CREATE PROCEDURE co_deletecomments(IN commentid INT)
+BEGIN
+    DELETE k FROM tblcounsellingcomments k WHERE k.slno = commentid;
+    SELECT IF(ROW_COUNT() > 0, 'Comment deleted', 'No such comment') AS message;
+END //
+
 DELIMITER ;

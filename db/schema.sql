@@ -371,3 +371,30 @@ CREATE TABLE tblleaverequests (
     status CHAR(1) NOT NULL DEFAULT 'P',
     appliedon DATE NOT NULL
 );
+
+-- files attached to leave records (category: what the record is; leaveid: the record; htnoorempid: whose it is);
+-- the files are kept in the LeaveAttachments folder
+CREATE TABLE leave_attachments (
+    attachmentid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    category VARCHAR(50) NOT NULL,
+    leaveid VARCHAR(20) NOT NULL,
+    htnoorempid VARCHAR(50) NOT NULL,
+    File VARCHAR(200) NOT NULL,
+    Size INT NOT NULL
+);
+
+-- the students a faculty member counsels, and their comments (the staff's query, the student's response)
+CREATE TABLE tblcounsellingstudents (
+    employeeid INT NOT NULL,
+    studentid INT NOT NULL,
+    PRIMARY KEY (employeeid, studentid)
+);
+
+CREATE TABLE tblcounsellingcomments (
+    slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    staffid INT NOT NULL,
+    studentid INT NOT NULL,
+    staffcomments VARCHAR(500) NOT NULL,
+    stdcomments VARCHAR(500) NULL,
+    staffcomdate DATE NOT NULL
+);

@@ -17,6 +17,11 @@
             else
                 Session.Remove("DepartmentId");
             Session["username"] = txtUserName.Text;
+            if (txtCategory.Text != "")
+            {
+                Session["category"] = txtCategory.Text;
+                Session["id"] = txtRecordId.Text;
+            }
         }
         pnlPages.Visible = Session["LoginType"] != null;
         lblUser.Text = Convert.ToString(Session["username"]) + " (" + Convert.ToString(Session["LoginType"]) + ")";
@@ -41,6 +46,7 @@
             <tr><td>Level id</td><td><asp:TextBox ID="txtLevelId" runat="server" Text="1" /></td></tr>
             <tr><td>Department id</td><td><asp:TextBox ID="txtDepartmentId" runat="server" Text="1" /></td></tr>
             <tr><td>User name</td><td><asp:TextBox ID="txtUserName" runat="server" Text="admin" /></td></tr>
+            <tr><td>Attachments of (category, record id)</td><td><asp:TextBox ID="txtCategory" runat="server" /> <asp:TextBox ID="txtRecordId" runat="server" /></td></tr>
         </table>
         <asp:Button ID="btnSignIn" runat="server" Text="Sign in" />
         <asp:Panel ID="pnlPages" runat="server">

@@ -9,13 +9,14 @@ public class Site
         + (Environment.GetEnvironmentVariable("SITE_PORT") ?? "8080") + "/CAPWebSite/";
     readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
 
-    public static Site SignedIn(string loginType = "Employee", int userId = 1, string userCode = "E001")
+    public static Site SignedIn(string loginType = "Employee", int userId = 1, string userCode = "E001", string userName = "tester", string category = "", string recordId = "")
     {
         Site site = new Site();
         string page = site.Get("Default.aspx").Body;
         site.PostBack("Default.aspx", page, new Dictionary<string, string> {
             ["ddlLoginType"] = loginType, ["txtUserId"] = userId.ToString(), ["txtUserCode"] = userCode, ["txtRoleId"] = "1",
-            ["txtLevelId"] = "1", ["txtDepartmentId"] = "1", ["txtUserName"] = "tester", ["btnSignIn"] = "Sign in" });
+            ["txtLevelId"] = "1", ["txtDepartmentId"] = "1", ["txtUserName"] = userName, ["txtCategory"] = category, ["txtRecordId"] = recordId,
+            ["btnSignIn"] = "Sign in" });
         return site;
     }
 

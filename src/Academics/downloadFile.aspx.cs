@@ -7,13 +7,24 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.Design;
+using NsCAPDAL;
 
 
 public partial class Employee_downloadFile : System.Web.UI.Page
 {
     db_operations dataaccess = new db_operations();
+    private String type;
+    private String folder;
+
     protected void Page_Load(object sender, EventArgs e)
     {
+        // Opened for an assignment (aid, type a) or its responses: their attachments, on every request
+        if (Request.QueryString["aid"] != null)
+        {
+            ShowAssignmentAttachments();
+            return;
+        }
         if (!IsPostBack)
         {
             DataSet dsFiles = new DataSet();
@@ -35,6 +46,11 @@ public partial class Employee_downloadFile : System.Web.UI.Page
     protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
 
     {
+        if (folder != null)
+        {
+            DownloadAssignmentAttachment(e);
+            return;
+        }
         if (e.CommandName == "Download")
         {
             string filePath = (string)e.CommandArgument;
@@ -83,4 +99,64 @@ public partial class Employee_downloadFile : System.Web.UI.Page
         return fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
     }
 
+    private void ShowAssignmentAttachments()
+    {
+        int assigmentId = Convert.ToInt32(Request.QueryString["aid"]);
+        char[] value = new char[15];
+        type = new string(value);
+        folder = new string(value);
+        type = Request.QueryString["type"];
+        if (type.Equals("a"))
+        {   
+            folder = "Assignments";
+        }
+        else
+        {
+            folder = "Responses";
+        }
+       CAPAdminDAL dblayer = new CAPAdminDAL();
+       DataTable dt = dblayer.getStudentsAssigmentsAttachments(assigmentId, type);
+       DataTable dt1 = new DataTable();
+       dt1.Columns.Add("File", typeof(string));
+       dt1.Columns.Add("Size", typeof(string));
+        if (dt != null && dt.Rows.Count>0)
+        {
+       
+            foreach (DataRow row in dt.Rows)
+            {
+                string file = row["Attachment"].ToString();
+                FileInfo f = new FileInfo(Server.MapPath("~/Academics/"+folder+"/" + file));
+                dt1.Rows.Add(f.Name,f.Length);
+                
+            }
+         
+        }
+
+        GridView1.DataSource = dt1;
+        GridView1.DataBind();
+    }
+    private void DownloadAssignmentAttachment(GridViewCommandEventArgs e)
+    {
+        if (e.CommandName == "Download")
+        {
+            string pdfname = Convert.ToString(e.CommandArgument);
+            string baseFolder = Path.GetFullPath(Server.MapPath("~/Academics/" + folder + "/"));
+            if (!baseFolder.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            {
+                baseFolder += Path.DirectorySeparatorChar;
+            }
+            string filePath = Path.GetFullPath(Path.Combine(baseFolder, pdfname));
+            if (!filePath.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            Response.Clear();
+            Response.ContentType = "application/octect-stream";
+            int indexindex = Convert.ToString(e.CommandArgument).IndexOf("_");
+            String actualfileame = (e.CommandArgument.ToString().Substring(0, indexindex));
+            Response.AppendHeader("content-disposition", "filename=" + actualfileame);
+            Response.TransmitFile(filePath);
+            Response.End();
+        }
+    }
 }

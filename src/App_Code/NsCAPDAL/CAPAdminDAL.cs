@@ -960,6 +960,44 @@ namespace NsCAPDAL
             return FillDataSet("co_showclassadjustments @slno", CommandType.Text, slno);
         }
 
+        /// <summary>
+        /// Gets the file names (Attachment) of an assignment (type a) or of its responses
+        /// </summary>
+        public DataTable getStudentsAssigmentsAttachments(int assignmentId, string type)
+        {
+            return FillDataSet("co_getstudentsassignmentsattachments @assignmentid,@type", CommandType.Text, assignmentId, type).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets the students a faculty member counsels (StudentId, SName)
+        /// </summary>
+        public DataTable getCounsellingStudentsByEmployee(int employeeId, ref string message)
+        {
+            return FillDataSet("co_getcounsellingstudentsbyemployee @employeeid", CommandType.Text, employeeId).Tables[0];
+        }
+
+        /// <summary>
+        /// Gets a faculty member's counselling comments for a student
+        /// </summary>
+        public DataTable getCounsellingComments(int staffId, int studentId, ref string message)
+        {
+            return FillDataSet("co_getcounsellingcomments @staffid,@studentid", CommandType.Text, staffId, studentId).Tables[0];
+        }
+
+        /// <summary>
+        /// Saves a counselling comment (comment id 0 for a new one); the date as yyyy-MM-dd
+        /// </summary>
+        public string InsertUpdateComments(int commentId, int studentId, int staffId, string comments, string studentResponse, string date)
+        {
+            return FillDataSet("co_insertupdatecomments @commentid,@studentid,@staffid,@comments,@response,@commentdate", CommandType.Text,
+                commentId, studentId, staffId, comments, studentResponse, date).Tables[0].Rows[0][0].ToString();
+        }
+
+        public string DeleteComments(int commentId)
+        {
+            return FillDataSet("co_deletecomments @commentid", CommandType.Text, commentId).Tables[0].Rows[0][0].ToString();
+        }
+
         #endregion Attendance Offline
 
 
