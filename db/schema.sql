@@ -398,3 +398,12 @@ CREATE TABLE tblcounsellingcomments (
     stdcomments VARCHAR(500) NULL,
     staffcomdate DATE NOT NULL
 );
+
+-- transfer certificates: applied for, the date of leaving, the TC's date, and when it was handed over
+CREATE TABLE tbltcdetails (
+    studentid INT NOT NULL PRIMARY KEY,
+    appfortcdate DATE NOT NULL,
+    dateofleaving DATE NOT NULL,
+    tcdate DATE NOT NULL,
+    issuedon DATE NULL
+);

@@ -25,17 +25,6 @@
                 evt.preventDefault();
         }
 
-        function OnClickHeaderCheckBox(tableId, column, header) {
-            $('#' + tableId + ' tr').slice(1).each(function () {
-                $(this).children().eq(column).find('input:checkbox').prop('checked', header.checked);
-            });
-        }
-
-        function OnClickRowCheckBox(tableId, column) {
-            var boxes = $('#' + tableId + ' tr').slice(1).map(function () { return $(this).children().eq(column).find('input:checkbox').get(0); });
-            $('#' + tableId + ' tr').eq(0).children().eq(column).find('input:checkbox').prop('checked', boxes.length > 0 && boxes.filter(':not(:checked)').length == 0);
-        }
-
         // The students checked are promoted; the others are detained (for the reason already recorded, else D).
         // The page's method skips the first element of both lists.
         function OnPromotionClick() {

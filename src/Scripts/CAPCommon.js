@@ -73,3 +73,16 @@ function InvokeAjax(arg) {
     });
     arg.method.apply(null, args);
 }
+
+// A table's header check box in a column ticks or clears the rows' check boxes in it
+function OnClickHeaderCheckBox(tableId, column, header) {
+    $('#' + tableId + ' tr').slice(1).each(function () {
+        $(this).children().eq(column).find('input:checkbox').prop('checked', header.checked);
+    });
+}
+
+// The header check box is ticked when every row's check box in the column is
+function OnClickRowCheckBox(tableId, column) {
+    var boxes = $('#' + tableId + ' tr').slice(1).map(function () { return $(this).children().eq(column).find('input:checkbox').get(0); });
+    $('#' + tableId + ' tr').eq(0).children().eq(column).find('input:checkbox').prop('checked', boxes.length > 0 && boxes.filter(':not(:checked)').length == 0);
+}

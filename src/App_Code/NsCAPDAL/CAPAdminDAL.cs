@@ -998,6 +998,22 @@ namespace NsCAPDAL
             return FillDataSet("co_deletecomments @commentid", CommandType.Text, commentId).Tables[0].Rows[0][0].ToString();
         }
 
+        /// <summary>
+        /// Gets the transfer certificates not yet handed over of the students whose roll numbers start with the one given
+        /// </summary>
+        public DataTable GetStudentsTcIssueDetails(string RollNo)
+        {
+            return FillDataSet("co_getstudentstcissuedetails @rollno", CommandType.Text, RollNo).Tables[0];
+        }
+
+        /// <summary>
+        /// Records the transfer certificates of the roll numbers (separated by commas) handed over
+        /// </summary>
+        public string InsertTCIssueDetails(string strRollNos)
+        {
+            return FillDataSet("co_inserttcissuedetails @rollnos", CommandType.Text, strRollNos).Tables[0].Rows[0][0].ToString();
+        }
+
         #endregion Attendance Offline
 
 
