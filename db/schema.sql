@@ -407,3 +407,95 @@ CREATE TABLE tbltcdetails (
     tcdate DATE NOT NULL,
     issuedon DATE NULL
 );
+
+-- a student's personal record for certificates: surname, father, birth date, address, the year joined (joinedbatch),
+-- and the hostel's (room, warden's star, narration); recordtype names the state of the record (RecordType);
+-- administrator, companyname and companyplace address a study certificate to the parent's employer
+CREATE TABLE tblstudentdetails (
+    studentid INT NOT NULL PRIMARY KEY,
+    lastname VARCHAR(50) NOT NULL,
+    gender CHAR(1) NOT NULL DEFAULT 'M',
+    fathername VARCHAR(100) NOT NULL,
+    dob DATE NOT NULL,
+    address VARCHAR(200) NOT NULL DEFAULT '',
+    admissionno VARCHAR(20) NOT NULL DEFAULT '',
+    joinedbatch INT NOT NULL,
+    leftthecollege TINYINT(1) NOT NULL DEFAULT 0,
+    recordtype VARCHAR(30) NOT NULL DEFAULT 'Reported',
+    roomno VARCHAR(20) NULL,
+    cgpa DECIMAL(4,2) NULL,
+    wardenstarred TINYINT NOT NULL DEFAULT 0,
+    narration VARCHAR(200) NULL,
+    administrator VARCHAR(100) NULL,
+    companyname VARCHAR(100) NULL,
+    companyplace VARCHAR(100) NULL
+);
+
+-- a course's length in years
+CREATE TABLE tblcoursedurations (
+    courseid INT NOT NULL PRIMARY KEY,
+    noofyears SMALLINT NOT NULL
+);
+
+-- a student's result in each exam
+CREATE TABLE tblexamresults (
+    studentid INT NOT NULL,
+    examname VARCHAR(50) NOT NULL,
+    examdate DATE NOT NULL,
+    maxmarks SMALLINT NOT NULL,
+    minmarks SMALLINT NOT NULL,
+    marks SMALLINT NOT NULL,
+    credits DECIMAL(5,1) NOT NULL DEFAULT 0,
+    result VARCHAR(10) NOT NULL,
+    class VARCHAR(30) NOT NULL,
+    PRIMARY KEY (studentid, examname)
+);
+
+-- the fees a student paid in an academic year (as 2026-2027)
+CREATE TABLE tblstudentfees (
+    studentid INT NOT NULL,
+    academicyear VARCHAR(9) NOT NULL,
+    feename VARCHAR(50) NOT NULL,
+    paidamount DECIMAL(10,2) NOT NULL,
+    PRIMARY KEY (studentid, academicyear, feename)
+);
+
+-- the next serial number of each type of certificate
+CREATE TABLE tblcertificateserials (
+    certificatetype VARCHAR(2) NOT NULL PRIMARY KEY,
+    serialno INT NOT NULL
+);
+
+-- the certificates issued to students, and by whom
+CREATE TABLE tblissuedcertificates (
+    slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    studentid INT NOT NULL,
+    certificatetype VARCHAR(2) NOT NULL,
+    issuedon DATETIME NOT NULL,
+    issuedby SMALLINT NOT NULL
+);
+
+-- the study certificates saved: the period studied, the semesters, the order of the report (P progress, O performance),
+-- the purpose, and whether the student is released; serialno is the certificate's number
+CREATE TABLE tblstudycertificates (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    studentid INT NOT NULL,
+    fromdate DATE NOT NULL,
+    toyear DATE NOT NULL,
+    currentsem VARCHAR(10) NOT NULL,
+    tosem VARCHAR(10) NOT NULL,
+    reportorder CHAR(1) NOT NULL,
+    additional TINYINT NOT NULL DEFAULT 0,
+    cgpagrade VARCHAR(50) NOT NULL DEFAULT '',
+    discontinuedate DATE NULL,
+    released TINYINT NOT NULL DEFAULT 0,
+    issuedon DATE NOT NULL
+);
+
+-- the pages each user opened from the menu, and when
+CREATE TABLE tblmenuhistory (
+    slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userid VARCHAR(20) NOT NULL,
+    menutitle VARCHAR(100) NOT NULL,
+    openedon DATETIME NOT NULL
+);

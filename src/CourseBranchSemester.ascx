@@ -32,8 +32,29 @@
         CourseBranchSemester.GetSections(_getSelectedCourse(), _getSelectedBranch(), _getSelectedSemester(), function (res) {
             $('#cmbSection').html(res.value || '');
             methods();
+            _cbsExternalChanged();
         });
     }
+
+    // Pages that pick a whole class: once registered, each change of the class runs the page's <check>Changed()
+    var _cbsExternal = { list: '', check: '', hidden: '', registered: false };
+
+    function _setExrnlElem(list, check, hidden) { _cbsExternal.list = list; _cbsExternal.check = check; _cbsExternal.hidden = hidden; }
+
+    function _registerCourseBranchSemesterControlEvents() { _cbsExternal.registered = true; }
+
+    function _cbsExternalChanged() {
+        var changed = window[_cbsExternal.check + 'Changed'];
+        if (_cbsExternal.registered && changed) changed();
+    }
+
+    function ValidateCurrentBranchSemester(list, check, hidden) {
+        return _getSelectedCourse() != 0 && _getSelectedBranch() != 0 && _getSelectedSemester() != 0;
+    }
+
+    // a class's id: branch id * 1000 + semester id; its batch: the year the semester's students joined
+    function _getCourseBranchSemesterId() { return _getSelectedBranch() * 1000 + parseInt(_getSelectedSemester()); }
+    function _getBatchId() { return parseInt($('#cmbSemester option:selected').attr('title')) || 0; }
 
     function _getSelectedCourse() { return $('#cmbCourse').val() || 0; }
     function _getSelectedBranch() { return $('#cmbBranch').val() || 0; }

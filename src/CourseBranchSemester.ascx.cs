@@ -29,11 +29,29 @@ public partial class CourseBranchSemester : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (CourseOptions == null)
+            _InitializeControl(Page.Master);
+    }
+
+    /// <summary>
+    /// Fills the course list and registers the lists' Ajax methods on the page (a page may call it before the control loads)
+    /// </summary>
+    public void _InitializeControl(MasterPage master)
+    {
         Utility.RegisterTypeForAjax(typeof(CourseBranchSemester));
         StringBuilder sb = new StringBuilder("<option value='0'>-Select-</option>");
         foreach (DataRow dr in new CAPAdminDAL().GetCourses(true).Tables[0].Rows)
             sb.Append("<option value='" + dr["courseid"] + "'>" + dr["coursename"] + "</option>");
         CourseOptions = sb.ToString();
+    }
+
+    /// <summary>
+    /// Whether the lists scroll with the page or stay at the top of the window
+    /// </summary>
+    public void _SetScrollStatus(bool scroll)
+    {
+        divCourseBranchSemester.Style["position"] = scroll ? "static" : "sticky";
+        divCourseBranchSemester.Style["top"] = "0";
     }
 
     int SelectedValue(string list)

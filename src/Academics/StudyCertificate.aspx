@@ -30,17 +30,15 @@
 
     function _fillSubjects() {
         _hide('divfees');
-        PageMethods.ShowPeopleInGroup(
+        Academics_StudyCertificate.ShowPeopleInGroup(
                        _getCourseBranchSemesterId(),
                        _getBatchId(),
                        true, true,
-                       _ondone,
-                       _onerror,
-                       _ontimeout);
+                       _ondone);
     }
 
 	function _ondone(result) {
-        $get('divfees').innerHTML = result;
+        $get('divfees').innerHTML = result.value;
         _show('divfees');
         _onPeopleClick();
     }
@@ -90,9 +88,10 @@
         return false;
     }
     }
-       PageMethods.CheckForVacations(toDate, _onCheckForVacComplete, _onerror, _ontimeout);
+       Academics_StudyCertificate.CheckForVacations(_arrangeDate(toDate), _onCheckForVacComplete);
     }
-    function _onCheckForVacComplete(result) {
+    function _onCheckForVacComplete(res) {
+        var result = res.error || res.value;
         if (result == "") {
             $('#tbldetails').css('display', 'block');
             $('#fee').css('display', 'block');
@@ -125,21 +124,21 @@
         otherdetails = $get("txtOthDetails").value;
         remarksdetails = $get("txtRemarks").value;
         }
-        PageMethods.ShowFeeDetails(xml, otherdetails, remarksdetails, _ondone1, _onerror, _ontimeout);
+        Academics_StudyCertificate.ShowFeeDetails(xml, remarksdetails, otherdetails, _ondone1);
     }
 
     function _ondone1(result) {
         Page_ClientValidate();
         $('#tbldetails').css('display', 'block');
         $('#fee').css('display', 'block');
-        $get('fee').innerHTML = result;
+        $get('fee').innerHTML = result.error || result.value;
         
     }
     
     function SaveFeeDetails(receiptType, receiptNo) {
         var selectedrow = $('#tblReport tr:nth-child(2)')
         var roll = selectedrow.children("td:nth-child(1)").text();
-        if (roll == null) {
+        if (roll == "") {
             alert("No Records found to Save");
             return false;
     }
@@ -240,7 +239,7 @@
                     xml = xml + " fromdate='" + date + "'"; 
                     xml = xml + " printedby='" + printedBy + "'"; 
                     xml = xml + " other='" + other + "'";
-                    xml = xml + " cgpa='" + cgpa + "'"; 
+                    xml = xml + " cgpaGrade='" + cgpa + "'"; 
                     xml = xml + " achievements='" + achievements + "'"; 
                     xml = xml + " taste='" + taste + "'"; 
                     xml = xml + " order='" + order + "'";
@@ -264,6 +263,7 @@
         release = 1;
         else
         release = 0;
+        xml = xml + " release='" + release + "' />";
          var xml1 = "<DETAILS ";
         var purpose = $('#chkpur').children()
         var notbeen = $get("tdAtt").innerHTML;
@@ -316,19 +316,48 @@
     xml1 = xml1 + " reqdate='" + requestedDate + "'";
     xml1 = xml1 + " release='" + release + "'";
    xml1 = xml1 + " />";
-    PageMethods.SaveDetails(xml,xml1,d, _ondone2, _onerror,_ontimeout);
+    Academics_StudyCertificate.SaveDetails(xml1, xml, d, _ondone2);
 }
 function _ondone2(results) {
-    var values = results.split("|");
-    if (values[0] == "t") {
-        alert("Record saved successfully");
-        window.location = "studyCertificate.aspx";
-    }
-    else {
-        alert(values[1]);
-        return;
-    }
+    $get('fee').innerHTML = results.error || results.value;
 }
+
+function _onSave() { SaveFeeDetails('SP', 0); }
+
+function clearfunction() { window.location = "StudyCertificate.aspx?ctype=" + $get(hdnTypeId).value; }
+
+    // The printed certificates of the type chosen (hdnType) for the roll numbers checked in the class list, or the one typed
+    function _fillStudent() { $('#divStudents').html(Academics_StudyCertificate.FillStudent($('#txtRollNo').val()).value); }
+
+    function _fillStudents() {
+        $('#divStudents').html(Academics_StudyCertificate.FillStudents(_getSelectedCourse(), _getSelectedBranch(), _getSelectedSemester(), _getSelectedSection()).value);
+    }
+
+    function _getRollNos() {
+        var checks = $('#tblStudent input[id^=chk]').not('#chkAll');
+        if (checks.length == 0) return $('#txtRollNo').val();
+        return checks.filter(':checked').map(function () { return $(this).closest('tr').children('td').eq(2).text(); }).get().join(',');
+    }
+
+    function _printCertificate(conductForm) {
+        var C = Academics_StudyCertificate, type = $get(hdnTypeId).value, rolls = _getRollNos(), serial = $get('chkSerialNo').checked;
+        var year = $('#txtYear').val(), conduct = $('#txtConduct').val(), purpose = $('#txtPurpose').val(), res;
+        if (type == 'SC') res = conductForm ? C.ShowStudyCertificate_Meltetra(rolls, conduct, serial, purpose) : C.ShowStudyCertificate(rolls, serial);
+        else if (type == 'SL') res = conductForm ? C.ShowCourseCompletion(rolls, conduct, serial) : C.ShowStudyCertificateLeaving(rolls, year, serial);
+        else if (type == 'BC') res = conductForm ? C.ShowBonafideCertificate_Meltetra(rolls, serial) : C.ShowBonafideCertificate(rolls, year, serial);
+        else if (type == 'CC') res = C.ShowStudyCustodianCertificate(rolls);
+        else if (type == 'FP') res = C.ShowFeepaidLetter(rolls, purpose);
+        else return;
+        $('#divIssued').html(res.value);
+        if ($('#tblstudentid').length) window.open('../TempPhotos/' + type.toLowerCase() + '.pdf?' + new Date().getTime());
+        else alert(res.error || res.value);
+    }
+
+    function _saveIssued() {
+        var ids = $('#tblstudentid td').map(function () { return parseInt($(this).text()); }).get();
+        var res = Academics_StudyCertificate.SaveIssuingCertificates(ids, $get(hdnTypeId).value);
+        alert(res.error || res.value);
+    }
 
 
     function _onerror(results) {
@@ -356,5 +385,45 @@ function _ondone2(results) {
 <uc1:CourseBranchSemester ID="CourseBranchSemester1" runat="server" />
 <asp:HiddenField ID="hdnType" runat="server" />
     <div id="divfees"></div>
+    <div id="divOptions" style="display:none">
+        <table class="popupTable">
+            <tr><td>Student</td><td id="tdName"></td><td>Roll No</td><td id="tdRoll"></td></tr>
+            <tr><td>From date</td><td><input type="text" id="txtFromDate" /></td><td>To date</td><td><input type="text" id="txtToDate" /></td>
+                <td>Classes attended</td><td><input type="text" id="txtAtt" /></td>
+                <td><input type="button" value="Show" class="btnStyle" onclick="OnSaveClick(event)" /></td></tr>
+        </table>
+    </div>
+    <table id="tbldetails" style="display:none" class="popupTable">
+        <tr><td>Semester from <select id="ddlFromSemester"><option>1</option><option>2</option><option>3</option><option>4</option><option>5</option>
+                <option>6</option><option>7</option><option>8</option></select>
+            to <select id="ddlToSemester"><option>1</option><option>2</option><option>3</option><option>4</option><option>5</option>
+                <option>6</option><option>7</option><option>8</option></select>
+            Completed <input type="text" id="hdnCGPAGrade" /> Discontinued on <input type="text" id="hdnDiscDate" /></td></tr>
+        <tr><td><input type="radio" id="rbProc" name="rbOrder" checked="checked" />Progress report <input type="radio" name="rbOrder" />Performance report
+            <input type="checkbox" id="chkAdditional" />Revised
+            Periods <select id="ddlPeriods"><option>-Select-</option><option>1</option><option>2</option></select>
+            Purpose <span id="chkpur"><input type="checkbox" name="chkpur" value="Bank loan" />Bank loan<input type="checkbox" name="chkpur" value="Scholarship" />Scholarship<input type="checkbox" name="chkpur" value="Passport" />Passport</span></td></tr>
+        <tr><td><div id="fee"></div></td></tr>
+    </table>
+    <div style="display:none">
+        <input type="hidden" id="hdnRolls" /><input type="hidden" id="hdnRemarks" /><input type="hidden" id="hdnPrintedBy" /><input type="hidden" id="hdnOther" />
+        <input type="hidden" id="hdnAchievements" /><input type="hidden" id="hdnTaste" value="1" /><input type="hidden" id="hdnAdditional" />
+        <input type="hidden" id="hdnApproved" value="Y" /><input type="hidden" id="hdnAddcharges" /><input type="hidden" id="txtLastDate" />
+        <span id="tdAtt"></span><input type="hidden" id="ddlStatus" /><input type="hidden" id="txtSession" /><input type="hidden" id="ddlAll" />
+        <input type="hidden" id="rdbStudyDetails" /><input type="hidden" id="rdbWorkingDetails" /><input type="hidden" id="txtFromDatee" />
+        <input type="hidden" id="txtTodatee" /><input type="hidden" id="txtPrsntDate" />
+    </div>
+    <br />
+    <div id="divCertificates">
+        Roll No <input type="text" id="txtRollNo" /> <input type="button" class="btnStyle" value="Find" onclick="_fillStudent()" />
+        <input type="button" class="btnStyle" value="Students of the class" onclick="_fillStudents()" /><br />
+        Year <input type="text" id="txtYear" /> Conduct <input type="text" id="txtConduct" /> Purpose <input type="text" id="txtPurpose" />
+        <input type="checkbox" id="chkSerialNo" checked="checked" />Number the certificates
+        <input type="button" class="btnStyle" value="Print" onclick="_printCertificate(false)" />
+        <input type="button" class="btnStyle" value="Print (conduct form)" onclick="_printCertificate(true)" />
+        <input type="button" class="btnStyle" value="Record as issued" onclick="_saveIssued()" />
+        <div id="divStudents"></div>
+        <div id="divIssued" style="display:none"></div>
+    </div>
     
 </asp:Content>

@@ -332,4 +332,186 @@ public class General
         if (department != null && departments.Items.FindByValue(department.ToString()) != null)
             departments.SelectedValue = department.ToString();
     }
+
+    /// <summary>
+    /// The member of an enumeration named by the text
+    /// </summary>
+    public static object GetEnum(Type type, string name)
+    {
+        return Enum.Parse(type, name, true);
+    }
+
+    /// <summary>
+    /// A line under a report, thick when asked
+    /// </summary>
+    public static string Underline(bool thick)
+    {
+        return "<hr" + (thick ? " style='border-width:2px'" : "") + " />";
+    }
+
+    /// <summary>
+    /// A date (dd/MM/yyyy) in words: 15/03/2008 is Fifteen March Two Thousand Eight
+    /// </summary>
+    public static string ConvertDateToWords(string date)
+    {
+        DateTime day = GetDateTimeFromText(date);
+        return AmountInWords.AmountInWords.Words(day.Day) + " " + GetMonthName(day.Month, true) + " " + AmountInWords.AmountInWords.Words(day.Year);
+    }
+
+    /// <summary>
+    /// An amount grouped the Indian way (35,00,000), with paise when asked
+    /// </summary>
+    public static string IndianCultureAmount(double amount, bool showPaise)
+    {
+        NumberFormatInfo format = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
+        format.NumberGroupSizes = new int[] { 3, 2 };
+        return amount.ToString(showPaise ? "N2" : "N0", format);
+    }
+
+    int curYear, curSemester;
+    System.Collections.Generic.List<string> narrations = new System.Collections.Generic.List<string>();
+
+    /// <summary>
+    /// Whether today is in a semester's academic calendar
+    /// </summary>
+    public bool IsActivePeriod()
+    {
+        return IsActivePeriod(ConvertUTCTimeToIndianTime().Date);
+    }
+
+    /// <summary>
+    /// Whether a day is in a semester's academic calendar
+    /// </summary>
+    public bool IsActivePeriod(DateTime day)
+    {
+        return Convert.ToBoolean(new NsCAPDAL.CAPAdminDAL().CheckDate(day)["active"]);
+    }
+
+    /// <summary>
+    /// The holiday a day is; null on a working day
+    /// </summary>
+    public string IsVacationDate(DateTime day)
+    {
+        object vacation = new NsCAPDAL.CAPAdminDAL().CheckDate(day)["vacation"];
+        return vacation == DBNull.Value ? null : vacation.ToString();
+    }
+
+    /// <summary>
+    /// The names of a class (branch id * 1000 + semester id); showCbs: the class exists; showBatch: a batch studies it
+    /// </summary>
+    public void GetCourseBranchYearSemester(int cbsId, out string course, out string sem, out string abbr, out string semType, out bool showCbs, out bool showBatch)
+    {
+        DataTable dt = new NsCAPDAL.CAPAdminDAL().GetCourseBranchSemester(cbsId);
+        showCbs = dt.Rows.Count > 0;
+        course = showCbs ? dt.Rows[0]["coursename"].ToString() : "";
+        sem = showCbs ? dt.Rows[0]["semestername"].ToString() : "";
+        abbr = showCbs ? dt.Rows[0]["branchcode"].ToString() : "";
+        semType = showCbs ? dt.Rows[0]["yearname"].ToString() : "";
+        showBatch = showCbs && dt.Rows[0]["batch"] != DBNull.Value;
+    }
+
+    /// <summary>
+    /// The students of a class (branch id * 1000 + semester id) of a batch (0: any) with their records
+    /// </summary>
+    public DataSet ReadActiveStudents(int cbsId, int batchId)
+    {
+        return new NsCAPDAL.CAPAdminDAL().ReadActiveStudents(cbsId, batchId);
+    }
+
+    /// <summary>
+    /// The header cell of the narration column, before the given header cell
+    /// </summary>
+    public string GetReportNarration(string headerCell)
+    {
+        return "<td class='reportHeading2'>Note</td>" + headerCell;
+    }
+
+    /// <summary>
+    /// A student's narration cell: the number of the student's narration in the list GetReportNarrations gives, if any
+    /// </summary>
+    public string GetNarration(string rollNo)
+    {
+        DataTable dt = new NsCAPDAL.CAPAdminDAL().GetStudentNotes(rollNo);
+        if (dt.Rows.Count == 0 || dt.Rows[0]["narration"] == DBNull.Value)
+            return "<td class='cellBorder'></td>";
+        narrations.Add(rollNo + ": " + dt.Rows[0]["narration"]);
+        return "<td class='cellBorder'>" + narrations.Count + "</td>";
+    }
+
+    /// <summary>
+    /// The narrations of the students GetNarration numbered
+    /// </summary>
+    public string[] GetReportNarrations()
+    {
+        return narrations.ToArray();
+    }
+
+    /// <summary>
+    /// The signed-in user's name; "" without a session
+    /// </summary>
+    public string GetLoginName()
+    {
+        HttpContext context = HttpContext.Current;
+        return context == null || context.Session == null ? "" : Convert.ToString(context.Session["username"]);
+    }
+
+    /// <summary>
+    /// Checks that every element of the name in the XML holds the roll number (rollNo) of a student, and keeps the year
+    /// and semester (its place in the course) of the last one for GetCurYear and GetCurSemester
+    /// </summary>
+    public void validateRollNumbers(string xml, string elementName)
+    {
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.LoadXml("<ROOT>" + xml + "</ROOT>");
+        foreach (System.Xml.XmlElement element in doc.DocumentElement.ChildNodes)
+        {
+            if (string.Compare(element.Name, elementName, true) != 0)
+                continue;
+            string message = "";
+            DataSet ds = new NsCAPDAL.CAPAdminDAL().GetParentsCorrespondenceDetails(element.GetAttribute("rollNo"), ref message);
+            if (message != "" || ds.Tables[0].Rows.Count == 0)
+                throw new Exception("Invalid roll number " + element.GetAttribute("rollNo"));
+            curYear = Convert.ToInt32(ds.Tables[0].Rows[0]["YearId"]);
+            curSemester = Convert.ToInt32(ds.Tables[0].Rows[0]["SemesterNo"]);
+        }
+    }
+
+    /// <summary>
+    /// The year of the student validateRollNumbers checked last
+    /// </summary>
+    public int GetCurYear()
+    {
+        return curYear;
+    }
+
+    /// <summary>
+    /// The semester (its place in the course) of the student validateRollNumbers checked last
+    /// </summary>
+    public int GetCurSemester()
+    {
+        return curSemester;
+    }
+
+    /// <summary>
+    /// A number in Roman numerals; "" for none
+    /// </summary>
+    public string ConvertToRoman(int number)
+    {
+        string[] numerals = { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+        int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+        StringBuilder sb = new StringBuilder();
+        for (int i = 0; i < values.Length; i++)
+            for (; number >= values[i]; number -= values[i])
+                sb.Append(numerals[i]);
+        return sb.ToString();
+    }
+
+    /// <summary>
+    /// A number written as text in Roman numerals; other text as it is
+    /// </summary>
+    public string ConvertToRoman(string number)
+    {
+        int value;
+        return int.TryParse(number, out value) ? ConvertToRoman(value) : number;
+    }
 }

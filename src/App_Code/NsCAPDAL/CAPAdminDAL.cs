@@ -1014,6 +1014,113 @@ namespace NsCAPDAL
             return FillDataSet("co_inserttcissuedetails @rollnos", CommandType.Text, strRollNos).Tables[0].Rows[0][0].ToString();
         }
 
+        /// <summary>
+        /// A student's class by roll number, then the parents' address; Message gets the error
+        /// </summary>
+        public DataSet GetParentsCorrespondenceDetails(string RollNo, ref string Message)
+        {
+            try
+            {
+                return FillDataSet("co_getparentscorrespondencedetails @rollno", CommandType.Text, RollNo);
+            }
+            catch (SqlException ex)
+            {
+                Message = ex.Message;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// A class section's students (StudentId, RollNo, StudentName); status R: those who have not left the college
+        /// </summary>
+        public DataTable GetStudentsByCourseBranch(int CourseId, int BranchId, int SemesterId, int SectionId, char status)
+        {
+            return FillDataSet("co_getstudentsbycoursebranch @courseid,@branchid,@semesterid,@sectionid,@status", CommandType.Text,
+                CourseId, BranchId, SemesterId, SectionId, status.ToString()).Tables[0];
+        }
+
+        /// <summary>
+        /// What a type of certificate prints for the roll numbers (separated by commas), then the ones already issued
+        /// </summary>
+        public DataSet GetStudentsByRolenos(string strRollNos, string certificateType)
+        {
+            return FillDataSet("co_getstudentsbyrollnos @rollnos,@certificatetype", CommandType.Text, strRollNos, certificateType);
+        }
+
+        /// <summary>
+        /// Sets the next serial number of a type of certificate; "" when done, else the error
+        /// </summary>
+        public string UpdateCertificateTypeSerialno(int nextSerialNo, string certificateType)
+        {
+            try
+            {
+                FillDataSet("co_updatecertificatetypeserialno @nextserialno,@certificatetype", CommandType.Text, nextSerialNo, certificateType);
+                return "";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// The fees the roll numbers (separated by commas) paid (rollno, feename, paidamount), in this academic year only when asked
+        /// </summary>
+        public DataSet GetStudentFees(string strRollNos, bool currentYear)
+        {
+            return FillDataSet("co_getstudentfees @rollnos,@currentyear", CommandType.Text, strRollNos, currentYear ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Whether a day is in an academic calendar (active) and the holiday it is (vacation, null on a working day)
+        /// </summary>
+        public DataRow CheckDate(DateTime day)
+        {
+            return FillDataSet("co_checkdate @doa", CommandType.Text, day).Tables[0].Rows[0];
+        }
+
+        /// <summary>
+        /// A class by its id (branch id * 1000 + semester id): coursename, branchcode, semestername, yearname, batch
+        /// </summary>
+        public DataTable GetCourseBranchSemester(int cbsId)
+        {
+            return FillDataSet("co_getcoursebranchsemester @cbsid", CommandType.Text, cbsId).Tables[0];
+        }
+
+        /// <summary>
+        /// The students of a class (branch id * 1000 + semester id) of a batch (0: any) with their records
+        /// </summary>
+        public DataSet ReadActiveStudents(int cbsId, int batchId)
+        {
+            return FillDataSet("co_readactivestudents @cbsid,@batchid", CommandType.Text, cbsId, batchId);
+        }
+
+        /// <summary>
+        /// A student's notes: wardenstarred, narration (no row for a student without a record)
+        /// </summary>
+        public DataTable GetStudentNotes(string rollNo)
+        {
+            return FillDataSet("co_getstudentnotes @rollno", CommandType.Text, rollNo).Tables[0];
+        }
+
+        /// <summary>
+        /// Records the certificates issued (studentid, certificatetype, issuedon, issuedby), a row at a time
+        /// </summary>
+        public string SaveStudentIssuedCertificates(DataTable dtIssueData)
+        {
+            try
+            {
+                foreach (DataRow dr in dtIssueData.Rows)
+                    FillDataSet("co_savestudentissuedcertificate @studentid,@certificatetype,@issuedon,@issuedby", CommandType.Text,
+                        dr["studentid"], dr["certificatetype"], dr["issuedon"], dr["issuedby"]);
+                return dtIssueData.Rows.Count + " certificates recorded";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
         #endregion Attendance Offline
 
 

@@ -169,5 +169,14 @@ namespace NsCAPDAL
                     sqlCon.Close();
             }
         }
+
+        /// <summary>
+        /// Whether the warden has starred a student
+        /// </summary>
+        public bool isWardenStarred(string rollNo)
+        {
+            DataTable dt = new CAPAdminDAL().GetStudentNotes(rollNo);
+            return dt.Rows.Count > 0 && Convert.ToBoolean(dt.Rows[0]["wardenstarred"]);
+        }
     }
 }

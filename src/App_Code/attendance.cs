@@ -1,0 +1,6 @@
+/// <summary>
+/// Student attendance (the certificate pages only create it)
+/// </summary>
+public class attendance
+{
+}

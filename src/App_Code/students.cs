@@ -1,0 +1,6 @@
+/// <summary>
+/// Student records (the certificate pages only create it)
+/// </summary>
+public class students
+{
+}
