@@ -9,7 +9,7 @@ done
 rm -f src/Bin/packages.dll src/Bin/*.pdb
 dotnet build -nologo -v q -c Release -o stubs/SqlServer/bin/out stubs/SqlServer/SqlServer.csproj
 (cd build && npm install --no-audit --no-fund --silent)
-cp build/node_modules/jquery/dist/jquery.min.js src/Scripts/jquery.min.js
+cp build/node_modules/jquery/dist/jquery.min.js build/node_modules/jquery.cookie/jquery.cookie.js src/Scripts/
 cp build/node_modules/angular/angular.min.js build/node_modules/angular-resource/angular-resource.min.js src/Scripts/
 mkdir -p src/Academics/ChartSample
 cp build/node_modules/chart.js/dist/Chart.min.js build/node_modules/chart.js/dist/Chart.min.css build/node_modules/d3/dist/d3.min.js src/Academics/ChartSample/

@@ -499,3 +499,30 @@ CREATE TABLE tblmenuhistory (
     menutitle VARCHAR(100) NOT NULL,
     openedon DATETIME NOT NULL
 );
+
+-- specializations (the areas of electives), the programmes (branches) each is offered in, and the elective subjects of each
+CREATE TABLE tblspecializations (
+    serialno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    specialization VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE tblbranchspecializations (
+    branchid INT NOT NULL,
+    serialno INT NOT NULL,
+    PRIMARY KEY (branchid, serialno)
+);
+
+CREATE TABLE tblspecializationsubjects (
+    serialno INT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    PRIMARY KEY (serialno, subjectid)
+);
+
+-- a student's marks in an internal exam's subject; a negative mark: absent
+CREATE TABLE tblexammarks (
+    examid INT NOT NULL,
+    studentid INT NOT NULL,
+    subjectid SMALLINT NOT NULL,
+    marks SMALLINT NULL,
+    PRIMARY KEY (examid, studentid, subjectid)
+);

@@ -11,28 +11,25 @@
 
         function _onBodyLoad() {
             _showDivLoading('divAssignments');
-            PageMethods.showAssignments(
-                        PageMethods_onSuccess,
-                        PageMethods_onFailed
-                    );
+            Academics_StudentAssignments.showAssignments(PageMethods_onSuccess);
         }
         function selectAssignment(anumber) {
             var view = false;
             var trs = $('#tblAssignments tr');
             for (var i = 1; i < trs.length; i++) {
                 if ($(trs[i]).children()[0].childNodes[0].checked) {
-                    if ($(trs[i]).children()[6].innerHTML == 'No Attachments') {
+                    if ($(trs[i]).children()[5].innerHTML == 'No Attachments') {
                         view = true;
                         break;
                     }
                     else {
                         view = false;
-                        window.open($(trs[i]).children()[6].childNodes[0].childNodes[0].href);
+                        window.open($(trs[i]).children()[5].childNodes[0].childNodes[0].href);
                     }
                 }
             }
             if (view == true) {
-                window.open('Assignments.aspx?anumber=' + $(trs[i]).children()[7].innerHTML + '&view=yes', '_self');
+                window.open('Assignments.aspx?anumber=' + anumber + '&view=yes', '_self');
             }
         }
         function submitAssignment() {
@@ -45,7 +42,12 @@
                 }
             }
             if (submit == true) {
-                window.open('Assignments.aspx?anumber=' + $(trs[i]).children()[7].innerHTML + '&view=no', '_self');
+                var remarks = prompt('Your answer to ' + $(trs[i]).children()[4].innerHTML, '');
+                if (remarks != null) {
+                    var anumber = $(trs[i]).children()[0].childNodes[0].getAttribute('onclick').replace(/\D/g, '');
+                    alert(Academics_StudentAssignments.submitAssignment(parseInt(anumber), remarks, '').value);
+                    _onBodyLoad();
+                }
             }
             else {
                 alert('Select an assignment before clicking here');
@@ -54,7 +56,12 @@
 
         }
 
-        function PageMethods_onSuccess(result) {
+        function PageMethods_onSuccess(res) {
+            if (res.error != null) {
+                PageMethods_onFailed(res.error);
+                return;
+            }
+            var result = res.value;
             if (result != null) {
                 _hideDivLoading('divAssignments');
                 _showDiv('divAssignments');

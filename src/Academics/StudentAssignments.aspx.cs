@@ -66,7 +66,7 @@ public partial class Academics_StudentAssignments : System.Web.UI.Page
                     sb.Append("<td>" + Convert.ToDateTime(dr["Date"].ToString()).ToShortDateString() + "</td>");
                     sb.Append("<td colspan = '2'>" + dr["Assignment"].ToString() + "</td>");
                     if (!dr["Attachments"].ToString().Equals(""))
-                        sb.Append("<td><div class='downloadimage'><a href='../Assignments/" + dr["Attachments"].ToString() + "' target='_blank'></a></div></td>");
+                        sb.Append("<td><div class='downloadimage'><a href='Assignments/" + dr["Attachments"].ToString() + "' target='_blank'></a></div></td>");
                     else
                         sb.Append("<td>No Attachments</td>");
 

@@ -4,10 +4,14 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <script type="text/javascript" language="javascript">
         function GetMarksReport() {
-            PageMethods.ShowMarks(OnSuccess, OnFailed);
+            Academics_StudentMarksReport.ShowMarks(OnSuccess);
         }
-        function OnSuccess(result) {
-            if (result != null) {
+        function OnSuccess(res) {
+            var result = res.value;
+            if (res.error != null) {
+                OnFailed(res.error);
+            }
+            else if (result != null) {
                 $get('divData').innerHTML = result;
             }
             else {

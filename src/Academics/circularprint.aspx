@@ -3,13 +3,10 @@
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
-    <link href="../Styles/report.css" type="text/css" rel="Stylesheet" runat="server" />
-    <link rel="stylesheet" href="../Styles/old/jquery-ui-1.7.1.custom.css" type="text/css"/>
-    <link rel="stylesheet" type="text/css" href="../Styles/old/jqueryslidemenu.css" />
-    <script type="text/javascript" src="../jsfiles/jquery1.3.2.min.js"></script>
-    <script type="text/javascript" src="../jsfiles/jquery-1.4.2.js"></script>
-    <script type="text/javascript" src="../jsfiles/jquery-ui-1.8.22.custom.min.js"></script>
-    <script type="text/javascript" src="../jsfiles/jquery.cookie.js"></script>
+    <link href="../Styles/CAP.css" type="text/css" rel="Stylesheet" runat="server" />
+    <script type="text/javascript" src="../Scripts/jquery.min.js"></script>
+    <script type="text/javascript" src="../Scripts/jquery.cookie.js"></script>
+    <script type="text/javascript" src="../Scripts/Misc.js"></script>
     <script language="javascript" type="text/javascript">
     function _showCircular()
     {
@@ -30,7 +27,7 @@
                     _header = _messageTitle;
             if(_show == "P")
             {
-                _divhead.html("<span class='reportHeading2'>" +  _header + "</span>");
+                _divhead.append("<span class='reportHeading2'>" +  _header + "</span>");
                    if(_getQSvalue("Circular") != "y")
                 {
                         _message = _message.replace(/\\n/g, "<br/>");
@@ -91,7 +88,7 @@
                 for(var i=0;i<indx.length;i++) 
                 {   
                     var sTempKey = indx[i].split('=')[0];
-                    var sTempVal = indx[i].split('=')[1];
+                    var sTempVal = decodeURIComponent(indx[i].split('=')[1]);
                     
                     storing_critData_to_dictionary_array(sTempKey, sTempVal);                           
                     _qsObj[sTempKey] = sTempVal;

@@ -3,10 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public class Academics_circularprint : System.Web.UI.Page
+public partial class Academics_circularprint : System.Web.UI.Page
 {
-    protected HtmlGenericControl divHead;
-    protected HtmlForm form1;
 
     protected void Page_Load(object sender, EventArgs e)
     {

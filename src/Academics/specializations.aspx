@@ -2,6 +2,33 @@
     CodeFile="specializations.aspx.cs" Inherits="Academics_specializations" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
+    <script type="text/javascript">
+        // The list of specializations, added to, renamed and deleted in place
+        function _showSpecializations() {
+            $('#divSpecializations').html(Academics_specializations.ShowSpecializations(true, true, true).value);
+        }
+
+        function _saveSpecialization(mode, serialNo, specialization) {
+            alert(Academics_specializations.SaveSpecialization(mode, serialNo, specialization).value);
+            _showSpecializations();
+        }
+
+        function onSpeEditClick(link) {
+            var row = $(link).closest('tr'), name = prompt('Specialization', row.children('td').eq(1).attr('title'));
+            if (name) _saveSpecialization('U', parseInt(row.attr('name')), name);
+        }
+
+        function onSpeSaveClick(link, mode) {
+            var row = $(link).closest('tr');
+            if (confirm('Delete ' + row.children('td').eq(1).attr('title') + '?')) _saveSpecialization(mode, parseInt(row.attr('name')), '');
+        }
+
+        function onSpeNewClick(link) {
+            var name = prompt('New specialization', '');
+            if (name) _saveSpecialization('I', 0, name);
+        }
+    </script>
+    <asp:Label ID="lblMessage" runat="server" CssClass="style24"></asp:Label>
     <table align="center" width="850px" cellpadding="2">
         <tr>
             <td class="gvHeaderStyle">
@@ -130,5 +157,7 @@
             </td>
         </tr>
     </table>
+    <div id="divPreview" runat="server"></div>
+    <div id="divSpecializations"></div>
     </div>
 </asp:Content>

@@ -9,4 +9,10 @@ function _openWindow(pagename)
 }
 </script>
 <asp:HiddenField ID="hdnScrid" runat="server" />
+<ul>
+    <li><span class="spanLink" onclick="_openWindow('StudentMarksReport.aspx')">Marks</span></li>
+    <li><span class="spanLink" onclick="_openWindow('StudentAssignments.aspx')">Assignments</span></li>
+    <li><span class="spanLink" onclick="_openWindow('rptstudentdayattendance.aspx')">Attendance</span></li>
+    <li><span class="spanLink" onclick="_openWindow('AcademicCalenderReport.aspx')">Academic calendar</span></li>
+</ul>
 </asp:Content>

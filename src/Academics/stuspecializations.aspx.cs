@@ -25,7 +25,7 @@ public partial class Academics_stuspecializations : System.Web.UI.Page
                 {
                     body.Attributes.Add("onload", "_onBodyLoad()");
                 }
-                DataTable dt = objAdmin.GetCourses(false)[0];
+                DataTable dt = objAdmin.GetCourses(false).Tables[0];
                 ddlCourse.DataTextField = "CourseName";
                 ddlCourse.DataValueField = "CourseId";
                 ddlCourse.DataSource = dt;

@@ -514,4 +514,25 @@ public class General
         int value;
         return int.TryParse(number, out value) ? ConvertToRoman(value) : number;
     }
+
+    /// <summary>
+    /// A student's results in the exams before the course as a table, under a heading and with the class column when asked;
+    /// boysGirlsStatus gets B or G from the student's gender
+    /// </summary>
+    public string StudentPastPerformance(string rollNo, bool showName, bool showPrint, bool showHead, bool showClass, ref char boysGirlsStatus)
+    {
+        DataSet ds = new NsCAPDAL.CAPAdminDAL().GetStudentPastPerformance(rollNo);
+        if (ds.Tables[1].Rows.Count > 0)
+            boysGirlsStatus = ds.Tables[1].Rows[0]["gender"].ToString() == "F" ? 'G' : 'B';
+        StringBuilder sb = new StringBuilder(showHead ? "<div class='reportHeading2WithBackground'>Past Performance</div>" : "");
+        if (showName)
+            sb.Append("<div>" + rollNo + "</div>");
+        sb.Append("<table width='100%' cellspacing='0' cellpadding='2'><tr class='reportHeading2WithBackground'><td>Exam</td><td>Max. Marks</td><td>Marks</td><td>Result</td>" + (showClass ? "<td>Class</td>" : "") + "</tr>");
+        foreach (DataRow dr in ds.Tables[0].Rows)
+            sb.Append("<tr><td class='headcellBorder'>" + dr["examname"] + "</td><td class='cellBorder'>" + dr["maxmarks"] + "</td><td class='cellBorder'>" + dr["marks"] + "</td><td class='cellBorder'>" + dr["result"] + "</td>" + (showClass ? "<td class='cellBorder'>" + dr["class"] + "</td>" : "") + "</tr>");
+        sb.Append("</table>");
+        if (showPrint)
+            sb.Append(AppendUtilityButtons(true, ""));
+        return sb.ToString();
+    }
 }

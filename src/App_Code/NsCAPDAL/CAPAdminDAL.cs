@@ -1121,6 +1121,137 @@ namespace NsCAPDAL
             }
         }
 
+        /// <summary>
+        /// A course's branches (BranchId, BranchName), then its semesters (SemesterId, SemesterName, Batch)
+        /// </summary>
+        public DataSet GetBranches(int courseId)
+        {
+            return GetBranchesAndSemestersByCourseId(courseId);
+        }
+
+        /// <summary>
+        /// The specializations offered to a class, its students of a batch (0: any), their elective subjects, and each
+        /// specialization's subjects
+        /// </summary>
+        public DataSet GetStudentsElectives(int courseId, int batch, int branchId, int semesterId)
+        {
+            return FillDataSet("co_getstudentselectives @courseid,@batch,@branchid,@semesterid", CommandType.Text, courseId, batch, branchId, semesterId);
+        }
+
+        /// <summary>
+        /// Replaces the elective subjects of a semester of a branch's students with those given (StudentId, ElectiveId), a row at a time
+        /// </summary>
+        public string SaveStudentsElectives(int branchId, int semesterId, DataTable dtElectives)
+        {
+            try
+            {
+                FillDataSet("co_clearstudentselectives @branchid,@semesterid", CommandType.Text, branchId, semesterId);
+                foreach (DataRow dr in dtElectives.Rows)
+                    FillDataSet("co_savestudentelective @studentid,@electiveid", CommandType.Text, dr["StudentId"], dr["ElectiveId"]);
+                return "Electives saved";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        public DataTable GetSpecializations()
+        {
+            return FillDataSet("co_getspecializations", CommandType.Text).Tables[0];
+        }
+
+        /// <summary>
+        /// Adds (I), renames (U) or deletes (D) a specialization
+        /// </summary>
+        public string InsertUpdateSpecialization(char mode, int serialNo, string specialization)
+        {
+            try
+            {
+                return FillDataSet("co_insertupdatespecialization @mode,@serialno,@specialization", CommandType.Text, mode.ToString(), serialNo, specialization)
+                    .Tables[0].Rows[0][0].ToString();
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// A branch's specializations (serialno, specialization), then the ones it does not offer
+        /// </summary>
+        public DataSet GetBranchSpecializations(int branchId)
+        {
+            return FillDataSet("co_getbranchspecializations @branchid", CommandType.Text, branchId);
+        }
+
+        /// <summary>
+        /// Sets the specializations a branch offers
+        /// </summary>
+        public string SaveBranchSpecializations(int branchId, int[] serialNos)
+        {
+            try
+            {
+                FillDataSet("co_clearbranchspecializations @branchid", CommandType.Text, branchId);
+                foreach (int serialNo in serialNos)
+                    FillDataSet("co_savebranchspecialization @branchid,@serialno", CommandType.Text, branchId, serialNo);
+                return "Specializations saved";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Each branch of a course with its specializations (branchname, specialization)
+        /// </summary>
+        public DataTable GetCourseSpecializations(int courseId)
+        {
+            return FillDataSet("co_getcoursespecializations @courseid", CommandType.Text, courseId).Tables[0];
+        }
+
+        /// <summary>
+        /// A student's internal exam marks of the present semester: [2] marks (ExamId, SubjectId, Marks), [6] subjects
+        /// (SubjectId, ShortForm, SubjectType), [7] exams (ExamId, ExamName)
+        /// </summary>
+        public DataSet ShowStudentPresentPerformance(string rollNo)
+        {
+            return FillDataSet("co_showstudentpresentperformance @rollno", CommandType.Text, rollNo);
+        }
+
+        /// <summary>
+        /// A student's results in the exams before the course, then the student's gender
+        /// </summary>
+        public DataSet GetStudentPastPerformance(string rollNo)
+        {
+            return FillDataSet("co_getstudentpastperformance @rollno", CommandType.Text, rollNo);
+        }
+
+        /// <summary>
+        /// The assignments of a student's class section the student has not answered
+        /// </summary>
+        public DataTable showAssignmentsForStudent(string roll)
+        {
+            return FillDataSet("co_showassignmentsforstudent @rollno", CommandType.Text, roll).Tables[0];
+        }
+
+        /// <summary>
+        /// Records a student's answer to an assignment
+        /// </summary>
+        public string SaveStudentsResponse(int anumber, string roll, string filename, string remarks)
+        {
+            try
+            {
+                return FillDataSet("co_savestudentsresponse @assignmentid,@rollno,@filename,@remarks", CommandType.Text, anumber, roll, filename ?? "", remarks ?? "")
+                    .Tables[0].Rows[0][0].ToString();
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
         #endregion Attendance Offline
 
 
