@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 . ./settings.sh
-mkdir -p "$RUN_DIR" src/TempPhotos src/EP src/LeaveAttachments src/Academics/Assignments src/Academics/Responses
+mkdir -p "$RUN_DIR" src/TempPhotos src/EP src/LeaveAttachments src/Academics/Assignments src/Academics/Responses src/resources src/ProjectAbstracts
 export MONO_IOMAP=all
 DATA="$RUN_DIR/mariadb"
 MYSQL="mariadb --no-defaults --socket=$RUN_DIR/mariadb.sock -uroot"

@@ -526,3 +526,93 @@ CREATE TABLE tblexammarks (
     marks SMALLINT NULL,
     PRIMARY KEY (examid, studentid, subjectid)
 );
+
+-- the legacy department list (bid: department id, or ALL; dept E: engineering)
+CREATE TABLE branch (
+    bid VARCHAR(10) NOT NULL PRIMARY KEY,
+    bname VARCHAR(100) NOT NULL,
+    dept CHAR(1) NOT NULL DEFAULT 'E'
+);
+
+-- faculty members' projects and the reviews of their progress
+CREATE TABLE tblprojects (
+    projectid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    employeeid INT NOT NULL,
+    projectname VARCHAR(200) NOT NULL,
+    startedon DATE NOT NULL
+);
+
+CREATE TABLE tblprojectreviews (
+    projectid INT NOT NULL,
+    dor DATE NOT NULL,
+    percentagecompletion SMALLINT NOT NULL,
+    remarks VARCHAR(300) NULL,
+    PRIMARY KEY (projectid, dor)
+);
+
+-- past students' projects; an abstract is kept as ProjectAbstracts/abstract_<projectid><abstractfileext>
+CREATE TABLE tblstudentprojects (
+    projectid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    projectname VARCHAR(200) NOT NULL,
+    batch VARCHAR(10) NOT NULL,
+    abstractfileext VARCHAR(10) NULL
+);
+
+-- feedback categories, their questions, and the feedback forms past students filled (a rating of 1 to 5 a question)
+CREATE TABLE feedback_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    cat VARCHAR(100) NOT NULL,
+    active TINYINT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblfeedbackquestions (
+    questionid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    categoryid INT NOT NULL,
+    question VARCHAR(300) NOT NULL,
+    activestatus TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblalumnifeedback (
+    feedbackid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    studentid INT NOT NULL,
+    courseid INT NOT NULL,
+    branchid INT NOT NULL,
+    batch INT NOT NULL,
+    semester SMALLINT NOT NULL,
+    sectionid SMALLINT NOT NULL,
+    termid SMALLINT NOT NULL
+);
+
+CREATE TABLE tblalumnifeedbackanswers (
+    feedbackid INT NOT NULL,
+    questionid INT NOT NULL,
+    rating SMALLINT NOT NULL,
+    PRIMARY KEY (feedbackid, questionid)
+);
+
+-- the points students gave each activity in an exam phase
+CREATE TABLE tblactivityfeedback (
+    phase SMALLINT NOT NULL,
+    activity VARCHAR(100) NOT NULL,
+    studentid INT NOT NULL,
+    points SMALLINT NOT NULL,
+    PRIMARY KEY (phase, activity, studentid)
+);
+
+-- teaching resources uploaded for a class, kept as resources/<title>_<resourceid><filename>; filename is the extension
+CREATE TABLE tblresourcetypes (
+    resourcetypeid INT NOT NULL PRIMARY KEY,
+    resourcetype VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE tblresources (
+    resourceid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    resourcetitle VARCHAR(100) NOT NULL,
+    resourcetypeid INT NOT NULL,
+    courseid INT NOT NULL,
+    branchid INT NOT NULL,
+    semesterid INT NOT NULL,
+    filename VARCHAR(10) NOT NULL,
+    uploadedby INT NOT NULL,
+    uploadedon DATE NOT NULL
+);

@@ -4,12 +4,17 @@ using NsCAPDAL;
 using System.Text;
 using System.Web;
 using Ajax;
-public class Academics_ProjectReviewsReport:System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState  
+public partial class Academics_ProjectReviewsReport:System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState  
 {
 CAPAdminDAL admDal;
-    protected System.Web.UI.WebControls.DropDownList ddlDepartments;
+    db_operations dataaccess = new db_operations();
     protected void Page_Load(object sender, EventArgs e)
     {
+        // Binding only on first load keeps the user's selection across postbacks.
+        if (!IsPostBack)
+        {
+            FillDepartments();
+        }
         Utility.RegisterTypeForAjax(typeof(Academics_ProjectReviewsReport));
         System.Web.UI.HtmlControls.HtmlGenericControl objBody = (System.Web.UI.HtmlControls.HtmlGenericControl)Master.FindControl("MasterBody");
         objBody.Attributes.Add("onload", "getRecentproj()");
@@ -27,6 +32,18 @@ CAPAdminDAL admDal;
 
 
     }
+    /// <summary>
+    /// Fills the department list once, skipping the 'ALL' branch so only real departments with dept
+    /// 'E' appear.
+    /// </summary>
+    protected void FillDepartments()
+    {
+        ddlDepartments.DataSource = dataaccess.getdataset("select bid,bname from branch where dept='E' and bid!='ALL'");
+        ddlDepartments.DataTextField = CommonConstants.DATA_FIELD_BNAME;
+        ddlDepartments.DataValueField = CommonConstants.DATA_FIELD_BID;
+        ddlDepartments.DataBind();
+    }
+
     [AjaxMethod]
     public string getLastProject(string DepartmentId)
     {

@@ -18,7 +18,7 @@ public partial class Academics_Resources : System.Web.UI.Page
             ddlCourse.DataTextField = "CourseName";
             ddlCourse.DataValueField = "CourseId";
             admdal = new CAPAdminDAL();
-            DataTableCollection dtables = admdal.GetCourses(false);
+            DataTableCollection dtables = admdal.GetCourses(false).Tables;
             ddlCourse.DataSource = dtables[0];
             ddlCourse.DataBind();
             ddlCourse.Items.Insert(0, new System.Web.UI.WebControls.ListItem("-All-", "0"));
@@ -95,7 +95,7 @@ public partial class Academics_Resources : System.Web.UI.Page
                 strHTML.Append("<td>" + dr["resourcetitle"].ToString() + "</td>");
                 strHTML.Append("<td>" + dr["uploadedon"].ToString() + "</td>");
                 strHTML.Append("<td>" + dr["uploadedby"].ToString() + "</td>");
-                string DownloadIcon = "<img src='../images/download.jpg'>";
+                string DownloadIcon = "<img src='../Images/download.jpg'>";
                 string FileName = dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString();
                 strHTML.Append("<td align='center'><a href='../resources/" + FileName + "' target='_blank'>"+ DownloadIcon + "</a></td>");
                 strHTML.Append("<td><div class='deleteimage' " + (!allowDelete ? "style='display:none'" : "") + " class='spanLink' onclick=\"OnDeleteClick(" + dr["resourceid"].ToString() + ",'" + dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString() + "')\">" +
@@ -125,8 +125,8 @@ public partial class Academics_Resources : System.Web.UI.Page
 
         if (Result == "")
         {
-            string resourcesFolder = this.Server.MapPath("..\\Resources");
-            string serverFileName = resourcesFolder + "\\" + filename;
+            string resourcesFolder = this.Server.MapPath("../resources");
+            string serverFileName = resourcesFolder + "/" + filename;
             if (IsWithinFolder(resourcesFolder, serverFileName) && File.Exists(serverFileName))
             {
                 File.Delete(serverFileName);

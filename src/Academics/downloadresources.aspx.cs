@@ -53,11 +53,11 @@ public partial class Academics_downloadresources : System.Web.UI.Page
 
                     string resname = dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString();
 
-                    string link_Image = "<img src='../images/pdficon.jpg' border='0'>";
+                    string link_Image = "<img src='../Images/pdficon.jpg' border='0'>";
 
                     if (dr["filename"].ToString().ToLower() == ".doc")
                     {
-                        link_Image = "<img src='../images/docicon.gif' border='0'>";
+                        link_Image = "<img src='../Images/docicon.gif' border='0'>";
                     }
 
                     strTable.Append("<td style='white-space:nowrap'><a href='../resources/" + resname + "' target='_blank'>"+ link_Image +"</a></td>");
@@ -82,7 +82,7 @@ public partial class Academics_downloadresources : System.Web.UI.Page
         string ret = "";
         try
         {
-            string path = Server.MapPath(@"..\resources\" + System.IO.Path.GetFileName(fname));
+            string path = Server.MapPath("../resources/" + System.IO.Path.GetFileName(fname));
             string name = System.IO.Path.GetFileName(path);
             string ext = System.IO.Path.GetExtension(path);
             string type = "";

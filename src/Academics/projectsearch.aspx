@@ -19,7 +19,11 @@ function _onSearchClick()
         alert('Please enter project id or project name to search');
         return false;
     }
-    return true;
+    $('#divResults').html(Academics_projectsearch.ShowSearchResults(_txtsearch.value).value);
+    return false;
 }
+$(document).ready(_onBodyLoad);
 </script>
+<input type="text" id="txtsearch" /> <input type="button" id="btnSearch" class="buttonStyle" />
+<div id="divResults"></div>
 </asp:Content>

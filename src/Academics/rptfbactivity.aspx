@@ -1,5 +1,12 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="rptfbactivity.aspx.cs" Inherits="Academics_rptfbactivity" Title="Untitled Page" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
+<script type="text/javascript">
+    // the activities feedback report of the phase chosen
+    function _showReport(select) {
+        $('#divReport').html(select.value > 0 ? Academics_rptfbactivity.ShowReport(parseInt(select.value)).value : '');
+        ResizeIFrame();
+    }
+</script>
 <center>
 <table>
 <tr><td><asp:DropDownList ID="ddlExam" runat="server">

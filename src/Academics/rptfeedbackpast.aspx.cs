@@ -11,9 +11,25 @@ using System.Text;
 using NsCAPDAL;
 public partial class Academics_rptfeedbackpast : System.Web.UI.Page
 {
+    protected string CourseOptions, BranchOptions, BatchOptions;
+
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Academics_rptfeedbackpast));
+        // the course list, every course's branches (for _onBrachFill) and the last six batches
+        CAPAdminDAL capdal = new CAPAdminDAL();
+        StringBuilder courses = new StringBuilder(), branches = new StringBuilder(), batches = new StringBuilder();
+        foreach (DataRow course in capdal.GetCourses(true).Tables[0].Rows)
+        {
+            courses.Append("<option value='" + course["courseid"] + "'>" + HttpUtility.HtmlEncode(course["coursename"].ToString()) + "</option>");
+            foreach (DataRow branch in capdal.GetBranches(Convert.ToInt32(course["courseid"])).Tables[0].Rows)
+                branches.Append("<option value='" + branch["branchid"] + "' data-course='" + course["courseid"] + "'>" + HttpUtility.HtmlEncode(branch["branchname"].ToString()) + "</option>");
+        }
+        for (int year = DateTime.Today.Year; year > DateTime.Today.Year - 6; year--)
+            batches.Append("<option>" + year + "</option>");
+        CourseOptions = courses.ToString();
+        BranchOptions = branches.ToString();
+        BatchOptions = batches.ToString();
     }
     [AjaxMethod]    
     public string ShowAlumniFeedbackReport(string reporttype, int courseid, int branchid, int batch, int forthesemester, int sectionid, int termid, string courseandbranch)

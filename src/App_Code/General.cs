@@ -535,4 +535,65 @@ public class General
             sb.Append(AppendUtilityButtons(true, ""));
         return sb.ToString();
     }
+
+    /// <summary>
+    /// The feedback forms of a class (questions, forms, ratings, scale) as a table: a row a student, a column a question
+    /// </summary>
+    public string GenerateDetailedFeedbackReport(DataSet ds, string head)
+    {
+        StringBuilder sb = new StringBuilder(head + "<table class='reportTable' cellspacing='0' cellpadding='2'><tr class='reportHeading2'><td>Roll No</td><td>Name</td>");
+        foreach (DataRow question in ds.Tables[0].Rows)
+            sb.Append("<td>" + HttpUtility.HtmlEncode(question["question"].ToString()) + "</td>");
+        sb.Append("</tr>");
+        foreach (DataRow form in ds.Tables[1].Rows)
+        {
+            sb.Append("<tr><td>" + form["rollno"] + "</td><td>" + HttpUtility.HtmlEncode(form["studentname"].ToString()) + "</td>");
+            foreach (DataRow question in ds.Tables[0].Rows)
+            {
+                DataRow[] answer = ds.Tables[2].Select("feedbackid=" + form["feedbackid"] + " and questionid=" + question["questionid"]);
+                sb.Append("<td>" + (answer.Length > 0 ? answer[0]["rating"].ToString() : "-") + "</td>");
+            }
+            sb.Append("</tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// The feedback forms of a class as a table: a row a question with the number of students who gave each rating and the average
+    /// </summary>
+    public string GenerateGroupFeedbackReport(DataSet ds, string head)
+    {
+        StringBuilder sb = new StringBuilder(head + "<table class='reportTable' cellspacing='0' cellpadding='2'><tr class='reportHeading2'><td>Question</td>");
+        foreach (DataRow rating in ds.Tables[3].Rows)
+            sb.Append("<td>" + rating["description"] + "</td>");
+        sb.Append("<td>Average</td></tr>");
+        foreach (DataRow question in ds.Tables[0].Rows)
+        {
+            sb.Append("<tr><td>" + HttpUtility.HtmlEncode(question["question"].ToString()) + "</td>");
+            DataRow[] answers = ds.Tables[2].Select("questionid=" + question["questionid"]);
+            double total = 0;
+            foreach (DataRow rating in ds.Tables[3].Rows)
+            {
+                int count = ds.Tables[2].Select("questionid=" + question["questionid"] + " and rating=" + rating["rating"]).Length;
+                total += count * Convert.ToDouble(rating["rating"]);
+                sb.Append("<td>" + count + "</td>");
+            }
+            sb.Append("<td>" + (answers.Length > 0 ? total / answers.Length : 0).ToString("0.00") + "</td></tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>
+    /// Fills a list with the resource types under a first item, running the script on change
+    /// </summary>
+    public void FillResourceTypes(DropDownList list, string firstValue, string firstText, string onChange)
+    {
+        list.DataSource = new NsCAPDAL.CAPAdminDAL().GetResourceTypes();
+        list.DataTextField = "resourcetype";
+        list.DataValueField = "resourcetypeid";
+        list.DataBind();
+        list.Items.Insert(0, new ListItem(firstText, firstValue));
+        if (onChange != "")
+            list.Attributes.Add("onchange", onChange);
+    }
 }

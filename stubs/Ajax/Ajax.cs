@@ -119,7 +119,7 @@ namespace Ajax
                 context.Response.Write(type == null ? CommonScript : ProxyScript(context));
                 return;
             }
-            context.Response.ContentType = "application/json";
+            string contentType = context.Response.ContentType;
             object value = null;
             string error = null;
             try
@@ -137,6 +137,10 @@ namespace Ajax
                     ex = ex.InnerException;
                 error = ex.Message;
             }
+            // a method that answered with a file of its own type (DownloadFile) has ended the response
+            if (context.Response.ContentType != contentType)
+                return;
+            context.Response.ContentType = "application/json";
             context.Response.Write(JsonConvert.SerializeObject(new { value = value, error = error }));
         }
 

@@ -1252,6 +1252,139 @@ namespace NsCAPDAL
             }
         }
 
+        /// <summary>
+        /// The latest project of each faculty member of a department; msg gets the error
+        /// </summary>
+        public DataTable GetRecentProjectByDeptId(int deptId, ref string msg)
+        {
+            try
+            {
+                return FillDataSet("co_getrecentprojectbydeptid @departmentid", CommandType.Text, deptId).Tables[0];
+            }
+            catch (SqlException ex)
+            {
+                msg = ex.Message;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// A faculty member's project's reviews (DOR, PercentageCompletion, Remarks); msg gets the error
+        /// </summary>
+        public DataTable GetProjectReviews(int employeeId, int projectId, ref string msg)
+        {
+            try
+            {
+                return FillDataSet("co_getprojectreviews @employeeid,@projectid", CommandType.Text, employeeId, projectId).Tables[0];
+            }
+            catch (SqlException ex)
+            {
+                msg = ex.Message;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Past students' projects by id or by a word of the name
+        /// </summary>
+        public DataTable ProjectSearch(string searchWord, string userCode)
+        {
+            return FillDataSet("co_projectsearch @searchword,@usercode", CommandType.Text, searchWord, userCode).Tables[0];
+        }
+
+        public DataTable GetFeedbackCategories()
+        {
+            return FillDataSet("co_getfeedbackcategories", CommandType.Text).Tables[0];
+        }
+
+        public DataTable GetFeedbackQuestions(int categoryId)
+        {
+            return FillDataSet("co_getfeedbackquestions @categoryid", CommandType.Text, categoryId).Tables[0];
+        }
+
+        /// <summary>
+        /// Adds a category's question (QuestionId 0) or changes one
+        /// </summary>
+        public string InsertUpdateFeedbackQuestion(int QuestionId, string Question, int categoryId, bool activestatus)
+        {
+            try
+            {
+                return FillDataSet("co_insertupdatefeedbackquestion @questionid,@question,@categoryid,@activestatus", CommandType.Text,
+                    QuestionId, Question, categoryId, activestatus ? 1 : 0).Tables[0].Rows[0][0].ToString();
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        public string DeleteFeedbackQuestion(int QuestionId)
+        {
+            try
+            {
+                return FillDataSet("co_deletefeedbackquestion @questionid", CommandType.Text, QuestionId).Tables[0].Rows[0][0].ToString();
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// The feedback past students of a class gave: questions, forms, ratings and the rating scale
+        /// </summary>
+        public DataSet GetAlumniFeedback(int courseid, int branchid, int batch, int forthesemester, int sectionid, int termid)
+        {
+            return FillDataSet("co_getalumnifeedback @courseid,@branchid,@batch,@forthesemester,@sectionid,@termid", CommandType.Text,
+                courseid, branchid, batch, forthesemester, sectionid, termid);
+        }
+
+        /// <summary>
+        /// Each activity of an exam phase with the students who rated it and their points
+        /// </summary>
+        public DataTable GetGeneralActivityFeedbackReport(int examId)
+        {
+            return FillDataSet("co_getgeneralactivityfeedbackreport @examid", CommandType.Text, examId).Tables[0];
+        }
+
+        public DataTable GetResourceTypes()
+        {
+            return FillDataSet("co_getresourcetypes", CommandType.Text).Tables[0];
+        }
+
+        /// <summary>
+        /// A user's resources for a course, branch and semester (0, 0 and -1: all) of a type (0: all)
+        /// </summary>
+        public DataTable getResources(int CourseId, int BranchId, int ResourceType, int semesterid, int Userid)
+        {
+            return FillDataSet("co_getresources @courseid,@branchid,@resourcetype,@semesterid,@userid", CommandType.Text,
+                CourseId, BranchId, ResourceType, semesterid, Userid).Tables[0];
+        }
+
+        /// <summary>
+        /// The resources whose title holds the keyword, of a type (0: all)
+        /// </summary>
+        public DataTable getResources(int userId, int ResourceType, string Keyword)
+        {
+            return FillDataSet("co_searchresources @userid,@resourcetype,@keyword", CommandType.Text, userId, ResourceType, Keyword ?? "").Tables[0];
+        }
+
+        /// <summary>
+        /// Deletes a resource's record; "" when done, else the error
+        /// </summary>
+        public string DeleteResources(int ResourceId)
+        {
+            try
+            {
+                FillDataSet("co_deleteresource @resourceid", CommandType.Text, ResourceId);
+                return "";
+            }
+            catch (SqlException ex)
+            {
+                return ex.Message;
+            }
+        }
+
         #endregion Attendance Offline
 
 
