@@ -2,6 +2,13 @@
 -- named with its table's alias.
 DELIMITER //
 
+-- The academic year now, as 2026-2027 (a year starts in June).
+CREATE FUNCTION co_academicyear() RETURNS VARCHAR(9) NOT DETERMINISTIC
+BEGIN
+    DECLARE startyear INT DEFAULT IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
+    RETURN CONCAT(startyear, '-', startyear + 1);
+END //
+
 -- The transfer certificate of the students whose roll numbers start with the one given, not yet handed over.
 CREATE PROCEDURE co_getstudentstcissuedetails(IN rollno VARCHAR(20))
 BEGIN
@@ -46,10 +53,9 @@ END //
 -- then the certificates of that type already issued to them.
 CREATE PROCEDURE co_getstudentsbyrollnos(IN rollnos VARCHAR(4000), IN certificatetype VARCHAR(2))
 BEGIN
-    DECLARE startyear INT DEFAULT IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
     SELECT r.studentid, COALESCE((SELECT c.serialno FROM tblcertificateserials c WHERE c.certificatetype = certificatetype), 0) AS serialno,
         d.gender, st.studentname, d.fathername, CONCAT(y.yearname, ' ', co.coursename) AS yearcoursename, b.branchcode AS branch,
-        b.branchname, r.rollno, CONCAT(startyear, '-', startyear + 1) AS batch, co.coursename AS course, d.joinedbatch,
+        b.branchname, r.rollno, co_academicyear() AS batch, co.coursename AS course, d.joinedbatch,
         DATE_FORMAT(d.dob, '%d/%m/%Y') AS dob, d.address, co.coursename, d.joinedbatch AS acadamicbatch,
         COALESCE(n.noofyears, 4) AS noofyears, COALESCE(n.noofyears, 4) AS noofyear, y.yearname, d.admissionno, r.cid AS courseid
     FROM tblrollnumbers r INNER JOIN tblstudents st ON st.studentid = r.studentid INNER JOIN tblstudentdetails d ON d.studentid = r.studentid
@@ -75,10 +81,9 @@ END //
 -- The fees the roll numbers (separated by commas) paid; currentyear: only in this academic year.
 CREATE PROCEDURE co_getstudentfees(IN rollnos VARCHAR(4000), IN currentyear TINYINT)
 BEGIN
-    DECLARE startyear INT DEFAULT IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
     SELECT r.rollno, f.feename, f.paidamount
     FROM tblstudentfees f INNER JOIN tblrollnumbers r ON r.studentid = f.studentid
-    WHERE FIND_IN_SET(r.rollno, REPLACE(rollnos, ' ', '')) > 0 AND (currentyear = 0 OR f.academicyear = CONCAT(startyear, '-', startyear + 1))
+    WHERE FIND_IN_SET(r.rollno, REPLACE(rollnos, ' ', '')) > 0 AND (currentyear = 0 OR f.academicyear = co_academicyear())
     ORDER BY r.rollno, f.feename;
 END //
 
@@ -135,11 +140,10 @@ END //
 CREATE PROCEDURE co_getstudycertificatedetails(IN inxml TEXT)
 BEGIN
     DECLARE roll VARCHAR(20) DEFAULT ExtractValue(inxml, '/STUDENT/@rollNo');
-    DECLARE startyear INT DEFAULT IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
     DECLARE sid INT DEFAULT (SELECT r.studentid FROM tblrollnumbers r WHERE r.rollno = roll);
     SELECT IF(sid IS NULL, 'Invalid roll number', 't') AS returnValue;
     SELECT DATE_FORMAT(CURDATE(), '%d/%m/%Y') AS Today, d.companyname AS companyName, d.companyplace, co.coursename AS CourseName,
-        CONCAT(startyear, '-', startyear + 1) AS sameDuration
+        co_academicyear() AS sameDuration
     FROM tblrollnumbers r INNER JOIN tblstudentdetails d ON d.studentid = r.studentid INNER JOIN tblcourses co ON co.courseid = r.cid
     WHERE r.studentid = sid;
     SELECT CAST(NULLIF(ExtractValue(inxml, '/STUDENT/@fromDate'), '') AS DATE) AS fromdate,
@@ -168,7 +172,6 @@ END //
 CREATE PROCEDURE co_savestudycertificate(IN inxml TEXT)
 BEGIN
     DECLARE roll VARCHAR(20) DEFAULT ExtractValue(inxml, '/DETAILS/@rollNo');
-    DECLARE startyear INT DEFAULT IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
     DECLARE sid INT DEFAULT (SELECT r.studentid FROM tblrollnumbers r WHERE r.rollno = roll);
     DECLARE serial INT;
     IF sid IS NULL THEN
@@ -187,7 +190,7 @@ BEGIN
             c.reportorder AS `order`, c.additional, COALESCE(CAST(d.cgpa AS CHAR), 'NULL') AS CGPA, c.cgpagrade AS cgpaGrade,
             DATE_FORMAT(c.issuedon, '%d/%m/%Y') AS `date`, COALESCE(DATE_FORMAT(c.discontinuedate, '%d/%m/%Y'), '') AS DiscontinueDate,
             YEAR(c.issuedon) AS `year`, c.released AS `Release`, d.administrator, d.companyname AS companyName, d.companyplace, b.branchname,
-            CONCAT(startyear, '-', startyear + 1) AS sameDuration, co.coursename AS CourseName, c.serialno AS serialNo,
+            co_academicyear() AS sameDuration, co.coursename AS CourseName, c.serialno AS serialNo,
             x.result AS Sem1Class, x.examname AS Branch, x.marks AS SemTotal, x.credits AS TotalCredits, x.class AS cgpaClass,
             x.class AS graduateClass, DATE_FORMAT(x.examdate, '%b-%Y') AS monthYear, x.marks, x.credits AS Credits
         FROM tblstudycertificates c INNER JOIN tblrollnumbers r ON r.studentid = c.studentid INNER JOIN tblstudents st ON st.studentid = r.studentid

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Leave and assignment attachments, and counselling comments
 public class AttachmentAndCounsellingTests
@@ -9,8 +10,6 @@ public class AttachmentAndCounsellingTests
         foreach (string file in new[] { "attendance.sql", "classattendance.sql", "lessonplans.sql", "dashboard.sql", "leaves.sql" })
             Db.Load(file);
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " ").Replace("&nbsp;", " "), @"\s+", " ");
 
     // Clicks the grid's first download link as the browser does
     static byte[] DownloadFirst(Site site, string url, string page)

@@ -1,5 +1,5 @@
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 public class AttendanceReportsTests
 {
@@ -7,8 +7,6 @@ public class AttendanceReportsTests
     readonly Site site = Site.SignedIn();
 
     public AttendanceReportsTests() => Db.Load("attendance.sql");
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
 
     string Call(string method, object args) => site.Ajax(Page, method, args).GetProperty("value").GetString();
 

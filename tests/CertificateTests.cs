@@ -1,5 +1,5 @@
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Transfer certificates issued
 public class CertificateTests
@@ -11,8 +11,6 @@ public class CertificateTests
         Db.Load("attendance.sql");
         Db.Load("certificates.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
 
     [Fact]
     public void TransferCertificatesOfARollNumberAreListedAndMarkedIssued()

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 public class ClassAttendanceTests
 {
@@ -12,8 +13,6 @@ public class ClassAttendanceTests
         Db.Load("classattendance.sql");
         site.Get(Url);
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
 
     string Call(string method, object args) => site.Ajax(Page, method, args).GetProperty("value").ToString();
 

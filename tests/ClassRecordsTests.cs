@@ -1,6 +1,6 @@
 using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Offline attendance files, substitute subjects, extra classes and promotions
 public class ClassRecordsTests
@@ -13,8 +13,6 @@ public class ClassRecordsTests
         Db.Load("attendance.sql");
         Db.Load("classes.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
 
     string Call(string page, string method, object args) => site.Ajax(page, method, args).GetProperty("value").GetString();
 

@@ -1,5 +1,5 @@
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // A faculty member's academic details, conferences and research papers
 public class FacultyRecordTests
@@ -13,8 +13,6 @@ public class FacultyRecordTests
         Db.Load("lessonplans.sql");
         Db.Load("faculty.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " ").Replace("&nbsp;", " "), @"\s+", " ");
 
     string Call(string page, string type, string method, object args)
     {

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Class work adjustment for leave, and the leave report by the user's level
 public class LeaveTests
@@ -9,8 +10,6 @@ public class LeaveTests
         foreach (string file in new[] { "attendance.sql", "classattendance.sql", "lessonplans.sql", "dashboard.sql", "leaves.sql" })
             Db.Load(file);
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " ").Replace("&nbsp;", " "), @"\s+", " ");
 
     static string Call(Site site, string page, string type, string method, object args)
     {

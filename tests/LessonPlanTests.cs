@@ -1,5 +1,5 @@
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Lesson plans, sessions conducted, topics covered, teaching load and exam papers
 public class LessonPlanTests
@@ -12,8 +12,6 @@ public class LessonPlanTests
         Db.Load("classattendance.sql");
         Db.Load("lessonplans.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " ").Replace("&nbsp;", " "), @"\s+", " ");
 
     string Call(string page, string type, string method, object args)
     {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Project reviews and search, feedback questions and reports, and teaching resources
 public class ProjectsFeedbackResourcesTests
@@ -16,8 +17,6 @@ public class ProjectsFeedbackResourcesTests
         Db.Load("lessonplans.sql");
         Db.Load("projects.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>|&nbsp;", " "), @"\s+", " ").Trim();
 
     string Call(string type, object args, string method) => site.Ajax(type, method, args).GetProperty("value").GetString();
 
@@ -55,7 +54,7 @@ public class ProjectsFeedbackResourcesTests
         Assert.Equal("Question added", Call("Academics_feedbackquestions", new { QuestionId = 0, Question = "Library", categoryId = 1, activestatus = true }, "SaveQuestion"));
         Assert.Equal("Question saved", Call("Academics_feedbackquestions", new { QuestionId = 2, Question = "Laboratories", categoryId = 1, activestatus = true }, "SaveQuestion"));
         Assert.Equal("Question deleted", Call("Academics_feedbackquestions", new { QuestionId = 1 }, "DeleteQuestion"));
-        Assert.Equal("1 Laboratories 2 Library", Text(Call("Academics_feedbackquestions", new { AllowEdit = false, AllowDelete = false, categoryId = 1 }, "FillQuestions")).Replace("Sl.No Question ", ""));
+        Assert.Equal("1 Laboratories 2 Library", Text(Call("Academics_feedbackquestions", new { AllowEdit = false, AllowDelete = false, categoryId = 1 }, "FillQuestions")).Trim().Replace("Sl.No Question ", ""));
     }
 
     [Fact]

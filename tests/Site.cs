@@ -55,6 +55,9 @@ public class Site
         return (response.StatusCode, response.Content.ReadAsStringAsync().Result, response.Headers.Location?.ToString());
     }
 
+    // The text of an HTML fragment as a reader sees it: tags and &nbsp; as single spaces
+    public static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>|&nbsp;", " "), @"\s+", " ");
+
     // Calls an [AjaxMethod] as the page's proxy does; returns the JSON answer {value, error}.
     public System.Text.Json.JsonElement Ajax(string type, string method, object args)
     {

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 public class StudentDayAttendanceTests
 {
@@ -7,8 +8,6 @@ public class StudentDayAttendanceTests
     readonly Site site = Site.SignedIn();
 
     public StudentDayAttendanceTests() => Db.Load("attendance.sql");
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), @"\s+", " ");
 
     string Call(string method, object args) => site.Ajax(Page, method, args).GetProperty("value").GetString();
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Students' electives and specializations, marks, assignments, the student reports menu and the circular print view
 public class StudentRecordsTests
@@ -13,8 +14,6 @@ public class StudentRecordsTests
         Db.Load("certificates.sql");
         Db.Load("students.sql");
     }
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>|&nbsp;", " "), @"\s+", " ").Trim();
 
     static string Call(Site site, string type, string method, object args) => site.Ajax(type, method, args).GetProperty("value").ToString();
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using Xunit;
+using static Site;
 
 // Study, bonafide, custodian, course completion and fee paid certificates
 public class StudyCertificateTests
@@ -17,8 +17,6 @@ public class StudyCertificateTests
     }
 
     string Call(string method, object args) => site.Ajax("Academics_StudyCertificate", method, args).GetProperty("value").GetString();
-
-    static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]+>|&nbsp;", " "), @"\s+", " ");
 
     static string Pdf(string file) => Db.PdfText(Path.Combine(Db.SiteFolder, "TempPhotos", file));
 

@@ -17,8 +17,7 @@ INSERT INTO tblexamresults VALUES (1, 'SSC', '2023-04-10', 600, 210, 540, 0, 'PA
     (1, 'Intermediate', '2025-03-20', 1000, 350, 910, 0, 'PASS', 'Distinction'),
     (1, 'EAMCET', '2025-05-15', 160, 40, 120, 0, 'PASS', 'Rank 1520'),
     (2, 'SSC', '2023-04-10', 600, 210, 450, 0, 'PASS', 'First');
-SET @year = IF(MONTH(CURDATE()) >= 6, YEAR(CURDATE()), YEAR(CURDATE()) - 1);
-SET @ay = CONCAT(@year, '-', @year + 1);
+SET @ay = co_academicyear();
 INSERT INTO tblstudentfees VALUES (1, @ay, 'Tuition fee', 35000), (1, @ay, 'Bus fee', 0), (1, '2019-2020', 'Tuition fee', 9999),
     (2, @ay, 'Tuition fee', 20000);
 INSERT INTO tblcertificateserials VALUES ('SC', 7);
