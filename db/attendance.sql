@@ -21,8 +21,8 @@ END //
 CREATE PROCEDURE co_getdailyattendence(IN courseid INT, IN branchid INT, IN semesterid INT,
     IN fromdate VARCHAR(50), IN todate VARCHAR(50), OUT chrErrMsg VARCHAR(1000))
 main: BEGIN
-    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(fromdate, '%Y-%m-%d');
-    DECLARE dtto DATE DEFAULT STR_TO_DATE(todate, '%Y-%m-%d');
+    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(NULLIF(fromdate, ''), '%Y-%m-%d');
+    DECLARE dtto DATE DEFAULT STR_TO_DATE(NULLIF(todate, ''), '%Y-%m-%d');
     SET chrErrMsg = '';
     IF dtfrom IS NULL OR dtto IS NULL THEN
         SET chrErrMsg = 'Enter valid from and to dates';
@@ -91,8 +91,8 @@ END //
 CREATE PROCEDURE co_getallstudentsattendance(IN courseid INT, IN branchid INT, IN semesterid INT, IN sectionid SMALLINT,
     IN fromdate VARCHAR(50), IN todate VARCHAR(50), IN coursename VARCHAR(100), IN branchcode VARCHAR(20))
 main: BEGIN
-    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(fromdate, '%Y-%m-%d');
-    DECLARE dtto DATE DEFAULT STR_TO_DATE(todate, '%Y-%m-%d');
+    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(NULLIF(fromdate, ''), '%Y-%m-%d');
+    DECLARE dtto DATE DEFAULT STR_TO_DATE(NULLIF(todate, ''), '%Y-%m-%d');
     DROP TEMPORARY TABLE IF EXISTS tmpsubjectsheld;
     CREATE TEMPORARY TABLE tmpsubjectsheld AS
         SELECT h.subjectid, COALESCE(MAX(s.subjectcode), 'Periods') AS subject, COUNT(*) AS ClassesHeld
@@ -126,8 +126,8 @@ END //
 CREATE PROCEDURE co_getstudentattendance(IN rollno VARCHAR(20), IN fromdate VARCHAR(50), IN todate VARCHAR(50),
     OUT studentname VARCHAR(100), OUT course VARCHAR(100), OUT semester VARCHAR(50), OUT branch VARCHAR(100))
 main: BEGIN
-    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(fromdate, '%Y-%m-%d');
-    DECLARE dtto DATE DEFAULT STR_TO_DATE(todate, '%Y-%m-%d');
+    DECLARE dtfrom DATE DEFAULT STR_TO_DATE(NULLIF(fromdate, ''), '%Y-%m-%d');
+    DECLARE dtto DATE DEFAULT STR_TO_DATE(NULLIF(todate, ''), '%Y-%m-%d');
     DECLARE id INT;
     DECLARE periods INT;
     DECLARE i INT DEFAULT 1;

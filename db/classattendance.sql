@@ -8,7 +8,7 @@ DELIMITER //
 CREATE PROCEDURE co_facultyclassday(IN branchid INT, IN semesterid INT, IN section SMALLINT, IN doa VARCHAR(50),
     IN userid INT, IN substitute TINYINT, OUT strMessage VARCHAR(200), OUT strVirtualId VARCHAR(50))
 main: BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(doa, '%Y-%m-%d');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(doa, ''), '%Y-%m-%d');
     DECLARE courseid INT;
     SET strMessage = '', strVirtualId = '';
     SELECT s.courseid INTO courseid FROM tblsemesters s WHERE s.semesterid = semesterid;

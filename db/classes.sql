@@ -6,7 +6,7 @@ DELIMITER //
 CREATE PROCEDURE co_saveextraclasswork(IN serialno INT, IN classon VARCHAR(50), IN sectionid SMALLINT, IN subjectid SMALLINT,
     IN noofperiods SMALLINT, IN batchid SMALLINT, IN noofbatches SMALLINT)
 main: BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(classon, '%Y-%m-%d');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(classon, ''), '%Y-%m-%d');
     IF dt IS NULL THEN
         SELECT 'Enter a valid date' AS message;
         LEAVE main;
@@ -96,8 +96,9 @@ BEGIN
     ORDER BY r.rollno;
 END //
 
--- Before a class is promoted: the table its attendance summary is kept in and its number of sections, or why it can not be.
-CREATE PROCEDURE co_checkpromotion(IN courseid INT, IN semesterid INT, IN branchid INT, OUT previousattendancetable VARCHAR(100),
+-- Before a class is promoted: the table its attendance summary is kept in and its number of sections, or why it can not be
+-- (no next semester, or, when checkforstudents, students of the course and branch already in it).
+CREATE PROCEDURE co_checkpromotion(IN courseid INT, IN semesterid INT, IN branchid INT, IN checkforstudents BIT, OUT previousattendancetable VARCHAR(100),
     OUT noofsections INT, OUT message VARCHAR(200))
 BEGIN
     SET message = '', previousattendancetable = '';
@@ -105,6 +106,9 @@ BEGIN
     WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid;
     IF NOT EXISTS (SELECT 1 FROM tblsemesters s WHERE s.courseid = courseid AND s.semesterid > semesterid) THEN
         SET message = 'There is no semester after this one to promote to';
+    ELSEIF checkforstudents AND EXISTS (SELECT 1 FROM tblrollnumbers r WHERE r.cid = courseid AND r.branchid = branchid
+        AND r.semesterid = (SELECT MIN(s.semesterid) FROM tblsemesters s WHERE s.courseid = courseid AND s.semesterid > semesterid)) THEN
+        SET message = 'The next semester already holds students of this course and branch';
     ELSE
         SET previousattendancetable = CONCAT('tblprevattendance_', courseid, '_', branchid, '_', semesterid);
     END IF;

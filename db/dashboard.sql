@@ -7,7 +7,7 @@ DELIMITER //
 -- pending assignments; then their conferences of this year.
 CREATE PROCEDURE co_getfacultydashboarddata(IN empid INT, IN doa VARCHAR(10))
 BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(doa, '%d/%m/%Y');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(doa, ''), '%d/%m/%Y');
     SELECT t.subjectid, t.sectionid AS sectionname,
         (SELECT COUNT(DISTINCT a.studentid) FROM tblabsentees a INNER JOIN tblrollnumbers r ON r.studentid = a.studentid
             WHERE a.doa = dt AND a.subjectid = t.subjectid AND r.sectionid = t.sectionid) AS noofabsentees,

@@ -51,7 +51,7 @@ CREATE PROCEDURE co_insertupdatefacultyconference(IN serialno INT, IN employeeid
     IN todate VARCHAR(50), IN organizedby INT, IN organization VARCHAR(200), IN venueid INT, IN venuename VARCHAR(200), IN title VARCHAR(200),
     IN conferencetype CHAR(1), IN paperfile VARCHAR(200), IN certfile VARCHAR(200))
 main: BEGIN
-    IF STR_TO_DATE(fromdate, '%Y-%m-%d') IS NULL OR STR_TO_DATE(todate, '%Y-%m-%d') IS NULL THEN
+    IF STR_TO_DATE(NULLIF(fromdate, ''), '%Y-%m-%d') IS NULL OR STR_TO_DATE(NULLIF(todate, ''), '%Y-%m-%d') IS NULL THEN
         SELECT 'Enter valid from and to dates' AS message;
         LEAVE main;
     END IF;
@@ -114,7 +114,7 @@ END //
 CREATE PROCEDURE co_getresearchpaper(IN serialno INT)
 BEGIN
     SELECT r.employeeid, e.departmentid, COALESCE(DATE_FORMAT(r.publicationdate, '%d/%m/%Y'), '') AS publicationdate,
-        COALESCE(e.designation, '') AS designation, r.journal
+        COALESCE(e.designation, '') AS designation, r.journal, r.indexfactor, DATE_FORMAT(r.doi, '%Y-%m-%d') AS doi, r.url, r.volume
     FROM tblresearchpapers r INNER JOIN tblemployees e ON e.employeeid = r.employeeid WHERE r.serialno = serialno;
 END //
 
@@ -146,7 +146,7 @@ END //
 CREATE PROCEDURE co_insertupdatecomments(IN commentid INT, IN studentid INT, IN staffid INT, IN comments VARCHAR(500),
     IN response VARCHAR(500), IN commentdate VARCHAR(50))
 main: BEGIN
-    IF STR_TO_DATE(commentdate, '%Y-%m-%d') IS NULL THEN
+    IF STR_TO_DATE(NULLIF(commentdate, ''), '%Y-%m-%d') IS NULL THEN
         SELECT 'Enter a valid date' AS message;
         LEAVE main;
     END IF;

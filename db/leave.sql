@@ -17,7 +17,7 @@ END //
 -- A faculty member's periods on a date (dd/mm/yyyy) by the time table, with the substitute proposed for each and its approvals.
 CREATE PROCEDURE co_getclasses(IN empid INT, IN doa VARCHAR(20))
 BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(doa, '%d/%m/%Y');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(doa, ''), '%d/%m/%Y');
     SELECT t.periodno AS Period, c.coursename AS Course, s.semestername AS Semester, CHAR(64 + t.sectionid USING utf8mb4) AS Section,
         t.subjectid AS SubjectId, sub.subjectname AS Subject, COALESCE(e.departmentid, '') AS DepartmentId, COALESCE(a.substituteid, '') AS EID,
         COALESCE(a.approvalbyfaculty, '') AS ApprovalByFaculty, COALESCE(a.approvalbyhod, '') AS ApprovalByHOD,
@@ -33,7 +33,7 @@ END //
 -- class in that period; under the leave request of theirs that covers the date, if any.
 CREATE PROCEDURE co_savesubstituterequest(IN empid INT, IN substituteid INT, IN periodno SMALLINT, IN subjectid SMALLINT, IN doa VARCHAR(20), IN section VARCHAR(2))
 BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(doa, '%d/%m/%Y');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(doa, ''), '%d/%m/%Y');
     DELETE a FROM tblclassadjustments a WHERE a.employeeid = empid AND a.doa = dt AND a.periodno = periodno;
     INSERT INTO tblclassadjustments (slno, doa, cid, branchid, semesterid, sectionid, periodno, subjectid, batchid, substituteid, employeeid)
     SELECT COALESCE((SELECT MAX(l.slno) FROM tblleaverequests l WHERE l.employeeid = empid AND dt BETWEEN l.fromdate AND l.todate), 0),

@@ -64,10 +64,12 @@ BEGIN
     IF NOT EXISTS (SELECT 1 FROM tbllessonplan p WHERE p.subjectid = sourcesubject AND p.sectionid = fromsection) THEN
         SELECT 'There is no lesson plan to copy' AS message;
     ELSE
+        DROP TEMPORARY TABLE IF EXISTS tmpplan;
+        CREATE TEMPORARY TABLE tmpplan AS SELECT p.sessionno, p.unit, p.topics, p.employeeid, p.planneddate
+        FROM tbllessonplan p WHERE p.subjectid = sourcesubject AND p.sectionid = fromsection;
         DELETE p FROM tbllessonplan p WHERE p.subjectid = destinationsubject AND p.sectionid = tosection;
         INSERT INTO tbllessonplan (subjectid, sectionid, sessionno, unit, topics, employeeid, planneddate)
-        SELECT destinationsubject, tosection, p.sessionno, p.unit, p.topics, p.employeeid, p.planneddate
-        FROM tbllessonplan p WHERE p.subjectid = sourcesubject AND p.sectionid = fromsection;
+        SELECT destinationsubject, tosection, t.sessionno, t.unit, t.topics, t.employeeid, t.planneddate FROM tmpplan t;
         SELECT CONCAT(ROW_COUNT(), ' sessions of the lesson plan copied') AS message;
     END IF;
 END //
@@ -111,7 +113,7 @@ END //
 CREATE PROCEDURE co_savesubjectsessionconductedon(IN serialno INT, IN subjectid SMALLINT, IN empid INT, IN sessionid TINYINT,
     IN sectionid SMALLINT, IN conductedon VARCHAR(50))
 main: BEGIN
-    DECLARE dt DATE DEFAULT STR_TO_DATE(conductedon, '%Y-%m-%d');
+    DECLARE dt DATE DEFAULT STR_TO_DATE(NULLIF(conductedon, ''), '%Y-%m-%d');
     IF dt IS NULL THEN
         SELECT 'Enter a valid date' AS message;
         LEAVE main;

@@ -55,6 +55,7 @@ public class AttachmentAndCounsellingTests
         Assert.Contains("26A03 - Chitra", students);
         Assert.DoesNotContain("Bina", students);
         Assert.Contains("Attendance is low Will improve 02/12/2026", Text(Call("getCounsellingComments", new { StdId = 1 })));
+        Assert.Equal("Enter a valid date", Call("InsertUpdateComments", new { CommentId = 0, StudentId = 1, Comments = "Meet the parents", stdRespon = "", CommentDate = "" }));
         Assert.Equal("Comment saved", Call("InsertUpdateComments", new { CommentId = 0, StudentId = 1, Comments = "Meet the parents", stdRespon = "", CommentDate = "10/12/2026" }));
         Assert.Equal("Comment saved", Call("InsertUpdateComments", new { CommentId = 1, StudentId = 1, Comments = "Attendance is low", stdRespon = "Improved", CommentDate = "02/12/2026" }));
         Assert.Contains("Attendance is low Improved 02/12/2026 Meet the parents 10/12/2026", Text(Call("getCounsellingComments", new { StdId = 1 })));

@@ -37,6 +37,7 @@ public class ClassAttendanceTests
         Assert.Contains("<option value='1' name='U1'>Limits</option><option value='2' name='U1'>Derivatives</option>", html);
         Assert.Equal("<span class='style24'>Attendance can not be marked for a future date</span>", Grid("ShowClassAttendance", "01/01/2099"));
         Assert.Equal("<span class='style24'>The selected date is a holiday</span>", Grid("ShowClassAttendance", "20/11/2026"));
+        Assert.Equal("<span class='style24'>Select a valid date</span>", Grid("ShowClassAttendance", "31/02/2026"));
     }
 
     [Fact]

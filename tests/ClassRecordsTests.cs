@@ -54,6 +54,7 @@ public class ClassRecordsTests
         Assert.Contains("<select id='ddlSubjects' onchange=\"_onChangeSubject()\"><option value='0'>-Select-</option>", Call(Page, "FillSubjects", new { courseId = 1, branchId = 10, semesterId = 100 }));
         Assert.Equal("<select id='ddlBatches'><option value='0'>All</option><option value='1'>Batch-1</option><option value='2'>Batch-2</option></select>",
             Call(Page, "FillBatches", new { courseId = 1, branchId = 10, semesterId = 100, section = 1 }));
+        Assert.Equal("Enter a valid date", Call(Page, "SaveExtraClassWorkDetails", new { serialNo = 0, classOn = "", sectionId = 1, subjectId = 1, noOfPeriods = 1, batchId = 0, noOfBatches = 2 }));
         Assert.Equal("Extra class saved", Call(Page, "SaveExtraClassWorkDetails", new { serialNo = 0, classOn = "05/12/2026", sectionId = 1, subjectId = 1, noOfPeriods = 1, batchId = 0, noOfBatches = 2 }));
         string list = Text(Call(Page, "ShowSearchDetails", new { courseId = 1, branchId = 10, semesterId = 100, section = 1, classOn = "05/12/2026" }));
         Assert.Contains("1 Programming Lab Batch-1 2 2 Mathematics All 1", list);
@@ -87,6 +88,8 @@ public class ClassRecordsTests
         Assert.Equal("1\t101\n2\t101\n3\t100", Db.Query("SELECT studentid, semesterid FROM tblrollnumbers WHERE studentid < 4 ORDER BY studentid"));
         Assert.Equal("D\tA\tShortage of attendance", Db.Query("SELECT promotestatus, detainedby, remarks FROM tblpromotions WHERE studentid = 3"));
         Assert.Equal("1\t1\t3\t2\n2\t1\t3\t3\n3\t1\t3\t2\n3\t2\t1\t1", Db.Query("SELECT StudentId, subjectid, classesheld, classesattend FROM tblprevattendance_1_10_100 WHERE StudentId = 3 OR subjectid = 1 ORDER BY StudentId, subjectid"));
+        Assert.Equal("The next semester already holds students of this course and branch", Call("Promotions", "StudentsPromotion", new { CourseId = 1, SemesterId = 100, BranchId = 10,
+            Section = 1, arrId = new[] { 0, 3 }, arrStatus = new[] { "-", "P" }, isCheckForStudents = true, acadamicyear = 2026 }));
         students = Call("Promotions", "GetStudentsList", list);
         Assert.DoesNotContain("Anil", students);
         Assert.Contains("Chitra", students);

@@ -53,5 +53,7 @@ public class DailyAttendanceTests
         string html = site.Ajax(Page, "ShowDailyAttendance", new { courseid = 0, branchid = -1, semesterid = -1, fromdate = "05/12/2026", todate = "01/12/2026" })
             .GetProperty("value").GetString();
         Assert.Equal("<span class='style24'>Error:From date must not be after to date</span>", html);
+        html = site.Ajax(Page, "ShowDailyAttendance", new { courseid = 0, branchid = -1, semesterid = -1, fromdate = "", todate = "01/12/2026" }).GetProperty("value").GetString();
+        Assert.Equal("<span class='style24'>Error:Enter valid from and to dates</span>", html);
     }
 }

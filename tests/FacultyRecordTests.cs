@@ -41,6 +41,9 @@ public class FacultyRecordTests
     {
         string list = Call("facultyconferences", "Academics_facultyconferences", "FillFacultyConferences", new { allowedit = true, allowdelete = true });
         Assert.Contains("<tr name='1'><td align='center'>2</td><td align='center' name='N'>National</td><td align='left'>Applied Analysis</td><td align='center'>10/09/2026</td>", list);
+        Assert.Equal("Enter valid from and to dates", Call("facultyconferences", "Academics_facultyconferences", "SaveFacultyConference", new { serialno = 0, theme = "Topology",
+            fromdate = "", todate = "02/12/2026", organizedby = 2, organization = "IISc", venueid = 1, venuename = "Bengaluru", title = "Knots",
+            conferencetype = "I", paperfilename = "", certfilename = "" }));
         Assert.Equal("Conference saved", Call("facultyconferences", "Academics_facultyconferences", "SaveFacultyConference", new { serialno = 0, theme = "Topology",
             fromdate = "01/12/2026", todate = "02/12/2026", organizedby = 2, organization = "IISc", venueid = 1, venuename = "Bengaluru", title = "Knots",
             conferencetype = "I", paperfilename = "CN3_paper.pdf", certfilename = "" }));
@@ -83,7 +86,8 @@ public class FacultyRecordTests
         Assert.Equal(103, record.Length);
         Assert.Equal(new[] { "2", "2", "01/03/2025", "Lecturer", "Physics Letters" }, new[] { record[0], record[1], record[88], record[92], record[102] });
         site.Ajax("Academics_facultypaperresearch", "ModifyPaperResearch", new { status = "U", id = 2, values = new[] { "2", "2", "Lecturer", "Optics Letters", "Thin films", "01/02/2025", "I" } });
-        Assert.Equal("Thin films\tOptics Letters\t2025-02-01\tI", Db.Query("SELECT papertitle, journal, publicationdate, typeofpaper FROM tblresearchpapers WHERE serialno = 2"));
+        Assert.Equal("Thin films\tOptics Letters\t2025-02-01\tI\t2.0\t2025-02-20\thttp://example.org/2\tVol 7",
+            Db.Query("SELECT papertitle, journal, publicationdate, typeofpaper, indexfactor, doi, url, volume FROM tblresearchpapers WHERE serialno = 2"));
         site.Ajax("Academics_facultypaperresearch", "ModifyPaperResearch", new { status = "D", id = 2, values = new string[0] });
         Assert.DoesNotContain("Thin films", Call("facultypaperresearch", "Academics_facultypaperresearch", "GetData", new { filter = "2" }));
     }

@@ -40,7 +40,7 @@ public class LessonPlanTests
             Text(Call("lpreport", "Academics_lpreport", "LessonPlanReport", new { subjectId = 1, sessionId = 2, subjectName = "Mathematics" })));
         Site student = Site.SignedIn("Student", userCode: "26A01");
         student.Get("Academics/lpreport.aspx");
-        Assert.Contains("<select id='ddlSubject' onchange='_showPlans()' name='1'><option value='0'>-Select Subject-</option><option  value='1' title='Dr. Rao'>Mathematics</option>",
+        Assert.Contains("<select id='ddlSubject' onchange='_showPlans()' name='1' data-course='B.Tech' data-branch='Computer Science' data-semester='I Year I Sem'><option value='0'>-Select Subject-</option><option  value='1' title='Dr. Rao'>Mathematics</option>",
             student.Ajax("Academics_lpreport", "FillStudentSubjects", new { }).GetProperty("value").GetString());
     }
 
@@ -55,6 +55,8 @@ public class LessonPlanTests
         Assert.Equal("2 sessions of the lesson plan copied", Call("lpcopy", "Academics_lpcopy", "LPCopy", new { sourceSubject = 1, destinationSubject = 2, fromsection = 1, tosection = 2 }));
         Assert.Equal("1\tLimits\n2\tDerivatives", Db.Query("SELECT sessionno, topics FROM tbllessonplan WHERE subjectid = 2 AND sectionid = 2 ORDER BY sessionno"));
         Assert.Equal("There is no lesson plan to copy", Call("lpcopy", "Academics_lpcopy", "LPCopy", new { sourceSubject = 2, destinationSubject = 1, fromsection = 1, tosection = 1 }));
+        Assert.Equal("2 sessions of the lesson plan copied", Call("lpcopy", "Academics_lpcopy", "LPCopy", new { sourceSubject = 1, destinationSubject = 1, fromsection = 1, tosection = 1 }));
+        Assert.Equal("1\tLimits\n2\tDerivatives", Db.Query("SELECT sessionno, topics FROM tbllessonplan WHERE subjectid = 1 AND sectionid = 1 ORDER BY sessionno"));
     }
 
     [Fact]
@@ -81,6 +83,7 @@ public class LessonPlanTests
         string sessions = Call("tpnew", "Academics_tpnew", "ShowSubjectSessions", new { subjectId = 1, sectionId = 1, subjectName = "Mathematics" });
         Assert.Contains("value='07/12/2026'", sessions);
         Assert.Contains("_onUpdateClick(this,0,2)", sessions);
+        Assert.Equal("Enter a valid date", Call("tpnew", "Academics_tpnew", "SaveConductedOn", new { serialNo = 0, subjectId = 1, sessionId = 2, sectionId = 1, conductedOn = "31/02/2026" }));
         Assert.Equal("Session conducted on saved", Call("tpnew", "Academics_tpnew", "SaveConductedOn", new { serialNo = 0, subjectId = 1, sessionId = 2, sectionId = 1, conductedOn = "08/12/2026" }));
         Assert.Equal("2\t1\t2026-12-08", Db.Query("SELECT sessionid, employeeid, conductedon FROM tblsessionsconducted WHERE sessionid = 2"));
         Assert.Contains("value='08/12/2026'", Call("tpnew", "Academics_tpnew", "ShowSubjectSessions", new { subjectId = 1, sectionId = 1, subjectName = "Mathematics" }));

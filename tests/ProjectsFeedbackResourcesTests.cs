@@ -108,5 +108,8 @@ public class ProjectsFeedbackResourcesTests
             new StringContent("{\"fname\":\"Circuit notes_3.pdf\",\"forceDownload\":true}")).Result;
         Assert.Equal("%PDF circuits", response.Content.ReadAsStringAsync().Result);
         Assert.Equal("Application/pdf", response.Content.Headers.ContentType.MediaType);
+        File.WriteAllText(Path.Combine(Db.SiteFolder, "resources", "Circuit slides_4.ppt"), "circuit slides");
+        Assert.Equal("circuit slides", client.PostAsync(Site.Root + "ajax/Academics_downloadresources.ashx?_method=DownloadFile",
+            new StringContent("{\"fname\":\"Circuit slides_4.ppt\",\"forceDownload\":true}")).Result.Content.ReadAsStringAsync().Result);
     }
 }

@@ -320,10 +320,13 @@ function _getControlsCaption()
             return $('#tblStudents tr:gt(1)').map(function () { return $(this).children().eq(col).find('input:checkbox').get(0); });
         }
 
-        // A period (or extra class) ticked in the header is being marked: its topic can be entered
+        // A period (or extra class) ticked in the header is being marked: its topic can be entered;
+        // without a period given, the period is the one the ticked column's header names (substitute grid)
         function enableUnitsCovered(chk, isExtraClass, period) {
             if (!chk.checked)
                 _columnBoxes($(chk).closest('td')).prop('checked', false);
+            if (period == null && !isExtraClass)
+                period = $(chk).closest('td').attr('title');
             if (period != null) {
                 var plan = $("#tbltopics select[name='ddlplan" + period + "']");
                 plan.prop('disabled', !chk.checked);

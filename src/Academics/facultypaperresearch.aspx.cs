@@ -178,6 +178,7 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
     /// <summary>
     /// Saves (status I new, U change) or deletes (status D) the paper id from the form's values: department,
     /// employee, designation, journal (area of research), title, publication date (dd/MM/yyyy) and type;
+    /// a change keeps the index factor, DOI, URL and volume the form does not show;
     /// [0] of the answer is the paper's id, [1] the outcome
     /// </summary>
     [Ajax.AjaxMethod()]
@@ -188,8 +189,14 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
             return new string[] { "0", objAdmin.DeleteFacultyResearchPaper(id) == string.Empty ? "Research paper deleted" : "Delete failed" };
         if (status != "I" && status != "U")
             return new string[] { id.ToString(), "Fill all the fields" };
-        string result = objAdmin.InsertUpdateFacultyResearchPaper(status == "U" ? id : 0, int.Parse(values[1]), values[4], values[3], "", "",
-            General.DateConversion(values[5]), "", "", char.Parse(values[6]), "");
+        string[] kept = { "", "", "", "" };
+        if (status == "U")
+        {
+            DataRow paper = objAdmin.GetResearchPaper(id);
+            kept = new string[] { paper["indexfactor"].ToString(), paper["doi"].ToString(), paper["url"].ToString(), paper["volume"].ToString() };
+        }
+        string result = objAdmin.InsertUpdateFacultyResearchPaper(status == "U" ? id : 0, int.Parse(values[1]), values[4], values[3], kept[0], kept[1],
+            General.DateConversion(values[5]), kept[2], kept[3], char.Parse(values[6]), "");
         return new string[] { id.ToString(), result };
     }
 

@@ -33,8 +33,10 @@
                 return;
             }
             var section = _isFaculty ? _getSelectedSection() : subject.attr('name');
-            $('#divReport').html(Academics_lpreport.LPlanReport(subjectId, section, subjectName, $('#cmbCourse option:selected').text(),
-                $('#cmbBranch option:selected').text(), $('#cmbSemester option:selected').text(), _isFaculty).value
+            // a student's report names the student's own class, which FillStudentSubjects puts on the list
+            var names = _isFaculty ? [$('#cmbCourse option:selected').text(), $('#cmbBranch option:selected').text(), $('#cmbSemester option:selected').text()]
+                : [subject.attr('data-course'), subject.attr('data-branch'), subject.attr('data-semester')];
+            $('#divReport').html(Academics_lpreport.LPlanReport(subjectId, section, subjectName, names[0], names[1], names[2], _isFaculty).value
                 + Academics_lpreport.ShowPlans(subjectId, subjectName).value);
         }
 

@@ -141,7 +141,10 @@ public partial class Academics_lpreport:System.Web.UI.Page, System.Web.SessionSt
             int count = 1;
             objAdmin = new CAPAdminDAL();
             DataTable dt = objAdmin.ShowStudentSubjects(studentId, ref count);
-            sb.Append("<select id='ddlSubject' onchange='_showPlans()' name='" + count + "'>");
+            string studentName, course, semester, branch;
+            objAdmin.GetStudentAttendance(studentId, "", "", out studentName, out course, out semester, out branch);
+            sb.Append("<select id='ddlSubject' onchange='_showPlans()' name='" + count + "' data-course='" + HttpUtility.HtmlAttributeEncode(course)
+                + "' data-branch='" + HttpUtility.HtmlAttributeEncode(branch) + "' data-semester='" + HttpUtility.HtmlAttributeEncode(semester) + "'>");
             sb.Append("<option value='0'>-Select Subject-</option>");
             foreach (DataRow dr in dt.Rows)
             {

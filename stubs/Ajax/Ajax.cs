@@ -119,7 +119,6 @@ namespace Ajax
                 context.Response.Write(type == null ? CommonScript : ProxyScript(context));
                 return;
             }
-            string contentType = context.Response.ContentType;
             object value = null;
             string error = null;
             try
@@ -137,8 +136,8 @@ namespace Ajax
                     ex = ex.InnerException;
                 error = ex.Message;
             }
-            // a method that answered with a file of its own type (DownloadFile) has ended the response
-            if (context.Response.ContentType != contentType)
+            // a method that ended the response (Response.End after DownloadFile's file) has answered, whatever its content type
+            if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
                 return;
             context.Response.ContentType = "application/json";
             context.Response.Write(JsonConvert.SerializeObject(new { value = value, error = error }));
