@@ -97,16 +97,16 @@ BEGIN
 END //
 
 -- Before a class is promoted: the table its attendance summary is kept in and its number of sections, or why it can not be
--- (no next semester, or, when checkforstudents, students of the course and branch already in it).
-CREATE PROCEDURE co_checkpromotion(IN courseid INT, IN semesterid INT, IN branchid INT, IN checkforstudents BIT, OUT previousattendancetable VARCHAR(100),
+-- (no next semester, or, when checkforstudents, students of the course, branch and section already in it).
+CREATE PROCEDURE co_checkpromotion(IN courseid INT, IN semesterid INT, IN branchid INT, IN section SMALLINT, IN checkforstudents BIT, OUT previousattendancetable VARCHAR(100),
     OUT noofsections INT, OUT message VARCHAR(200))
 BEGIN
     SET message = '', previousattendancetable = '';
-    SELECT COUNT(DISTINCT r.sectionid) INTO noofsections FROM tblrollnumbers r
+    SELECT IFNULL(MAX(r.sectionid), 0) INTO noofsections FROM tblrollnumbers r
     WHERE r.cid = courseid AND r.branchid = branchid AND r.semesterid = semesterid;
     IF NOT EXISTS (SELECT 1 FROM tblsemesters s WHERE s.courseid = courseid AND s.semesterid > semesterid) THEN
         SET message = 'There is no semester after this one to promote to';
-    ELSEIF checkforstudents AND EXISTS (SELECT 1 FROM tblrollnumbers r WHERE r.cid = courseid AND r.branchid = branchid
+    ELSEIF checkforstudents AND EXISTS (SELECT 1 FROM tblrollnumbers r WHERE r.cid = courseid AND r.branchid = branchid AND r.sectionid = section
         AND r.semesterid = (SELECT MIN(s.semesterid) FROM tblsemesters s WHERE s.courseid = courseid AND s.semesterid > semesterid)) THEN
         SET message = 'The next semester already holds students of this course and branch';
     ELSE

@@ -93,5 +93,15 @@ public class ClassRecordsTests
         students = Call("Promotions", "GetStudentsList", list);
         Assert.DoesNotContain("Anil", students);
         Assert.Contains("Chitra", students);
+        Db.Query("INSERT INTO tblstudents VALUES (5, 'Esha'); INSERT INTO tblrollnumbers VALUES (5, '26C01', 1, 10, 100, 3, 0);"
+            + "INSERT INTO tblclassesheld (doa, cid, branchid, semesterid, sectionid, periodno, subjectid) VALUES ('2026-12-01', 1, 10, 100, 3, 1, 1)");
+        Assert.Equal("", Call("Promotions", "StudentsPromotion", new { CourseId = 1, SemesterId = 100, BranchId = 10, Section = 3,
+            arrId = new[] { 0, 5 }, arrStatus = new[] { "-", "P" }, isCheckForStudents = true, acadamicyear = 2026 }));
+        Assert.Equal("101", Db.Query("SELECT semesterid FROM tblrollnumbers WHERE studentid = 5"));
+        Assert.Equal("1\t1\t1", Db.Query("SELECT subjectid, classesheld, classesattend FROM tblprevattendance_1_10_100 WHERE StudentId = 5"));
+        Assert.Equal("", Call("Promotions", "StudentsPromotion", new { CourseId = 1, SemesterId = 100, BranchId = 10, Section = 1,
+            arrId = new[] { 0, 3 }, arrStatus = new[] { "-", "P" }, isCheckForStudents = false, acadamicyear = 2026 }));
+        Assert.Equal("The next semester already holds students of this course and branch", Call("Promotions", "StudentsPromotion", new { CourseId = 1, SemesterId = 100, BranchId = 10,
+            Section = 3, arrId = new[] { 0, 5 }, arrStatus = new[] { "-", "P" }, isCheckForStudents = true, acadamicyear = 2026 }));
     }
 }

@@ -601,7 +601,7 @@ namespace NsCAPDAL
 
         /// <summary>
         /// First pass: the table the class's attendance summary is kept in and its number of sections (or why it
-        /// can not be promoted, such as students already in the next semester when isCheckForStudents). Second pass:
+        /// can not be promoted, such as students of the section already in the next semester when isCheckForStudents). Second pass:
         /// promotes each student (DetainedBy P) or detains them. "" when done.
         /// </summary>
         public string StudentsPromotion(int CourseId, int SemesterId, int BranchId, int Section, DataTable dtStudents, bool isCheck,
@@ -617,6 +617,7 @@ namespace NsCAPDAL
                     check.Parameters.Add("@courseid", SqlDbType.Int).Value = CourseId;
                     check.Parameters.Add("@semesterid", SqlDbType.Int).Value = SemesterId;
                     check.Parameters.Add("@branchid", SqlDbType.Int).Value = BranchId;
+                    check.Parameters.Add("@section", SqlDbType.SmallInt).Value = Section;
                     check.Parameters.Add("@checkforstudents", SqlDbType.Bit).Value = isCheckForStudents;
                     check.Parameters.Add("@previousattendancetable", SqlDbType.VarChar, 100).Direction = ParameterDirection.Output;
                     check.Parameters.Add("@noofsections", SqlDbType.Int).Direction = ParameterDirection.Output;
