@@ -108,7 +108,9 @@ public partial class CAPMaster : System.Web.UI.MasterPage
 
                 if (IsUnderFolder(path, MapPathSecure("images\\Temp")) && fil.Exists)
                 {
-                    System.Diagnostics.Process.Start(@path);
+                    Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
+                    Response.TransmitFile(path);
+                    Response.End();
                 }
             }
         }
@@ -118,7 +120,9 @@ public partial class CAPMaster : System.Web.UI.MasterPage
             System.IO.FileInfo fil = new System.IO.FileInfo(path);
             if (IsUnderFolder(path, MapPathSecure("images\\Temp")) && fil.Exists)
             {
-                System.Diagnostics.Process.Start(@path);
+                Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
+                Response.TransmitFile(path);
+                Response.End();
             }
         }
 

@@ -72,6 +72,7 @@ public class ClassRecordsTests
         Assert.Contains("EXTRA CLASSES ON 05/12/2026 Sl.No Course Semeste, Branch Batch Subject No.Periods 1 B.Tech, I Year I Sem CSE (Section-A) Batch-1 Programming Lab 1",
             Text(Call("Academics_rptextraclass", "ShowReport", new { classesOn = "05/12/2026" })));
         Assert.Equal("<span class='style24'>No extra classes on 06/12/2026</span>", Call("Academics_rptextraclass", "ShowReport", new { classesOn = "06/12/2026" }));
+        Assert.Equal("<span class='style24'>No extra classes on 06/12/2026 &amp; 07/12/2026</span>", Call("Academics_rptextraclass", "ShowReport", new { classesOn = "06/12/2026 & 07/12/2026" }));
     }
 
     [Fact]
@@ -83,6 +84,9 @@ public class ClassRecordsTests
         Assert.Contains("value='2026' id='txtaccyear'", students);
         Assert.Contains("id='chk1' checked='checked'/></td><td>26A01</td>", students);
         Assert.Contains("id='chk3'/></td><td>26A03</td><td>Chitra</td><td><span class='spanLink'  title='Shortage of attendance'>Remarks</span></td><td style='display:none' title='A'>3</td>", students);
+        Db.Query("UPDATE tblstudents SET studentname = 'Chitra <Rao>' WHERE studentid = 3; UPDATE tblpromotions SET remarks = 'Didn''t sit the exams' WHERE studentid = 3");
+        Assert.Contains("<td>Chitra &lt;Rao&gt;</td><td><span class='spanLink'  title='Didn&#39;t sit the exams'>Remarks</span>", Call("Promotions", "GetStudentsList", list));
+        Db.Query("UPDATE tblstudents SET studentname = 'Chitra' WHERE studentid = 3; UPDATE tblpromotions SET remarks = 'Shortage of attendance' WHERE studentid = 3");
         Assert.Equal("", Call("Promotions", "StudentsPromotion", new { CourseId = 1, SemesterId = 100, BranchId = 10, Section = 1,
             arrId = new[] { 0, 1, 2, 3 }, arrStatus = new[] { "-", "P", "P", "A" }, isCheckForStudents = true, acadamicyear = 2026 }));
         Assert.Equal("1\t101\n2\t101\n3\t100", Db.Query("SELECT studentid, semesterid FROM tblrollnumbers WHERE studentid < 4 ORDER BY studentid"));

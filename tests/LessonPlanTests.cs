@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 using static Site;
 
@@ -62,17 +63,29 @@ public class LessonPlanTests
     [Fact]
     public void PastLessonPlansAndTimeTablesAreWrittenAsPdf()
     {
-        Assert.Equal("success", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousLPlan", new { arrsubjectid = new[] { 1 }, arrsectionid = new[] { 1 },
-            arrsemester = new[] { "I Year I Sem" }, courseid = 1, academicyear = 2025, coursename = "B.Tech", branchname = "CSE" }));
-        string plan = Db.PdfText(Path.Combine(Db.SiteFolder, "TempPhotos", "lplan_previous.pdf"));
+        // the files the page's script opens
+        string[] files = Regex.Matches(site.Get("Academics/rptlplanprevious.aspx").Body, "_openPdf\\(res, '([^']*)'\\)").Select(m => Path.Combine(Db.SiteFolder, "TempPhotos", m.Groups[1].Value)).ToArray();
+        object planArgs = new { arrsubjectid = new[] { 1 }, arrsectionid = new[] { 1 }, arrsemester = new[] { "I Year I Sem" }, courseid = 1, academicyear = 2025, coursename = "B.Tech", branchname = "CSE" };
+        Assert.Equal("success", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousLPlan", planArgs));
+        Site other = Site.SignedIn(userId: 2, userCode: "E002");
+        other.Get("Academics/rptlplanprevious.aspx");
+        Assert.Equal("success", other.Ajax("Academics_rptlplanprevious", "ShowPreviousLPlan", new { arrsubjectid = new[] { 1 }, arrsectionid = new[] { 1 },
+            arrsemester = new[] { "I Year I Sem" }, courseid = 1, academicyear = 2025, coursename = "B.Sc", branchname = "CSE" }).GetProperty("value").GetString());
+        string plan = Db.PdfText(files[0]);
+        Assert.Contains("Course: B.Tech", plan);
         Assert.Contains("Faculty: Dr. Rao Academic Year: 2025", plan);
         Assert.Contains("1 01/07/2025 U1 Sets and functions U1 Sets 2 03/07/2025 U1 Relations U1 Relations", plan);
-        Assert.Equal("success", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousTimeTables", new { courseid = 1, branchid = 10, arrsemesterid = new[] { 100 },
-            arrsectionid = new[] { 1 }, arrsemester = new[] { "I Year I Sem" }, academicyear = 2025, coursename = "B.Tech", branchname = "CSE" }));
-        string timeTable = Db.PdfText(Path.Combine(Db.SiteFolder, "TempPhotos", "timetable_previous.pdf"));
+        Assert.Equal("The document has no pages.", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousLPlan", new { arrsubjectid = new[] { 2 }, arrsectionid = new[] { 1 },
+            arrsemester = new[] { "I Year I Sem" }, courseid = 1, academicyear = 2025, coursename = "B.Tech", branchname = "CSE" }));
+        Db.Query("UPDATE tbltimetableperiods SET dayid = dayid + 1");
+        object timeTableArgs = new { courseid = 1, branchid = 10, arrsemesterid = new[] { 100 }, arrsectionid = new[] { 1 }, arrsemester = new[] { "I Year I Sem" }, academicyear = 2025, coursename = "B.Tech", branchname = "CSE" };
+        Assert.Equal("success", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousTimeTables", timeTableArgs));
+        string timeTable = Db.PdfText(files[1]);
         Assert.Contains("Semester: I Year I Sem(2025-2029) Section: A", timeTable);
-        Assert.Contains("Mon M1 PHY", timeTable);
+        Assert.Contains("Tue M1 PHY", timeTable);
         Assert.Contains("Physics Ms. Iyer", timeTable);
+        Assert.Equal("The document has no pages.", Call("rptlplanprevious", "Academics_rptlplanprevious", "ShowPreviousTimeTables", new { courseid = 1, branchid = 10, arrsemesterid = new[] { 100 },
+            arrsectionid = new[] { 1 }, arrsemester = new[] { "I Year I Sem" }, academicyear = 2024, coursename = "B.Tech", branchname = "CSE" }));
     }
 
     [Fact]
@@ -83,6 +96,10 @@ public class LessonPlanTests
         string sessions = Call("tpnew", "Academics_tpnew", "ShowSubjectSessions", new { subjectId = 1, sectionId = 1, subjectName = "Mathematics" });
         Assert.Contains("value='07/12/2026'", sessions);
         Assert.Contains("_onUpdateClick(this,0,2)", sessions);
+        Db.Query("UPDATE tbllessonplan SET topics = 'Limits <intro> & continuity' WHERE subjectid = 1 AND sessionno = 1; UPDATE tblsessionsconducted SET remarks = 'Didn''t finish'");
+        sessions = Call("tpnew", "Academics_tpnew", "ShowSubjectSessions", new { subjectId = 1, sectionId = 1, subjectName = "Mathematics" });
+        Assert.Contains("<td>Limits &lt;intro&gt; &amp; continuity</td>", sessions);
+        Assert.Contains("title='Didn&#39;t finish'", sessions);
         Assert.Equal("Enter a valid date", Call("tpnew", "Academics_tpnew", "SaveConductedOn", new { serialNo = 0, subjectId = 1, sessionId = 2, sectionId = 1, conductedOn = "31/02/2026" }));
         Assert.Equal("Session conducted on saved", Call("tpnew", "Academics_tpnew", "SaveConductedOn", new { serialNo = 0, subjectId = 1, sessionId = 2, sectionId = 1, conductedOn = "08/12/2026" }));
         Assert.Equal("2\t1\t2026-12-08", Db.Query("SELECT sessionid, employeeid, conductedon FROM tblsessionsconducted WHERE sessionid = 2"));
@@ -106,6 +123,9 @@ public class LessonPlanTests
         Assert.Contains("<select onchange='_showTopics(this)' title='1'><option value='0'>-Select Subject-</option><option id='1' value='1' title='Dr. Rao'>Mathematics</option>",
             student.Get("Academics/rpttopicscovered.aspx").Body);
         Assert.Contains("1 U1 07/12/2026 1 Limits and continuity", Text(student.Ajax("Academics_rpttopicscovered", "ShowCoveredTopics", new { employeeId = 1, subjectId = 1, sectionId = 1 }).GetProperty("value").GetString()));
+        Db.Query("UPDATE tblunitscovered SET topics = 'Limits <intro> & continuity'");
+        Assert.Contains("<td class='cellBorder'>Limits &lt;intro&gt; &amp; continuity&nbsp;</td>", student.Ajax("Academics_rpttopicscovered", "ShowCoveredTopics", new { employeeId = 1, subjectId = 1, sectionId = 1 }).GetProperty("value").GetString());
+        Assert.Equal("<span class='style24'>Sorry, session expired</span>", new Site().Ajax("Academics_rpttopicscovered", "ShowCoveredTopics", new { employeeId = 1, subjectId = 1, sectionId = 1 }).GetProperty("value").GetString());
     }
 
     [Fact]

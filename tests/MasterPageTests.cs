@@ -31,6 +31,19 @@ public class MasterPageTests
     }
 
     [Fact]
+    public void ExportSendsTheChosenTempFileToTheUser()
+    {
+        string file = Path.Combine(Db.SiteFolder, "images", "Temp", "export.csv");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "RollNo,Name\n26A01,Anil\n");
+        Site site = Site.SignedIn();
+        string page = site.Get("Academics/absentdetails.aspx").Body;
+        var answer = site.PostBack("Academics/absentdetails.aspx", page, new() { ["ctl00$hdndur"] = "export.csv", ["ctl00$btnExport"] = "" });
+        File.Delete(file);
+        Assert.Equal("RollNo,Name\n26A01,Anil\n", answer.Body);
+    }
+
+    [Fact]
     public void SessionCheckWithAnEmptyLoginRedirects()
     {
         Site site = Site.SignedIn();

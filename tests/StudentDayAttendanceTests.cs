@@ -24,7 +24,7 @@ public class StudentDayAttendanceTests
         site.Get(Url);
         string text = Text(Call("StudentDaywiseAttendance", new { rollno = "26A01" }));
         Assert.Contains("Name of the Student:Anil Roll Number:26A01 Semester Starting Date:01/07/2026 Semester Ending Date:31/12/2026", text);
-        Assert.Contains("Sl.No Date Day P1 P2 Total Present Total Absent 1 01/12/2026 Tue A A 0 2 2 02/12/2026 Wed P - 1 0 Semester Total 1 2", text);
+        Assert.Contains("Sl.No Date Day P1 P2 Total Present Total Absent 1 01/12/2026 Tue A A 0 2 2 02/12/2026 Wed P - 1 0 December Total 1 2 Semester Total 1 2", text);
         Assert.DoesNotContain("20/11/2026", text);
         Assert.Equal("<span class='style24'>Invalid roll number</span>", Call("StudentDaywiseAttendance", new { rollno = "99X99" }));
     }

@@ -81,13 +81,13 @@ public partial class Academics_AcademicCalenderReport : System.Web.UI.Page
                         semId = Convert.ToInt16(dr["SemesterId"]);
 
                         strTable.Append("<tr>");
-                        strTable.Append("<td align='left'>" + dr["SemesterName"].ToString() + "</td>");
+                        strTable.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["SemesterName"].ToString()) + "</td>");
                         strTable.Append("<td align='left'><table cellpadding='2' cellspacing='0' width='100%'>");
 
                         drs = dtCalendar.Select("SemesterId=" + semId);
                         foreach (DataRow dr1 in drs)
                         {
-                            strTable.Append("<tr><td>" + dr1["StartDate"].ToString() + "</td><td>To</td><td>" + dr1["EndDate"].ToString() + "</td><td align='left'>" + dr1["InstructionDescription"].ToString() + "</td></tr>");
+                            strTable.Append("<tr><td>" + dr1["StartDate"].ToString() + "</td><td>To</td><td>" + dr1["EndDate"].ToString() + "</td><td align='left'>" + HttpUtility.HtmlEncode(dr1["InstructionDescription"].ToString()) + "</td></tr>");
                         }
 
                         strTable.Append("</table></td>");

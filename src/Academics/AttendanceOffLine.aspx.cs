@@ -56,7 +56,9 @@ public partial class AttendanceOffLine : System.Web.UI.Page
                 int noOrWorkSheets = int.Parse(dateDiff.TotalDays.ToString()) + 1;
                 lblErr.Text = "";
                 lblErr.Style.Add("color", "Red");
-                OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fuAttendance.PostedFile.FileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'");
+                string fileName = Server.MapPath("..\\TempPhotos\\" + Guid.NewGuid() + ".xls");
+                fuAttendance.PostedFile.SaveAs(fileName);
+                OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'");
                 conn.Open();
                 for (int i = 1; i <= noOrWorkSheets; i++)
                 {
@@ -139,6 +141,7 @@ public partial class AttendanceOffLine : System.Web.UI.Page
                     dtpFrmDate = dtpFrmDate.AddDays(1);
                 }
                 conn.Close();
+                File.Delete(fileName);
                
 
 
@@ -198,7 +201,7 @@ public partial class AttendanceOffLine : System.Web.UI.Page
             string strFileType = Path.GetExtension(strFilePath).ToString();
 
 
-            string fileName = Path.GetFileName(strFilePath);
+            string fileName = Guid.NewGuid() + strFileType;
 
             try
             {

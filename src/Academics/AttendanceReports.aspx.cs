@@ -185,7 +185,7 @@ public partial class Academics_AttendanceReports : System.Web.UI.Page, System.We
                 sb.Append("</table>");
                 sb.Append("<br />");
             }
-            else if (ds.Tables.Count == 1)
+            else if (ds != null && ds.Tables.Count == 1)
             {
                 if (ds.Tables[0].Columns.Count == 1)
                 {

@@ -37,7 +37,7 @@ public partial class Promotions : System.Web.UI.Page
         System.Text.StringBuilder soHtml = new System.Text.StringBuilder();
 
         soHtml.Append("<table width='90%'>");
-        soHtml.Append("<tr><td align='right' style='width:50%' class='style24'><b>" + SemesterName + " Studied In Acadamic Year</b></td><td align='left'><input type='text' value='" + (drSemesters.Length > 0 ? drSemesters[0]["accyear"].ToString() : General.AcadamicYear.Split('-')[0]) + "' id='txtaccyear' maxlength='4' onkeypress='validate(event)' style='width:100px;text-align:center' disabled='disabled'/></td></tr>");
+        soHtml.Append("<tr><td align='right' style='width:50%' class='style24'><b>" + HttpUtility.HtmlEncode(SemesterName) + " Studied In Acadamic Year</b></td><td align='left'><input type='text' value='" + (drSemesters.Length > 0 ? drSemesters[0]["accyear"].ToString() : General.AcadamicYear.Split('-')[0]) + "' id='txtaccyear' maxlength='4' onkeypress='validate(event)' style='width:100px;text-align:center' disabled='disabled'/></td></tr>");
         soHtml.Append("<tr><td align='center' colspan='2'><input type='checkbox' id='chkCheck' checked='checked'/>Check for students in next semester/year</td></tr>");
         soHtml.Append("</table>");
         soHtml.Append("<table width='90%' cellspacing='1' cellpadding='1' id='tblStudents' class='popupTable'>");
@@ -54,15 +54,15 @@ public partial class Promotions : System.Web.UI.Page
             }
             soHtml.Append("<tr align='left'><td>" + slNo + "</td>");
             soHtml.Append("<td><input type='checkbox' onclick=\"OnClickRowCheckBox('tblStudents',1)\" id='chk" + slNo + "'");
-            String RemarksElement = "<span class='spanLink'  title='" + drRow["Remarks"].ToString() + "'>Remarks</span>";
+            String RemarksElement = "<span class='spanLink'  title='" + HttpUtility.HtmlAttributeEncode(drRow["Remarks"].ToString()) + "'>Remarks</span>";
             if (drRow["PromoteStatus"].ToString() == "P")
             {
                 soHtml.Append(" checked='checked'");
                 RemarksElement = "";
             }
             soHtml.Append("/></td>" +
-                            "<td>" + drRow["RollNo"].ToString() + "</td>");
-            soHtml.Append("<td>" + drRow["StudentName"].ToString() + "</td>" +
+                            "<td>" + HttpUtility.HtmlEncode(drRow["RollNo"].ToString()) + "</td>");
+            soHtml.Append("<td>" + HttpUtility.HtmlEncode(drRow["StudentName"].ToString()) + "</td>" +
                         "<td>" + RemarksElement + "</td>");
             soHtml.Append("<td style='display:none' title='" + detainedBy + "'>" + drRow["StudentId"].ToString() + "</td></tr>");
             slNo++;
@@ -207,7 +207,7 @@ public partial class Promotions : System.Web.UI.Page
             }
             else
             {
-                ExceptionStatus = "Sorry,error when save section-" + SectionNo + " attendance";
+                return "Sorry,error when save section-" + SectionNo + " attendance";
             }
         }
         return ExceptionStatus;

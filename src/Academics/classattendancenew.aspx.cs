@@ -259,7 +259,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
 
         if (HttpContext.Current.Session["UserId"] != null)
         {
-            userid = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            userid = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         }
 
         objAdmin = new NsCAPDAL.CAPAdminDAL();
@@ -557,7 +557,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
 
         if (HttpContext.Current.Session["UserId"] != null)
         {
-            userid = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            userid = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         }
 
         objAdmin = new NsCAPDAL.CAPAdminDAL();
@@ -834,7 +834,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
         {
             if (Session["UserId"] != null)
             {
-                int userId = Convert.ToInt16(Session["UserId"]);
+                int userId = Convert.ToInt32(Session["UserId"]);
 
                 doa = General.DateConversion(doa);
 
@@ -981,7 +981,7 @@ public partial class Academics_classattendancenew : System.Web.UI.Page
 
         if (HttpContext.Current.Session["UserId"] != null)
         {
-            userid = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            userid = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         }
 
         objAdmin = new NsCAPDAL.CAPAdminDAL();

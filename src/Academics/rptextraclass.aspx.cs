@@ -37,7 +37,7 @@ public partial class Academics_rptextraclass : System.Web.UI.Page
             if (dt.Rows.Count > 0)
             {
                 sb.Append("<div id='tblReport' style='background-color:White'>");
-                sb.Append(General.ReportHead("EXTRA CLASSES ON " + classesOn));
+                sb.Append(General.ReportHead("EXTRA CLASSES ON " + HttpUtility.HtmlEncode(classesOn)));
 
                 int _serialNo = 1;
 
@@ -71,7 +71,7 @@ public partial class Academics_rptextraclass : System.Web.UI.Page
                 sb.Append("<br/>" + General.AppendUtilityButtons(true, ""));
             }
             else
-                sb.Append("<span class='style24'>No extra classes on " + classesOn + "</span>");
+                sb.Append("<span class='style24'>No extra classes on " + HttpUtility.HtmlEncode(classesOn) + "</span>");
         }
         return sb.ToString();
     }

@@ -36,7 +36,7 @@
                 arrsemester.push($('#cmbSemester option:selected').text());
             });
             Academics_rptlplanprevious.ShowPreviousLPlan(arrsubjectid, arrsectionid, arrsemester, _getSelectedCourse(), year,
-                $('#cmbCourse option:selected').text(), $('#cmbBranch option:selected').text(), function (res) { _openPdf(res, 'lplan_previous.pdf'); });
+                $('#cmbCourse option:selected').text(), $('#cmbBranch option:selected').text(), function (res) { _openPdf(res, 'lplan_previous<%= Session["UserId"] %>.pdf'); });
             return false;
         }
 
@@ -46,7 +46,7 @@
                 return false;
             Academics_rptlplanprevious.ShowPreviousTimeTables(_getSelectedCourse(), _getSelectedBranch(), [parseInt(_getSelectedSemester())],
                 [parseInt(_getSelectedSection())], [$('#cmbSemester option:selected').text()], year, $('#cmbCourse option:selected').text(),
-                $('#cmbBranch option:selected').text(), function (res) { _openPdf(res, 'timetable_previous.pdf'); });
+                $('#cmbBranch option:selected').text(), function (res) { _openPdf(res, 'timetable_previous<%= Session["UserId"] %>.pdf'); });
             return false;
         }
     </script>

@@ -32,7 +32,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
         iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
         iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
         string strserverFilepath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-        strPath = strserverFilepath + "\\lplan_previous.pdf";
+        strPath = strserverFilepath + "\\lplan_previous" + Session["UserId"] + ".pdf";
 
         using (FileStream fs = new FileStream(strPath, FileMode.Create))
         {
@@ -225,6 +225,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                         }
                     }
                 }
+                doc.Close();
             }
             catch (Exception ex)
             {
@@ -238,7 +239,6 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                     Session["filename"] = strPath;
                 }
             }
-            doc.Close();
         }
         return strResult;
     }
@@ -253,7 +253,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
         iTextSharp.text.Font Font2 = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
         iTextSharp.text.Font Font3 = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
         string strserverFilepath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-        strPath = strserverFilepath + "\\timetable_previous.pdf";
+        strPath = strserverFilepath + "\\timetable_previous" + Session["UserId"] + ".pdf";
         using (FileStream fs = new FileStream(strPath, FileMode.Create))
         {
             PdfWriter.GetInstance(doc, fs);
@@ -384,7 +384,6 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                                 PdfPTable tbl2 = new PdfPTable(rperiods.Length + 1);
 
                                 String[] arrdays = new string[6] {"Mon","Tue","Wed","Thu","Fri","Sat" };
-                                int index = 0;
 
                                 cellimglog = new PdfPCell(new Phrase("Day\\Period", Font3));
                                 cellimglog.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -399,7 +398,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
 
                                 foreach (DataRow drd in rdays)
                                 {
-                                    cellimglog = new PdfPCell(new Phrase(arrdays[index], Font2));
+                                    cellimglog = new PdfPCell(new Phrase(arrdays[Convert.ToInt32(drd["dayid"]) - 1], Font2));
                                     cellimglog.HorizontalAlignment = Element.ALIGN_CENTER;
                                     tbl2.AddCell(cellimglog);
 
@@ -418,7 +417,6 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                                         cellimglog.HorizontalAlignment = Element.ALIGN_CENTER;
                                         tbl2.AddCell(cellimglog);
                                     }
-                                    index = index + 1;
                                 }
                                 cellimglog = new PdfPCell(tbl2);
                                 cellimglog.Border = 0;
@@ -471,6 +469,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                         strResult = "Error while getting details";
                     }
                 }
+                doc.Close();
             }
             catch (Exception ex)
             {
@@ -484,8 +483,6 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
                     Session["filename"] = strPath;
                 }
             }
-
-            doc.Close();
         }
         return strResult;
     }

@@ -205,7 +205,7 @@ public partial class Academics_rptstudentdayattendance : System.Web.UI.Page
                         int present = 0, absent = 0;
                         sbReport.Append("<tr>");
                         DataRow drindispay = drr[0];
-                        if (drindispay["isIndisciplinelog"] != null)
+                        if (drindispay["isIndisciplinelog"] != DBNull.Value)
                         {
                             if (drindispay["isIndisciplinelog"].ToString() == "False" && (drindispay["ChangedOne"].ToString() == "True" || drindispay["ChangedTwo"].ToString() == "True"))
                             {
@@ -356,7 +356,7 @@ public partial class Academics_rptstudentdayattendance : System.Web.UI.Page
                         }
                     }
                     startdate = startdate.AddDays(1);
-                    if (startdate.Month != curmonth)
+                    if (startdate.Month != curmonth || startdate > enddate)
                     {
                         if (monpresent > 0 || monabsent > 0)
                         {

@@ -61,10 +61,12 @@ public partial class Academics_rpttopicscovered : System.Web.UI.Page
         }
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string ShowCoveredTopics(int employeeId, int subjectId, int sectionId)
     {
         StringBuilder sb = new StringBuilder();
+        if (HttpContext.Current.Session["UserCode"] == null)
+            return "<span class='style24'>Sorry, session expired</span>";
         CAPEmpDAL objEmp = new CAPEmpDAL();
         DataTable dtData = objEmp.getUnitsCovered(employeeId, subjectId, sectionId);
         if (dtData != null)
@@ -83,10 +85,10 @@ public partial class Academics_rpttopicscovered : System.Web.UI.Page
                 foreach (DataRow dr in dtData.Rows)
                 {
                     sb.Append("<tr align='left'><td align='center' class='cellBorder'>" + slNo + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["Unit"].ToString() + "</td><td class='cellBorder'>" + dr["DateOfTeach"].ToString() + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Unit"].ToString()) + "</td><td class='cellBorder'>" + dr["DateOfTeach"].ToString() + "</td>");
 
                     sb.Append("<td class='cellBorder' align='center'>" + (dr["NoOfPeriods"]!=DBNull.Value ? dr["NoOfPeriods"].ToString() : "") + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["Topics"].ToString() + "&nbsp;</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Topics"].ToString()) + "&nbsp;</td>");
                     sb.Append("</tr>");
                     slNo++;
                 }

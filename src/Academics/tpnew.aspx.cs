@@ -22,7 +22,7 @@ public partial class Academics_tpnew : System.Web.UI.Page
             int EmpId = 0;
             if (Session["UserId"] != null)
             {
-                EmpId = Convert.ToInt16(Session["UserId"]);
+                EmpId = Convert.ToInt32(Session["UserId"]);
             }
             objEmp = new CAPEmpDAL();
             string dbErr = "";
@@ -68,8 +68,8 @@ public partial class Academics_tpnew : System.Web.UI.Page
                 {
                     strTable.Append("<tr align='left' "+(evenRow?"class='evenRow'":"")+">");
                     strTable.Append("<td align='center'>" + dr["SessionId"].ToString() + "</td>");
-                    strTable.Append("<td>" + dr["Chapter"].ToString() + "</td>");
-                    strTable.Append("<td>" + dr["Part"].ToString() + "</td>");
+                    strTable.Append("<td>" + HttpUtility.HtmlEncode(dr["Chapter"].ToString()) + "</td>");
+                    strTable.Append("<td>" + HttpUtility.HtmlEncode(dr["Part"].ToString()) + "</td>");
 
                     string lpArg = "onclick='_onLPClick("+subjectId+","+dr["SessionId"].ToString()+")'";
 
@@ -90,7 +90,7 @@ public partial class Academics_tpnew : System.Web.UI.Page
                         verifiedBy = "false";
                     strTable.Append("<td><input type='text' class='datePicker' value='"+conductedOn+"' style='width:75px'/>");
                     strTable.Append("</td>");
-                    strTable.Append("<td align='center' title='"+dr["Remarks"].ToString()+"'>"
+                    strTable.Append("<td align='center' title='"+HttpUtility.HtmlAttributeEncode(dr["Remarks"].ToString())+"'>"
                         +(verifiedBy=="true"?"Yes":"No")+ "</td>");
 
                     strTable.Append("<td>");
@@ -137,7 +137,7 @@ public partial class Academics_tpnew : System.Web.UI.Page
         int EmpId = 0;
         if (HttpContext.Current.Session["UserId"] != null)
         {
-            EmpId = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            EmpId = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         }
         string msg = string.Empty;
         if (EmpId == 0)

@@ -123,9 +123,9 @@ public class General
         if (ds.Tables.Count < 2 || ds.Tables[1].Rows.Count == 0)
             return "<span class='subMainHead'>No academic calendar found</span>";
         StringBuilder sb = new StringBuilder("<table width='100%' class='popupTable' id='tblStudentCalendar'>");
-        sb.Append("<tr class='gvHeaderStyle'><td colspan='4' align='left'>" + ds.Tables[0].Rows[0]["SemesterName"] + "</td></tr>");
+        sb.Append("<tr class='gvHeaderStyle'><td colspan='4' align='left'>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[0]["SemesterName"].ToString()) + "</td></tr>");
         foreach (DataRow dr in ds.Tables[1].Rows)
-            sb.Append("<tr><td>" + dr["StartDate"] + "</td><td>To</td><td>" + dr["EndDate"] + "</td><td align='left'>" + dr["InstructionDescription"] + "</td></tr>");
+            sb.Append("<tr><td>" + dr["StartDate"] + "</td><td>To</td><td>" + dr["EndDate"] + "</td><td align='left'>" + HttpUtility.HtmlEncode(dr["InstructionDescription"].ToString()) + "</td></tr>");
         return sb.Append("</table>").ToString();
     }
 

@@ -1403,9 +1403,10 @@ namespace NsCAPDAL
             using (SqlConnection myconnection = new SqlConnection(Settings.database.ConnectionString))
             {
                 myconnection.Open();
+                SqlTransaction transaction = myconnection.BeginTransaction();
                 foreach (DataRow dr in dtableStudentAttendance.Rows)
                 {
-                    using (SqlCommand mycommand = new SqlCommand("co_Insert_Student_Attendence_New", myconnection))
+                    using (SqlCommand mycommand = new SqlCommand("co_Insert_Student_Attendence_New", myconnection, transaction))
                     {
                         mycommand.CommandType = CommandType.StoredProcedure;
                         mycommand.Parameters.Add("@doattendence", SqlDbType.Date).Value = General.GetDateTimeFromText(doa);
@@ -1421,6 +1422,7 @@ namespace NsCAPDAL
                         mycommand.ExecuteNonQuery();
                     }
                 }
+                transaction.Commit();
             }
             return ErrorMessage;
 
