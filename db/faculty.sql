@@ -160,9 +160,9 @@ main: BEGIN
     SELECT 'Comment saved' AS message;
 END //
 
-CREATE PROCEDURE co_deletecomments(IN commentid INT)
+CREATE PROCEDURE co_deletecomments(IN commentid INT, IN staffid INT)
 BEGIN
-    DELETE k FROM tblcounsellingcomments k WHERE k.slno = commentid;
+    DELETE k FROM tblcounsellingcomments k WHERE k.slno = commentid AND k.staffid = staffid;
     SELECT IF(ROW_COUNT() > 0, 'Comment deleted', 'No such comment') AS message;
 END //
 

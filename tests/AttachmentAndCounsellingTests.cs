@@ -54,11 +54,17 @@ public class AttachmentAndCounsellingTests
         Assert.Contains("26A01 - Anil", students);
         Assert.Contains("26A03 - Chitra", students);
         Assert.DoesNotContain("Bina", students);
+        Db.Query("UPDATE tblstudents SET studentname = 'Chitra <Rao>' WHERE studentid = 3");
+        Assert.Contains("26A03 - Chitra &lt;Rao&gt;", Call("FillStudents", new { }));
         Assert.Contains("Attendance is low Will improve 02/12/2026", Text(Call("getCounsellingComments", new { StdId = 1 })));
         Assert.Equal("Enter a valid date", Call("InsertUpdateComments", new { CommentId = 0, StudentId = 1, Comments = "Meet the parents", stdRespon = "", CommentDate = "" }));
         Assert.Equal("Comment saved", Call("InsertUpdateComments", new { CommentId = 0, StudentId = 1, Comments = "Meet the parents", stdRespon = "", CommentDate = "10/12/2026" }));
         Assert.Equal("Comment saved", Call("InsertUpdateComments", new { CommentId = 1, StudentId = 1, Comments = "Attendance is low", stdRespon = "Improved", CommentDate = "02/12/2026" }));
         Assert.Contains("Attendance is low Improved 02/12/2026 Meet the parents 10/12/2026", Text(Call("getCounsellingComments", new { StdId = 1 })));
+        Assert.Equal("Your sesson has been expired. Please login again.", new Site().Ajax("Academics_PostCounsellingComments", "deleteComments", new { CommentId = 1 }).GetProperty("value").GetString());
+        Site other = Site.SignedIn(userId: 2, userCode: "E002");
+        other.Get("Academics/PostCounsellingComments.aspx");
+        Assert.Equal("No such comment", other.Ajax("Academics_PostCounsellingComments", "deleteComments", new { CommentId = 1 }).GetProperty("value").GetString());
         Assert.Equal("Comment deleted", Call("deleteComments", new { CommentId = 1 }));
         Assert.Equal("Meet the parents", Db.Query("SELECT staffcomments FROM tblcounsellingcomments WHERE studentid = 1"));
     }

@@ -34,6 +34,10 @@ public class FacultyRecordTests
         Assert.Contains("1 01/04/2026 International On fixed points, Journal of Analysis, Vol 3", present);
         string all = Text(Call("facultyacadamicdetails", "Academics_facultyacadamicdetails", "ShowAllDetails", new { empId = 1, empCode = "E001", empName = "Dr. Rao", deptName = "Mathematics" }));
         Assert.Contains("1 05/01/2025 Number Theory, CAP College, Hyderabad 2 10/09/2026 Applied Analysis", all);
+        Db.Query("UPDATE tblresearchpapers SET papertitle = 'On <fixed> points & maps' WHERE serialno = 1; UPDATE tblfacultyconferences SET theme = 'Number <Theory> & Primes' WHERE serialno = 2");
+        all = Call("facultyacadamicdetails", "Academics_facultyacadamicdetails", "ShowAllDetails", new { empId = 1, empCode = "E001", empName = "Dr. Rao", deptName = "Mathematics" });
+        Assert.Contains("<td>Number &lt;Theory&gt; &amp; Primes, CAP College, Hyderabad</td>", all);
+        Assert.Contains("<td>On &lt;fixed&gt; points &amp; maps, Journal of Analysis, Vol 3</td>", all);
     }
 
     [Fact]
@@ -54,6 +58,10 @@ public class FacultyRecordTests
         Directory.CreateDirectory(folder);
         File.WriteAllText(Path.Combine(folder, "CN" + serialNo + "_paper.pdf"), "paper");
         File.WriteAllText(Path.Combine(folder, "CN" + serialNo + "0_paper.pdf"), "another conference's paper");
+        Site other = Site.SignedIn(userId: 2, userCode: "E002");
+        other.Get("Academics/facultyconferences.aspx");
+        Assert.Equal("No such conference", other.Ajax("Academics_facultyconferences", "DeleteConference", new { serialno = serialNo }).GetProperty("value").GetString());
+        Assert.True(File.Exists(Path.Combine(folder, "CN" + serialNo + "_paper.pdf")));
         Assert.Equal("", Call("facultyconferences", "Academics_facultyconferences", "DeleteConference", new { serialno = serialNo }));
         Assert.Equal("0", Db.Query("SELECT COUNT(*) FROM tblfacultyconferences WHERE theme = 'Topology'"));
         Assert.False(File.Exists(Path.Combine(folder, "CN" + serialNo + "_paper.pdf")));
@@ -66,12 +74,16 @@ public class FacultyRecordTests
     {
         string mine = Text(Call("facultypaperresearch", "Academics_facultypaperresearch", "FillPapers", new { AllowEdit = true, AllowDelete = true, employeeId = 0 }));
         Assert.Contains("1 International On fixed points Journal of Analysis 1.2 01/05/2026 01/04/2026 Vol 3 http://example.org/1", mine);
+        Db.Query("UPDATE tblresearchpapers SET papertitle = 'On <fixed> points & maps' WHERE serialno = 1");
+        Assert.Contains(">On &lt;fixed&gt; points &amp; maps</td>", Call("facultypaperresearch", "Academics_facultypaperresearch", "FillPapers", new { AllowEdit = true, AllowDelete = true, employeeId = 0 }));
         Assert.DoesNotContain("Optics", mine);
         Assert.Equal("Research paper saved", Call("facultypaperresearch", "Academics_facultypaperresearch", "SaveResearchPaper", new { SerialNo = 0, EmployeeId = 0,
             papertitle = "Sharp bounds", journal = "Analysis Today", indexfactor = "0.9", doi = "", dop = "15/11/2026", url = "", volume = "Vol 1", typeofpaper = "N", filename = "" }));
         Assert.Equal("1\tSharp bounds\t2026-11-15\tNULL", Db.Query("SELECT employeeid, papertitle, publicationdate, doi FROM tblresearchpapers WHERE journal = 'Analysis Today'"));
         Assert.Equal("<select id='ddlEmp'><option value='-1'>Select Employee</option><option value='2'>Ms. Iyer</option></select>",
             Call("facultypaperresearch", "Academics_facultypaperresearch", "LoadEmployees", new { departmentId = 2, controlid = "ddlEmp" }));
+        Assert.Equal("Sorry, your session has expired", new Site().Ajax("Academics_facultypaperresearch", "DeletePaperSearch", new { SerialNo = 1 }).GetProperty("value").GetString());
+        Assert.Equal("No such research paper", Call("facultypaperresearch", "Academics_facultypaperresearch", "DeletePaperSearch", new { SerialNo = 2 }));
         Assert.Equal("", Call("facultypaperresearch", "Academics_facultypaperresearch", "DeletePaperSearch", new { SerialNo = 1 }));
         Assert.DoesNotContain("On fixed points", Call("facultypaperresearch", "Academics_facultypaperresearch", "FillPapers", new { AllowEdit = true, AllowDelete = true, employeeId = 0 }));
     }
@@ -88,6 +100,8 @@ public class FacultyRecordTests
         site.Ajax("Academics_facultypaperresearch", "ModifyPaperResearch", new { status = "U", id = 2, values = new[] { "2", "2", "Lecturer", "Optics Letters", "Thin films", "01/02/2025", "I" } });
         Assert.Equal("Thin films\tOptics Letters\t2025-02-01\tI\t2.0\t2025-02-20\thttp://example.org/2\tVol 7",
             Db.Query("SELECT papertitle, journal, publicationdate, typeofpaper, indexfactor, doi, url, volume FROM tblresearchpapers WHERE serialno = 2"));
+        new Site().Ajax("Academics_facultypaperresearch", "ModifyPaperResearch", new { status = "D", id = 2, values = new string[0] });
+        Assert.Contains("Thin films", Call("facultypaperresearch", "Academics_facultypaperresearch", "GetData", new { filter = "2" }));
         site.Ajax("Academics_facultypaperresearch", "ModifyPaperResearch", new { status = "D", id = 2, values = new string[0] });
         Assert.DoesNotContain("Thin films", Call("facultypaperresearch", "Academics_facultypaperresearch", "GetData", new { filter = "2" }));
     }

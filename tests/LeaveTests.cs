@@ -42,6 +42,8 @@ public class LeaveTests
         Assert.DoesNotContain("Travel", report);
         Assert.Contains("1 07/12/2026 B.Tech_CSE_I Year I Sem_A 1 Mathematics Ms. Iyer Physics Accepted",
             Text(Call(site, "LeaveReport", "Academics_LeaveReport", "showsubstitutes", new { slno = 2 })));
+        Assert.Equal("<span class='style24'>No data found</span>", Call(Site.SignedIn(userId: 2), "LeaveReport", "Academics_LeaveReport", "showsubstitutes", new { slno = 2 }));
+        Assert.Equal("<span class='style24'>Session expired. Please login again.</span>", new Site().Ajax("Academics_LeaveReport", "showsubstitutes", new { slno = 2 }).GetProperty("value").GetString());
     }
 
     [Fact]

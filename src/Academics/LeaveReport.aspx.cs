@@ -45,7 +45,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
         strHTML.Append("<table id = 'tblReport_1' cellpadding='2' style='background-color:White;'>");
         if (Session["UserId"] != null)
         {
-            int userId = Convert.ToInt16(Session["UserId"]);
+            int userId = Convert.ToInt32(Session["UserId"]);
             objAdmin = new CAPAdminDAL();
             DataSet dsResults = objAdmin.showStaffLeaves(userId, fdate, tdate, deptid, staffid, statusid);
             if (dsResults != null && dsResults.Tables.Count > 0)
@@ -261,7 +261,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
         objAdmin = new CAPAdminDAL();
         if (Session["UserId"] != null)
         {
-            int userid = Convert.ToInt16(Session["UserId"]);
+            int userid = Convert.ToInt32(Session["UserId"]);
             DataSet dsResults = objAdmin.showStaffLeaves(userid, fdate, tdate, deptid, staffid, statusid);
             
             if (dsResults != null && dsResults.Tables.Count > 0)
@@ -336,6 +336,10 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
     {
         StringBuilder strHTML = new StringBuilder();
         objAdmin = new CAPAdminDAL();
+        if (Session["UserId"] == null)
+            return "<span class='style24'>Session expired. Please login again.</span>";
+        if (objAdmin.showStaffLeaves(Convert.ToInt32(Session["UserId"]), "01/01/1900", "31/12/9999", -1, -1, 0).Tables[1].Select("Slno=" + slno).Length == 0)
+            return "<span class='style24'>No data found</span>";
         DataSet ds = objAdmin.showClassAdjustments(slno);
         DataTable dtdetails = ds.Tables[0];
         DataTable dtdata = ds.Tables[1];

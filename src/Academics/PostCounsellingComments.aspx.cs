@@ -58,7 +58,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
         {
             strBuilder.Append("<option value='" + dr["EmployeeId"].ToString() + "'  >");
 
-            strBuilder.Append(dr["EmployeeName"].ToString() + " [ " + dr["EmployeeCode"].ToString() + "  ] ");
+            strBuilder.Append(HttpUtility.HtmlEncode(dr["EmployeeName"].ToString() + " [ " + dr["EmployeeCode"].ToString() + "  ] "));
 
             strBuilder.Append("</option>");
         }
@@ -76,7 +76,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
         {
             CAPAdminDAL objDal = new CAPAdminDAL();
             String strMessage = "";
-            DataTable dtStudents = objDal.getCounsellingStudentsByEmployee(Convert.ToInt16(Session["UserId"].ToString()), ref strMessage);
+            DataTable dtStudents = objDal.getCounsellingStudentsByEmployee(Convert.ToInt32(Session["UserId"].ToString()), ref strMessage);
 
             strBuilder.Append("<select onchange='getCounsellingComments()' id='ddlStudents'>");
 
@@ -88,7 +88,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
                 foreach (DataRow dr in dtStudents.Rows)
                 {
                     strBuilder.Append("<option value='" + dr["StudentId"].ToString() + "'  >");
-                    strBuilder.Append(dr["SName"].ToString());
+                    strBuilder.Append(HttpUtility.HtmlEncode(dr["SName"].ToString()));
                     strBuilder.Append("</option>");
                 }
             }
@@ -119,7 +119,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
         if (Session["UserId"] != null)
         {
             String strMessage = "";
-            int StaffId = Convert.ToInt16(Session["UserId"].ToString());
+            int StaffId = Convert.ToInt32(Session["UserId"].ToString());
 
             if (StdId > 0)
             {
@@ -192,7 +192,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
         if (Session["UserId"] != null)
         {
             CAPAdminDAL objAdmin = new CAPAdminDAL();
-            int StaffId = Convert.ToInt16(Session["UserId"].ToString());
+            int StaffId = Convert.ToInt32(Session["UserId"].ToString());
 
             String strDate = General.DateConversion(CommentDate);
 
@@ -208,12 +208,14 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
         return strBuilder.ToString();
     }
 
-    [Ajax.AjaxMethod]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public String deleteComments(int CommentId)
     {
+        if (Session["UserId"] == null)
+            return "Your sesson has been expired. Please login again.";
         CAPAdminDAL objDal = new CAPAdminDAL();
 
-        string strResult = objDal.DeleteComments(CommentId);
+        string strResult = objDal.DeleteComments(CommentId, Convert.ToInt32(Session["UserId"].ToString()));
 
         return strResult;
 

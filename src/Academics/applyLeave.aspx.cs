@@ -36,7 +36,7 @@ public partial class Employee_applyLeave : System.Web.UI.Page
         objAdmin = new NsCAPDAL.CAPAdminDAL();
         if (Session["UserId"] != null)
         {
-            int empId = Convert.ToInt16(Session["UserId"]);
+            int empId = Convert.ToInt32(Session["UserId"]);
             DataTable dtClasses = objAdmin.getClasses(empId, date, "", "", "");
             if (dtClasses != null && dtClasses.Rows.Count > 0)
             {
@@ -179,7 +179,7 @@ public partial class Employee_applyLeave : System.Web.UI.Page
         string msg = "";
         if (Session["UserId"] != null)
         {
-            int empId = Convert.ToInt16(Session["UserId"]);
+            int empId = Convert.ToInt32(Session["UserId"]);
             objAdmin = new NsCAPDAL.CAPAdminDAL();
             string perList, empList,subjList;
             string section;

@@ -126,7 +126,8 @@ public partial class Employee_downloadFile : System.Web.UI.Page
             {
                 string file = row["Attachment"].ToString();
                 FileInfo f = new FileInfo(Server.MapPath("~/Academics/"+folder+"/" + file));
-                dt1.Rows.Add(f.Name,f.Length);
+                if (f.Exists)
+                    dt1.Rows.Add(f.Name,f.Length);
                 
             }
          
@@ -151,7 +152,7 @@ public partial class Employee_downloadFile : System.Web.UI.Page
                 return;
             }
             Response.Clear();
-            Response.ContentType = "application/octect-stream";
+            Response.ContentType = "application/octet-stream";
             int indexindex = Convert.ToString(e.CommandArgument).IndexOf("_");
             String actualfileame = (e.CommandArgument.ToString().Substring(0, indexindex));
             Response.AppendHeader("content-disposition", "filename=" + actualfileame);

@@ -129,7 +129,7 @@ public partial class Academics_facultyacadamicdetails : System.Web.UI.Page
             strReport.Append("<tr class='reportData1'>");
             strReport.Append("<td>" + iSlno + "</td>");
             strReport.Append("<td>" + dr["AchieveDate"].ToString() + "</td>");
-            strReport.Append("<td>" + dr["AchievementDescription"].ToString() + "</td>");
+            strReport.Append("<td>" + HttpUtility.HtmlEncode(dr["AchievementDescription"].ToString()) + "</td>");
             strReport.Append("</tr>");
             iSlno++;
         }
@@ -161,7 +161,7 @@ public partial class Academics_facultyacadamicdetails : System.Web.UI.Page
             {
                 strReport.Append("<td>National</td>");
             }
-            strReport.Append("<td>" + dr["ResearchDescription"].ToString() + "</td>");
+            strReport.Append("<td>" + HttpUtility.HtmlEncode(dr["ResearchDescription"].ToString()) + "</td>");
             strReport.Append("</tr>");
             iSlno++;
         }
@@ -205,7 +205,7 @@ public partial class Academics_facultyacadamicdetails : System.Web.UI.Page
             strReport.Append("<tr class='reportData1'>");
             strReport.Append("<td>" + iSlno + "</td>");
             strReport.Append("<td>" + dr["AchieveDate"].ToString() + "</td>");
-            strReport.Append("<td>" + dr["AchievementDescription"].ToString() + "</td>");
+            strReport.Append("<td>" + HttpUtility.HtmlEncode(dr["AchievementDescription"].ToString()) + "</td>");
             strReport.Append("</tr>");
             iSlno++;
         } 
@@ -233,7 +233,7 @@ public partial class Academics_facultyacadamicdetails : System.Web.UI.Page
             {
                 strReport.Append("<td>National</td>");
             }
-            strReport.Append("<td>" + dr["ResearchDescription"].ToString() + "</td>");
+            strReport.Append("<td>" + HttpUtility.HtmlEncode(dr["ResearchDescription"].ToString()) + "</td>");
             strReport.Append("</tr>");
             iSlno++;
         }

@@ -24,7 +24,7 @@ public partial class Academics_facultyconferences : System.Web.UI.Page
         int userid = 0;
         if (Session["UserId"] != null)
         {
-            userid= Convert.ToInt16(Session["UserId"]);
+            userid= Convert.ToInt32(Session["UserId"]);
         }
         if (userid > 0)
         {
@@ -99,7 +99,7 @@ public partial class Academics_facultyconferences : System.Web.UI.Page
         int userid = 0;
         if (Session["UserId"] != null)
         {
-            userid = Convert.ToInt16(Session["UserId"]);
+            userid = Convert.ToInt32(Session["UserId"]);
         }
         string strResult = string.Empty;
         if (userid > 0)
@@ -124,6 +124,8 @@ public partial class Academics_facultyconferences : System.Web.UI.Page
         if (Session["UserId"] != null)
         {
             CAPAdminDAL objdal = new CAPAdminDAL();
+            if (objdal.GetFacultyConferences(Convert.ToInt32(Session["UserId"])).Select("serialno=" + serialno).Length == 0)
+                return "No such conference";
             strResult= objdal.DeleteFacultyConference(serialno);
             if (strResult == string.Empty)
             {

@@ -57,13 +57,13 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
                     sb.Append("<tr>");
                     sb.Append("<td align='center'>" + Convert.ToString(i + 1) + "</td>");
                     sb.Append("<td align='center' name='" + dr["typeofpaper"].ToString() + "'>" + (dr["typeofpaper"].ToString() == "N" ? "National" : "International") + "</td>");
-                    sb.Append("<td align='left'>" + dr["papertitle"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["journal"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["indexfactor"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["papertitle"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["journal"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["indexfactor"].ToString()) + "</td>");
                     sb.Append("<td align='center'>" + dr["doi"].ToString() + "</td>");
                     sb.Append("<td align='center'>" + dr["publicationdate"].ToString() + "</td>");
-                    sb.Append("<td align='center'>" + dr["volume"].ToString() + "</td>");
-                    sb.Append("<td align='center'>" + dr["url"].ToString() + "</td>");
+                    sb.Append("<td align='center'>" + HttpUtility.HtmlEncode(dr["volume"].ToString()) + "</td>");
+                    sb.Append("<td align='center'>" + HttpUtility.HtmlEncode(dr["url"].ToString()) + "</td>");
                     sb.Append("<td align='center'></td>");
                     sb.Append("<td><div style='display:" + (AllowEdit ? "block" : "none") + "' class='editimage' onclick='OnResearchEditClick(this," + dr["SerialNo"].ToString() + ")'></div></td>");
                     sb.Append("<td><div style='display:" + (AllowDelete ? "block" : "none") + "' onclick='OnPaperSearchDeleteClick(" + dr["SerialNo"].ToString() + ")' class='deleteimage'></div></td>");
@@ -93,7 +93,7 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
                 }
                 else
                 {
-                    result = "Sorry, your session has expired";
+                    return "Sorry, your session has expired";
                 }
             }
             objAdmin = new NsCAPDAL.CAPAdminDAL();
@@ -132,10 +132,14 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
         return sb.ToString();
     }
 
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string DeletePaperSearch(int SerialNo)
     {
         objAdmin = new NsCAPDAL.CAPAdminDAL();
+        if (HttpContext.Current.Session["UserId"] == null)
+            return "Sorry, your session has expired";
+        if (objAdmin.GetFacultyResearchPapers(Convert.ToInt32(HttpContext.Current.Session["UserId"])).Select("SerialNo=" + SerialNo).Length == 0)
+            return "No such research paper";
         string result = objAdmin.DeleteFacultyResearchPaper(SerialNo);
         if (result == string.Empty)
         {
@@ -181,10 +185,12 @@ public partial class Academics_facultypaperresearch : System.Web.UI.Page, System
     /// a change keeps the index factor, DOI, URL and volume the form does not show;
     /// [0] of the answer is the paper's id, [1] the outcome
     /// </summary>
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string[] ModifyPaperResearch(string status, int id, string[] values)
     {
         objAdmin = new NsCAPDAL.CAPAdminDAL();
+        if (HttpContext.Current.Session["UserId"] == null)
+            return new string[] { id.ToString(), "Sorry, your session has expired" };
         if (status == "D")
             return new string[] { "0", objAdmin.DeleteFacultyResearchPaper(id) == string.Empty ? "Research paper deleted" : "Delete failed" };
         if (status != "I" && status != "U")

@@ -996,9 +996,9 @@ namespace NsCAPDAL
                 commentId, studentId, staffId, comments, studentResponse, date).Tables[0].Rows[0][0].ToString();
         }
 
-        public string DeleteComments(int commentId)
+        public string DeleteComments(int commentId, int staffId)
         {
-            return FillDataSet("co_deletecomments @commentid", CommandType.Text, commentId).Tables[0].Rows[0][0].ToString();
+            return FillDataSet("co_deletecomments @commentid,@staffid", CommandType.Text, commentId, staffId).Tables[0].Rows[0][0].ToString();
         }
 
         /// <summary>
