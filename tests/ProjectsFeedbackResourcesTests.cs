@@ -41,6 +41,8 @@ public class ProjectsFeedbackResourcesTests
         Assert.Contains("<td>1</td><td>Library chatbot</td><td>2025</td><td></td>", found);
         Assert.Contains("href='../ProjectAbstracts/abstract_101.doc'", Call("Academics_projectsearch", new { SearchWord = "101" }, "ShowSearchResults"));
         Assert.Equal("<span class='style24'>No data found !</span>", Call("Academics_projectsearch", new { SearchWord = "zzz" }, "ShowSearchResults"));
+        Db.Query("UPDATE tblstudentprojects SET projectname = 'Library chatbot <v2> & search' WHERE projectname = 'Library chatbot'");
+        Assert.Contains("<td>Library chatbot &lt;v2&gt; &amp; search</td>", Call("Academics_projectsearch", new { SearchWord = "chat" }, "ShowSearchResults"));
     }
 
     [Fact]
@@ -51,6 +53,9 @@ public class ProjectsFeedbackResourcesTests
         string questions = Call("Academics_feedbackquestions", new { AllowEdit = true, AllowDelete = true, categoryId = 1 }, "FillQuestions");
         Assert.Contains("<td>1</td><td align='left'>Teaching</td><td><div class='editimage' title='edit' onclick=\"_onEditClick(1,'Teaching',true)\"", questions);
         Assert.Contains("<div class='crossimage'>", questions);
+        Db.Query("UPDATE tblfeedbackquestions SET question = 'Teacher''s <punctuality>' WHERE questionid = 1");
+        Assert.Contains("<td align='left'>Teacher&#39;s &lt;punctuality&gt;</td><td><div class='editimage' title='edit' onclick=\"_onEditClick(1,'Teacher\\u0027s \\u003cpunctuality\\u003e',true)\"",
+            Call("Academics_feedbackquestions", new { AllowEdit = true, AllowDelete = true, categoryId = 1 }, "FillQuestions"));
         Assert.Equal("Question added", Call("Academics_feedbackquestions", new { QuestionId = 0, Question = "Library", categoryId = 1, activestatus = true }, "SaveQuestion"));
         Assert.Equal("Question saved", Call("Academics_feedbackquestions", new { QuestionId = 2, Question = "Laboratories", categoryId = 1, activestatus = true }, "SaveQuestion"));
         Assert.Equal("Question deleted", Call("Academics_feedbackquestions", new { QuestionId = 1 }, "DeleteQuestion"));
@@ -87,9 +92,18 @@ public class ProjectsFeedbackResourcesTests
         Assert.Contains("1. Algebra notes 01/12/2026 Dr. Rao", list);
         Assert.DoesNotContain("Optics", list);
         Assert.DoesNotContain("Circuit", list);
-        string file = Path.Combine(Db.SiteFolder, "resources", "Algebra notes_1.pdf");
+        Db.Query("UPDATE tblresources SET resourcetitle = 'Rao''s notes <Unit 1>' WHERE resourceid = 1");
+        list = Call("Academics_Resources", new { CourseId = 1, BranchId = 10, ResourceType = 0, allowDelete = true, semesterid = 100 }, "getResources");
+        Assert.Contains("<td>Rao&#39;s notes &lt;Unit 1&gt;</td>", list);
+        Assert.Contains("onclick=\"OnDeleteClick(1,'Rao\\u0027s notes \\u003cUnit 1\\u003e_1.pdf')\"", list);
+        string file = Path.Combine(Db.SiteFolder, "resources", "Rao's notes <Unit 1>_1.pdf");
         File.WriteAllText(file, "notes");
-        Assert.Equal("", Call("Academics_Resources", new { ResourceId = 1, filename = "Algebra notes_1.pdf" }, "DeleteResource"));
+        Assert.Equal("Sorry, your session has expired", new Site().Ajax("Academics_Resources", "DeleteResource", new { ResourceId = 1, filename = "Rao's notes <Unit 1>_1.pdf" }).GetProperty("value").GetString());
+        Site other = Site.SignedIn(userId: 2, userCode: "E002");
+        other.Get("Academics/Resources.aspx");
+        Assert.Equal("No such resource", other.Ajax("Academics_Resources", "DeleteResource", new { ResourceId = 1, filename = "Rao's notes <Unit 1>_1.pdf" }).GetProperty("value").GetString());
+        Assert.True(File.Exists(file));
+        Assert.Equal("", Call("Academics_Resources", new { ResourceId = 1, filename = "Rao's notes <Unit 1>_1.pdf" }, "DeleteResource"));
         Assert.False(File.Exists(file));
         Assert.Contains("Sorry! No data found.", Call("Academics_Resources", new { CourseId = 1, BranchId = 10, ResourceType = 1, allowDelete = true, semesterid = -1 }, "getResources"));
     }
@@ -102,6 +116,9 @@ public class ProjectsFeedbackResourcesTests
         Assert.Contains("<td>Algebra notes</td><td style='white-space:nowrap'><a href='../resources/Algebra notes_1.pdf'", found);
         Assert.Contains("Circuit notes", found);
         Assert.Contains("docicon.gif", Call("Academics_downloadresources", new { Keyword = "", ResourceType = 2 }, "getResources"));
+        Db.Query("UPDATE tblresources SET resourcetitle = 'Rao''s notes <Unit 1>' WHERE resourceid = 1");
+        Assert.Contains("<td>Rao&#39;s notes &lt;Unit 1&gt;</td><td style='white-space:nowrap'><a href='../resources/Rao&#39;s notes &lt;Unit 1>_1.pdf'",
+            Call("Academics_downloadresources", new { Keyword = "notes", ResourceType = 1 }, "getResources"));
         File.WriteAllText(Path.Combine(Db.SiteFolder, "resources", "Circuit notes_3.pdf"), "%PDF circuits");
         using HttpClient client = new HttpClient();
         HttpResponseMessage response = client.PostAsync(Site.Root + "ajax/Academics_downloadresources.ashx?_method=DownloadFile",

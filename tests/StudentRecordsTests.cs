@@ -62,6 +62,8 @@ public class StudentRecordsTests
         string list = Call(site, "Academics_specializations", "ShowSpecializations", new { allowNew = true, allowEdit = true, allowDelete = true });
         Assert.Contains("<tr name='" + id + "'><td>2</td><td title='Computer Networks' align='left'>Computer Networks</td>", list);
         Assert.Contains("onSpeNewClick(this)", list);
+        Save("U", int.Parse(id), "Networks & <IoT>");
+        Assert.Contains("<td title='Networks &amp; &lt;IoT>' align='left'>Networks &amp; &lt;IoT&gt;</td>", Call(site, "Academics_specializations", "ShowSpecializations", new { allowNew = true, allowEdit = true, allowDelete = true }));
         Assert.Equal("Specialization deleted", Save("D", 1, ""));
         Assert.Equal("2", Db.Query("SELECT GROUP_CONCAT(serialno) FROM tblbranchspecializations"));
         Assert.DoesNotContain("Data Science", Call(site, "Academics_specializations", "ShowSpecializations", new { allowNew = false, allowEdit = false, allowDelete = false }));
@@ -110,6 +112,8 @@ public class StudentRecordsTests
         string list = Call(student, "Academics_StudentAssignments", "showAssignments", new { });
         Assert.Contains("Matrices worksheet</td><td><div class='downloadimage'><a href='Assignments/sheet_1.pdf'", list);
         Assert.Contains("<td>Optics problems</td><td>No Attachments</td>", Regex.Replace(list, "<td colspan = '2'>", "<td>"));
+        Db.Query("UPDATE tblassignments SET title = 'Matrices <2x2> & worksheet' WHERE assignmentid = 1");
+        Assert.Contains("<td colspan = '2'>Matrices &lt;2x2&gt; &amp; worksheet</td>", Call(student, "Academics_StudentAssignments", "showAssignments", new { }));
         Assert.Equal("Assignment submitted", Call(student, "Academics_StudentAssignments", "submitAssignment", new { anumber = 2, remarks = "Answers attached", filename = "" }));
         Assert.Equal("26A01 Answers attached", Db.Query("SELECT CONCAT(rollno, ' ', remarks) FROM tblassignmentresponses WHERE assignmentid = 2"));
         Assert.DoesNotContain("Optics problems", Call(student, "Academics_StudentAssignments", "showAssignments", new { }));

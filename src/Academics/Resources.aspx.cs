@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.IO;
+using System.Web;
 using System.Web.UI.HtmlControls;
 using NsCAPDAL;
 
@@ -73,7 +74,7 @@ public partial class Academics_Resources : System.Web.UI.Page
 
         admdal = new CAPAdminDAL();
         int Userid = 0;
-        Userid = Convert.ToInt16(Session["UserId"]);
+        Userid = Convert.ToInt32(Session["UserId"]);
         DataTable dtResources = admdal.getResources(CourseId, BranchId, ResourceType, semesterid, Userid);
 
         strHTML.Append("<table width='100%' border='0' id='TblEmpLeaves' cellspacing='0' cellpadding='2' class='popupTable'>");
@@ -92,13 +93,13 @@ public partial class Academics_Resources : System.Web.UI.Page
             {
                 strHTML.Append("<tr align='left'>");
                 strHTML.Append("<td>" + SlNo.ToString() + ".</td>");
-                strHTML.Append("<td>" + dr["resourcetitle"].ToString() + "</td>");
+                strHTML.Append("<td>" + HttpUtility.HtmlEncode(dr["resourcetitle"].ToString()) + "</td>");
                 strHTML.Append("<td>" + dr["uploadedon"].ToString() + "</td>");
-                strHTML.Append("<td>" + dr["uploadedby"].ToString() + "</td>");
+                strHTML.Append("<td>" + HttpUtility.HtmlEncode(dr["uploadedby"].ToString()) + "</td>");
                 string DownloadIcon = "<img src='../Images/download.jpg'>";
                 string FileName = dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString();
-                strHTML.Append("<td align='center'><a href='../resources/" + FileName + "' target='_blank'>"+ DownloadIcon + "</a></td>");
-                strHTML.Append("<td><div class='deleteimage' " + (!allowDelete ? "style='display:none'" : "") + " class='spanLink' onclick=\"OnDeleteClick(" + dr["resourceid"].ToString() + ",'" + dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString() + "')\">" +
+                strHTML.Append("<td align='center'><a href='../resources/" + HttpUtility.HtmlAttributeEncode(FileName) + "' target='_blank'>"+ DownloadIcon + "</a></td>");
+                strHTML.Append("<td><div class='deleteimage' " + (!allowDelete ? "style='display:none'" : "") + " class='spanLink' onclick=\"OnDeleteClick(" + dr["resourceid"].ToString() + ",'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(FileName)) + "')\">" +
                     "</div></td>");
                 strHTML.Append("</tr>");
                 SlNo++;
@@ -115,12 +116,18 @@ public partial class Academics_Resources : System.Web.UI.Page
         return strHTML.ToString();
     }
 
-    [Ajax.AjaxMethod]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string DeleteResource(int ResourceId, string filename)
     {
         string Result = "";
 
+        if (Session["UserId"] == null)
+            return "Sorry, your session has expired";
         admdal = new CAPAdminDAL();
+        DataRow[] own = admdal.getResources(0, 0, 0, -1, Convert.ToInt32(Session["UserId"])).Select("resourceid=" + ResourceId);
+        if (own.Length == 0)
+            return "No such resource";
+        filename = own[0]["resourcetitle"] + "_" + ResourceId + own[0]["FileName"];
         Result = admdal.DeleteResources(ResourceId);
 
         if (Result == "")

@@ -62,9 +62,9 @@ public partial class Academics_StudentAssignments : System.Web.UI.Page
                     sb.Append("<tr>");
                     sb.Append("<td align='center'><input type = 'radio' name = 'rdb' onclick = 'selectAssignment(" + dr["ID"].ToString() + ")' /></td>");
                     sb.Append("<td>" + serialNo + "</td>");
-                    sb.Append("<td>" + dr["SubjectName"].ToString() + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(dr["SubjectName"].ToString()) + "</td>");
                     sb.Append("<td>" + Convert.ToDateTime(dr["Date"].ToString()).ToShortDateString() + "</td>");
-                    sb.Append("<td colspan = '2'>" + dr["Assignment"].ToString() + "</td>");
+                    sb.Append("<td colspan = '2'>" + HttpUtility.HtmlEncode(dr["Assignment"].ToString()) + "</td>");
                     if (!dr["Attachments"].ToString().Equals(""))
                         sb.Append("<td><div class='downloadimage'><a href='Assignments/" + dr["Attachments"].ToString() + "' target='_blank'></a></div></td>");
                     else

@@ -48,7 +48,7 @@ public partial class Academics_downloadresources : System.Web.UI.Page
                 {
                     strTable.Append("<tr align='left'>");
                     strTable.Append("<td>" + SlNo.ToString() + ".</td>");
-                    strTable.Append("<td>" + dr["resourcetitle"].ToString() + "</td>");
+                    strTable.Append("<td>" + HttpUtility.HtmlEncode(dr["resourcetitle"].ToString()) + "</td>");
 
 
                     string resname = dr["resourcetitle"].ToString() + "_" + dr["resourceid"].ToString() + dr["FileName"].ToString();
@@ -60,7 +60,7 @@ public partial class Academics_downloadresources : System.Web.UI.Page
                         link_Image = "<img src='../Images/docicon.gif' border='0'>";
                     }
 
-                    strTable.Append("<td style='white-space:nowrap'><a href='../resources/" + resname + "' target='_blank'>"+ link_Image +"</a></td>");
+                    strTable.Append("<td style='white-space:nowrap'><a href='../resources/" + HttpUtility.HtmlAttributeEncode(resname) + "' target='_blank'>"+ link_Image +"</a></td>");
 
                     strTable.Append("</tr>");
                     SlNo++;

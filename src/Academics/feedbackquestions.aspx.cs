@@ -73,8 +73,8 @@ public partial class Academics_feedbackquestions : System.Web.UI.Page
             int Srlno = 1;
             foreach (DataRow drRow in dtQuestions.Rows)
             {
-                soHtml.Append("<tr><td>" + Srlno + "</td><td align='left'>" + drRow["Question"].ToString() + "</td>");
-                soHtml.Append("<td><div class='editimage' title='edit' onclick=\"_onEditClick(" + drRow["QuestionId"].ToString()+",'" + drRow["Question"].ToString() + "'," + drRow["activestatus"].ToString().ToLower() + ")\" style='display:" + (AllowEdit ? "block" : "none") + "'></div></td>");
+                soHtml.Append("<tr><td>" + Srlno + "</td><td align='left'>" + HttpUtility.HtmlEncode(drRow["Question"].ToString()) + "</td>");
+                soHtml.Append("<td><div class='editimage' title='edit' onclick=\"_onEditClick(" + drRow["QuestionId"].ToString()+",'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drRow["Question"].ToString())) + "'," + drRow["activestatus"].ToString().ToLower() + ")\" style='display:" + (AllowEdit ? "block" : "none") + "'></div></td>");
                 soHtml.Append("<td><div class='" + (Convert.ToBoolean(drRow["activestatus"]) ? "tickimage" : "crossimage" ) + "'></div></td>");
                 soHtml.Append("<td><div class='deleteimage' title='delete' onclick='_onDeleteClick(" + drRow["QuestionId"].ToString() + ")' style='display:" + (AllowDelete ? "block" : "none") + "'></div></td>");
                 soHtml.Append("</tr>");

@@ -34,7 +34,7 @@ public partial class Academics_projectsearch : System.Web.UI.Page
                 {
                     soHtml.Append("<tr>");
                     soHtml.Append("<td>" + slNo + "</td>");
-                    soHtml.Append("<td>" + drRow["ProjectName"].ToString() + "</td>");
+                    soHtml.Append("<td>" + HttpUtility.HtmlEncode(drRow["ProjectName"].ToString()) + "</td>");
                     soHtml.Append("<td>" + drRow["Batch"].ToString() + "</td>");
                     soHtml.Append("<td>");
                     if (drRow["AbstractFileExt"] != System.DBNull.Value)

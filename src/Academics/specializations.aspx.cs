@@ -161,7 +161,7 @@ public partial class Academics_specializations : System.Web.UI.Page
         {
             sb.Append("<tr name='" + dr["serialno"].ToString() + "'>");
             sb.Append("<td>" + i + "</td>");
-            sb.Append("<td title='" + dr["specialization"].ToString() + "' align='left'>" + dr["specialization"].ToString() + "</td>");
+            sb.Append("<td title='" + HttpUtility.HtmlAttributeEncode(dr["specialization"].ToString()) + "' align='left'>" + HttpUtility.HtmlEncode(dr["specialization"].ToString()) + "</td>");
             sb.Append("<td>"); if (allowEdit) sb.Append("<span class='spanLink' onclick=\"onSpeEditClick(this)\">Edit</span>"); sb.Append("</td>");
             sb.Append("<td>"); if (allowDelete) sb.Append("<span class='spanLink' onclick=\"onSpeSaveClick(this,'D')\" >Delete</span>"); sb.Append("</td>");
             sb.Append("</tr>");
