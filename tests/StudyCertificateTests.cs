@@ -31,6 +31,8 @@ public class StudyCertificateTests
         Assert.Contains("(Entry in this cell has been changed) 2 26A02 Devi, Bina", Text(html));
         Assert.Contains("Narrations:<br/>1. 26A01: Class representative", html);
         Assert.DoesNotContain("Chitra", html);
+        Db.Query("UPDATE tblstudentdetails SET recordtype = 'NoReport' WHERE studentid = 1");
+        Assert.Contains("1 - Rao, Anil (Entry in this cell has been changed) 2 26A02 Devi, Bina", Text(Call("ShowPeopleInGroup", new { cbsId = 10100, batchId = 2026, bShowAdd = true, bShowEdit = true })));
     }
 
     [Fact]
@@ -113,6 +115,7 @@ public class StudyCertificateTests
         Assert.Contains("enrolled in our college for I Year of B.Tech", html);
         Assert.Contains("1 SSC 600 210 540 PASS First PASS First -- 2 Intermediate 1000 350 910 PASS Distinction PASS Distinction -- 3 EAMCET 160 40 120", html);
         Assert.Contains("issued for the purpose of bank loan", html);
+        Assert.Contains("3 SSC 600 210 450 PASS First PASS First --", Text(Call("ShowFeeDetails", new { xmlDetails = "<STUDENT rollNo='26A02' fromDate='2026-07-01' todate=\"2026-12-01\" attend='80' />", remarks = "bank loan", otherdetails = "" })));
         Assert.Equal("Invalid roll number 99X", Call("ShowFeeDetails", new { xmlDetails = "<STUDENT rollNo='99X' fromDate='' todate='' attend='' />", remarks = "", otherdetails = "" }));
     }
 

@@ -1937,7 +1937,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 {
                     case RecordType.NoReport:
                         tblReportBody += ("<tr>");
-                        tblReportBody += ("<td class = 'cellBorder' align='center'> " + (serialNo + 1) + "</td>");
+                        tblReportBody += ("<td class = 'cellBorder' align='center'> " + (++serialNo) + "</td>");
                         tblReportBody += ("<td align='left'>&nbsp; -  </td>");
                         tblReportBody += ("<td align='left' class = 'cellBorder'>" + dr["Lname"].ToString() + ", " + dr["Fname"].ToString() + "</td>");
 
@@ -2076,9 +2076,9 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 {
                     DataRow dr1 = dt1.Rows[0];
                     DataRow dr = dt.Rows[0];
-                    DataRow dr3 = dt3.Rows[0];
-                    DataRow dr4 = dt4.Rows[0];
-                    DataRow dr5 = dt5.Rows[0];
+                    DataRow dr3 = dt3.Rows.Count > 0 ? dt3.Rows[0] : dt3.NewRow();
+                    DataRow dr4 = dt4.Rows.Count > 0 ? dt4.Rows[0] : dt4.NewRow();
+                    DataRow dr5 = dt5.Rows.Count > 0 ? dt5.Rows[0] : dt5.NewRow();
                     fromdate = dr1["fromdate"].ToString();
                     tec = dr1["tec"].ToString();
                     todate = dr1["todate"].ToString();
@@ -2160,13 +2160,13 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                        
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + (exam+1) + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='2' width='90px'>" + dt3.Rows[exam]["ExamName"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dr3["maxMarks"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dr3["minMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dt3.Rows[exam]["maxMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dt3.Rows[exam]["minMarks"].ToString() + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='90px'>" + dr1["branchmarks"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr3["Sem1Result"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='30px'>" + dr3["Sem1Class"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr3["SemAv"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr3["SemClass"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt3.Rows[exam]["Sem1Result"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='30px'>" + dt3.Rows[exam]["Sem1Class"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt3.Rows[exam]["SemAv"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt3.Rows[exam]["SemClass"] + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>--</td>");
                         sb.Append("</tr>");
                     }
@@ -2176,13 +2176,13 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + (exam + 2) + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='2' width='90px'>" + dt4.Rows[exam]["ExamName"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dr4["maxMarks"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dr4["minMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dt4.Rows[exam]["maxMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dt4.Rows[exam]["minMarks"].ToString() + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='90px'>" + dr1["marks"].ToString () + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='50px'>" + dr4["Sem1Result"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='75px'>" + dr4["Sem1Class"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr4["SemAv"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr4["SemClass"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='50px'>" + dt4.Rows[exam]["Sem1Result"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='75px'>" + dt4.Rows[exam]["Sem1Class"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt4.Rows[exam]["SemAv"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt4.Rows[exam]["SemClass"] + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>--</td>");
                         sb.Append("</tr>");
                     }
@@ -2192,13 +2192,13 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + (exam + 3) + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='2' width='90px'>" + dt5.Rows[exam]["ExamName"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dr5["maxMarks"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dr5["minMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='45px'>" + dt5.Rows[exam]["maxMarks"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='64px'>" + dt5.Rows[exam]["minMarks"].ToString() + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='90px'>" + dr1["mark"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='50px'>" + dr5["Sem1Result"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='75px'>" + dr5["Sem1Class"].ToString() + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr5["SemAv"] + "</td>");
-                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dr5["SemClass"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='50px'>" + dt5.Rows[exam]["Sem1Result"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='75px'>" + dt5.Rows[exam]["Sem1Class"].ToString() + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt5.Rows[exam]["SemAv"] + "</td>");
+                        sb.Append("<td align='center'  rowspan='1' colspan='1' width='60px'>" + dt5.Rows[exam]["SemClass"] + "</td>");
                         sb.Append("<td align='center'  rowspan='1' colspan='1' width='50px'>--</td>");
                         sb.Append("</tr>");
                     }

@@ -63,11 +63,11 @@ public partial class Academics_TCIssueDetails : System.Web.UI.Page
                 sb.Append("<tr align='left'>");
                 sb.Append("<td style='display:none'>" + dr["StudentId"].ToString() + "</td>");
                 sb.Append("<td><input type='checkbox' id='chk" + i.ToString() + "' checked='checked' onclick=\"OnClickRowCheckBox('tblStudent',1)\"/></td>");
-                sb.Append("<td>" + dr["RollNo"].ToString() + "</td>");
+                sb.Append("<td>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
                 sb.Append("<td>" + dr["TCDate"].ToString() + "</td>");
                 sb.Append("<td>" + dr["DateOfLeaving"].ToString() + "</td>");
                 sb.Append("<td>" + dr["AppForTCDate"].ToString() + "</td>");
-                sb.Append("<td>" + dr["StudentName"].ToString() + "</td>");
+                sb.Append("<td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
                 sb.Append("</tr>");
             }
             sb.Append("</table>");
