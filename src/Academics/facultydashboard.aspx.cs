@@ -30,7 +30,7 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
             CAPEmpDAL objEmp = new CAPEmpDAL();
             
             DataSet dsJsonData = new DataSet();
-            int iLogEmpId = Convert.ToInt16(Session["UserId"]);
+            int iLogEmpId = Convert.ToInt32(Session["UserId"]);
 
             DataTable dtJsonTable = null;
             DataTable dtSubjects;
@@ -123,7 +123,7 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
         if (Session["LevelId"] != null && Session["UserId"] != null)
         {
             General objGen = new General();
-            return objGen.GenerateEmployeeSchedule(Convert.ToInt16(Session["UserId"]), General.ConvertUTCTimeToIndianTime().ToString("dd-MMM-yyyy"),false);
+            return objGen.GenerateEmployeeSchedule(Convert.ToInt32(Session["UserId"]), General.ConvertUTCTimeToIndianTime().ToString("dd-MMM-yyyy"),false);
         }
         else
         {

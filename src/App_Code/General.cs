@@ -312,7 +312,7 @@ public class General
     /// <summary>
     /// A faculty member's classes on a date (dd-MMM-yyyy) as a table
     /// </summary>
-    public string GenerateEmployeeSchedule(short empId, string date, bool showHead)
+    public string GenerateEmployeeSchedule(int empId, string date, bool showHead)
     {
         DataTable classes = new NsCAPDAL.CAPAdminDAL().GetEmployeeSchedule(empId, date);
         if (classes.Rows.Count == 0)
