@@ -87,13 +87,13 @@ namespace NsCAPDAL
                 SqlParm[6].Direction = ParameterDirection.ReturnValue;
                 SqlParm[6].Value = 0;
 
-                DataSet dsHod = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getdailyattendence", SqlParm);
+                DataSet dsAttendance = SqlHelper.ExecuteDataset(sqlCon, CommandType.StoredProcedure, "co_getdailyattendence", SqlParm);
 
                 chrError = SqlParm[5].Value.ToString();
 
-                if (dsHod.Tables.Count >= 6)
+                if (dsAttendance.Tables.Count >= 6)
                 {
-                    ds = dsHod;
+                    ds = dsAttendance;
                 }
             }
             catch (Exception exc)
@@ -1462,12 +1462,11 @@ namespace NsCAPDAL
         /// <returns>Courses dataset</returns>
         public DataSet GetCourses(bool IncludePG)
         {
-            DataSet ds = new DataSet();
             SqlConnection sqlCon = null;
             try
             {
                 sqlCon = new SqlConnection(DbConnectionString);
-                return FillDataSet("[co_getcourses] @pg,@ret_val", CommandType.Text, IncludePG == true ? 1 : 0);
+                return FillDataSet("[co_getcourses] @pg,@ret_val", CommandType.Text, IncludePG ? 1 : 0);
             }
             catch (Exception exc)
             {
