@@ -58,7 +58,7 @@ public partial class AttendanceOffLine : System.Web.UI.Page
                 lblErr.Style.Add("color", "Red");
                 string fileName = Server.MapPath("..\\TempPhotos\\" + Guid.NewGuid() + ".xls");
                 fuAttendance.PostedFile.SaveAs(fileName);
-                OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'");
+                OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'");
                 conn.Open();
                 for (int i = 1; i <= noOrWorkSheets; i++)
                 {
@@ -121,7 +121,6 @@ public partial class AttendanceOffLine : System.Web.UI.Page
                                 dtStudentAttendance.Rows.Add(drInsert1);
                             }
                         }
-                        NsCAPDAL.CAPAdminDAL objDal = new NsCAPDAL.CAPAdminDAL();
                         string strError = "";
                         if (strError == "" || strError == null)
                         {
@@ -171,7 +170,7 @@ public partial class AttendanceOffLine : System.Web.UI.Page
             byte[] bytea=new byte[len];
             fuAttendance.PostedFile.InputStream.Read(bytea,0,len);
             string rptype;
-            switch(hdnRptType.Value.ToString())
+            switch(hdnRptType.Value)
             {
                 case "Attendance":
                     rptype="OFFLINEATTENDANCE";
@@ -198,7 +197,7 @@ public partial class AttendanceOffLine : System.Web.UI.Page
 
         if (strFilePath != "")
         {
-            string strFileType = Path.GetExtension(strFilePath).ToString();
+            string strFileType = Path.GetExtension(strFilePath);
 
 
             string fileName = Guid.NewGuid() + strFileType;
@@ -209,12 +208,12 @@ public partial class AttendanceOffLine : System.Web.UI.Page
                 string uploadpath = "..\\TempPhotos";
                 fileName = Server.MapPath(uploadpath + "\\" + fileName);
 
-                if (strFileType.ToString().ToLower() == ".xls")
+                if (strFileType.ToLower() == ".xls")
                 {
                     fuAttendance.PostedFile.SaveAs(fileName);
                     DataTable dtableAllClasses = new DataTable();
 
-                    using (OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'"))
+                    using (OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'"))
                     {
                         conn.Open();
 

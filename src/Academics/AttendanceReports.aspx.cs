@@ -32,14 +32,11 @@ public partial class Academics_AttendanceReports : System.Web.UI.Page, System.We
         try
         {
             StringBuilder sb = new StringBuilder();
-            DataSet ds = new DataSet();
-            ds = dal.GetAllStudentsAttendance(crseId, branchId, semesterId,  sectionId, General.DateConversion(fromDate), General.DateConversion(toDate),CourseName,BranchCode);
+            DataSet ds = dal.GetAllStudentsAttendance(crseId, branchId, semesterId,  sectionId, General.DateConversion(fromDate), General.DateConversion(toDate),CourseName,BranchCode);
             if (ds != null && ds.Tables.Count > 1)
             {
-                DataTable resultDT = new DataTable();
-                resultDT = ds.Tables[1];
-                DataTable attendancedata = new DataTable();
-                attendancedata = ds.Tables[0];
+                DataTable resultDT = ds.Tables[1];
+                DataTable attendancedata = ds.Tables[0];
                 sb.Append("<table border='0' width='100%' id='tblAttendance' cellspacing='2' cellpadding='2' class='gvStyle'>");
                 sb.Append("<tr class='gvHeaderStyle'>");
                 sb.Append("<th>SNO</th>");
@@ -215,8 +212,7 @@ public partial class Academics_AttendanceReports : System.Web.UI.Page, System.We
         {
             string StudentName, Course, Semester, Branch;
             StringBuilder sbrtr = new StringBuilder();
-            DataTable dtrslt = new DataTable();
-            dtrslt = dal.GetStudentAttendance(rollno, General.DateConversion(frmDate), General.DateConversion(toDate), out StudentName, out Course, out Semester, out Branch);
+            DataTable dtrslt = dal.GetStudentAttendance(rollno, General.DateConversion(frmDate), General.DateConversion(toDate), out StudentName, out Course, out Semester, out Branch);
             if (dtrslt != null)
             {
                 if (StudentName != "")

@@ -92,20 +92,20 @@ public partial class Promotions : System.Web.UI.Page
         }
         String PreviousAttendanceTable = "";
         int NoOfSections = 1;
-        string Resultis = dalAdmin.StudentsPromotion(CourseId, SemesterId, BranchId, Section, dtStudentsPromotions,true, ref PreviousAttendanceTable, ref NoOfSections,isCheckForStudents,acadamicyear);
-        if (Resultis == "")
+        string Result = dalAdmin.StudentsPromotion(CourseId, SemesterId, BranchId, Section, dtStudentsPromotions,true, ref PreviousAttendanceTable, ref NoOfSections,isCheckForStudents,acadamicyear);
+        if (Result == "")
         {
             if (PreviousAttendanceTable != "")
             {
-                Resultis = SavePreviousAttendance(CourseId, BranchId, SemesterId, PreviousAttendanceTable, NoOfSections);
+                Result = SavePreviousAttendance(CourseId, BranchId, SemesterId, PreviousAttendanceTable, NoOfSections);
             }
-            if (Resultis == "")
+            if (Result == "")
             {
-                Resultis = dalAdmin.StudentsPromotion(CourseId, SemesterId, BranchId, Section, dtStudentsPromotions,false, ref PreviousAttendanceTable, ref NoOfSections,isCheckForStudents,acadamicyear);
+                Result = dalAdmin.StudentsPromotion(CourseId, SemesterId, BranchId, Section, dtStudentsPromotions,false, ref PreviousAttendanceTable, ref NoOfSections,isCheckForStudents,acadamicyear);
             }
         }
 
-        return Resultis;
+        return Result;
     }
 
     private string SavePreviousAttendance(int CourseId, int BranchId, int SemesterId,String TableName,int NoOfSections)

@@ -37,10 +37,7 @@ public partial class Academics_lpcopy : System.Web.UI.Page
     public string[] FillSemesterAndBranch(int courseId, string controlType)
     {
         General objGeneral = new General();
-        string[] strdrownViews = new string[2];
-        string sres = objGeneral.ShowBranchAndYear(courseId, controlType, "_fillSubjects('" + controlType + "')", "_fillSubjects('" + controlType + "')").ToString();
-        strdrownViews = sres.Split('~');
-        return strdrownViews;
+        return objGeneral.ShowBranchAndYear(courseId, controlType, "_fillSubjects('" + controlType + "')", "_fillSubjects('" + controlType + "')").Split('~');
     }
     /// <summary>
     /// Fills Subjects

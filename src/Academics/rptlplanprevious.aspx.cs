@@ -271,8 +271,7 @@ public partial class Academics_rptlplanprevious : System.Web.UI.Page
 
                         if (dtheads.Rows.Count > 0)
                         {
-                            DataView dv = new DataView();
-                            dv = dtdetails.DefaultView;
+                            DataView dv = dtdetails.DefaultView;
                             DataTable dtdays = dv.ToTable(true, new string[] { "selectionid", "dayid" });
                             DataTable dtperiods = dv.ToTable(true, new string[] { "selectionid", "period" });
                             DataTable dtsubjects = dv.ToTable(true, new string[] { "selectionid", "subjectid", "subjectname" });
