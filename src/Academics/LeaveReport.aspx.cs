@@ -51,11 +51,11 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
             if (dsResults != null && dsResults.Tables.Count > 0)
             {
 
-                DataTable dtHOD = (DataTable)dsResults.Tables[0];
-                DataTable dtLeaveReport = (DataTable)dsResults.Tables[1];
+                DataTable dtUserLevel = dsResults.Tables[0];
+                DataTable dtLeaveReport = dsResults.Tables[1];
 
                 int sino = 1;
-                if (dtHOD.Rows[0]["LevelName"].ToString().ToLower().Equals("faculty"))
+                if (dtUserLevel.Rows[0]["LevelName"].ToString().ToLower().Equals("faculty"))
                 {
                     if (dtLeaveReport != null && dtLeaveReport.Rows.Count > 0)
                     {
@@ -107,7 +107,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                     }
 
                 }
-                else if (dtHOD.Rows[0]["LevelName"].ToString().ToLower().Equals("hod"))
+                else if (dtUserLevel.Rows[0]["LevelName"].ToString().ToLower().Equals("hod"))
                 {
                     
                         DropDownList ddl_Status = new DropDownList();
@@ -126,7 +126,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
                         DropDownList ddlstaff = new DropDownList();
                         ddlstaff.DataTextField = "EmployeeName";
                         ddlstaff.DataValueField = "EID";
-                        ddlstaff.DataSource = objAdmin.showDeptStaff(Convert.ToInt16(dtHOD.Rows[0]["DepartmentId"].ToString()));
+                        ddlstaff.DataSource = objAdmin.showDeptStaff(Convert.ToInt16(dtUserLevel.Rows[0]["DepartmentId"].ToString()));
                         ddlstaff.DataBind();
                         ddlstaff.ID = "ddlstaff";
                         ddlstaff.Style.Value = "width:auto";
@@ -266,7 +266,7 @@ public partial class Academics_LeaveReport : System.Web.UI.Page
             
             if (dsResults != null && dsResults.Tables.Count > 0)
             {
-                DataTable dtLeaveReport = (DataTable)dsResults.Tables[1];
+                DataTable dtLeaveReport = dsResults.Tables[1];
                 if (dtLeaveReport != null && dtLeaveReport.Rows.Count > 0)
                 {
                     #region

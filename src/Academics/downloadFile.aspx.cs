@@ -70,7 +70,7 @@ public partial class Employee_downloadFile : System.Web.UI.Page
        
         Response.ContentType = "image/jpeg";
         Response.AppendHeader("Content-Disposition", "attachment; filename=" + filePath);
-        Response.WriteFile(@"" + LeaveConstants.LEAVE_ATTACHMENTS_FOLDER + filePath);
+        Response.WriteFile(LeaveConstants.LEAVE_ATTACHMENTS_FOLDER + filePath);
         // Ends the response so no page markup follows the file bytes.
         Response.End();
 
@@ -86,7 +86,7 @@ public partial class Employee_downloadFile : System.Web.UI.Page
         {
             return false;
         }
-        string folder = @"" + LeaveConstants.LEAVE_ATTACHMENTS_FOLDER;
+        string folder = LeaveConstants.LEAVE_ATTACHMENTS_FOLDER;
         // Appending "a" and taking the directory normalises the folder, with or without a trailing
         // separator.
         string baseDir = Path.GetDirectoryName(Path.GetFullPath(folder + "a"));
@@ -102,9 +102,6 @@ public partial class Employee_downloadFile : System.Web.UI.Page
     private void ShowAssignmentAttachments()
     {
         int assigmentId = Convert.ToInt32(Request.QueryString["aid"]);
-        char[] value = new char[15];
-        type = new string(value);
-        folder = new string(value);
         type = Request.QueryString["type"];
         if (type.Equals("a"))
         {   
@@ -153,9 +150,9 @@ public partial class Employee_downloadFile : System.Web.UI.Page
             }
             Response.Clear();
             Response.ContentType = "application/octet-stream";
-            int indexindex = Convert.ToString(e.CommandArgument).IndexOf("_");
-            String actualfileame = (e.CommandArgument.ToString().Substring(0, indexindex));
-            Response.AppendHeader("content-disposition", "filename=" + actualfileame);
+            int underscoreIndex = Convert.ToString(e.CommandArgument).IndexOf("_");
+            String actualFileName = (e.CommandArgument.ToString().Substring(0, underscoreIndex));
+            Response.AppendHeader("content-disposition", "filename=" + actualFileName);
             Response.TransmitFile(filePath);
             Response.End();
         }

@@ -25,7 +25,6 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
         
         if (Session["LevelId"] != null && Session["UserId"] != null)
         {
-            string strJsonData = "";
             string strErrmsg = "";
             CAPEmpDAL objEmp = new CAPEmpDAL();
             
@@ -108,8 +107,7 @@ public partial class Academics_facultydashboard : System.Web.UI.Page
             dtJsonTable.TableName = "leavehistory";
             dsJsonData.Tables.Add(dtJsonTable);
 
-            strJsonData = JsonConvert.SerializeObject(dsJsonData, Formatting.Indented);
-            return strJsonData;
+            return JsonConvert.SerializeObject(dsJsonData, Formatting.Indented);
 
         }
         else
