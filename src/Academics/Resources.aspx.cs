@@ -28,8 +28,8 @@ public partial class Academics_Resources : System.Web.UI.Page
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             body.Attributes.Add("onload", "OnLoad()");
 
-            General G = new General();
-            G.FillResourceTypes(ddlResType, "0", "-Select-", "getResources()");
+            General objGeneral = new General();
+            objGeneral.FillResourceTypes(ddlResType, "0", "-Select-", "getResources()");
         }
     }
 

@@ -46,13 +46,12 @@ public partial class Academics_StudentMarksReport : System.Web.UI.Page
         DataSet ds = objDal.ShowStudentPresentPerformance(RollNo);
         if (ds != null && ds.Tables.Count >= 8)
         {
-            DataTable dt3 = ds.Tables[0];
             DataTable dtPerformance = ds.Tables[2];
             DataTable dtExamsOnly = ds.Tables[5];
             DataTable dtSubject = ds.Tables[6];
             DataTable dtTotal = ds.Tables[7];
 
-            DataRow[] drsSubject = dtSubject.Select("SubjectType='L'");
+            DataRow[] drsLab = dtSubject.Select("SubjectType='L'");
             DataRow[] drsTheory = dtSubject.Select("SubjectType='T'");
             DataRow[] drsTest = dtSubject.Select("SubjectType='Z'");
 
@@ -71,7 +70,7 @@ public partial class Academics_StudentMarksReport : System.Web.UI.Page
                     {
                         sb.Append("<td >" + dr["ShortForm"].ToString() + "</td>");
                     }
-                    foreach (DataRow dr in drsSubject)
+                    foreach (DataRow dr in drsLab)
                     {
                         sb.Append("<td>" + dr["ShortForm"].ToString() + "</td>");
                     }
@@ -88,7 +87,6 @@ public partial class Academics_StudentMarksReport : System.Web.UI.Page
                     foreach (DataRow dr in drsTheory)
                     {
                         _marks = 0;
-                        dr["ShortForm"].ToString();
                         DataRow[] drPerFormance = dtPerformance.Select("ExamId=" + dr1["ExamId"].ToString() + " And SubjectId=" + dr["SubjectId"].ToString());
                         if (drPerFormance.Length > 0&&drPerFormance[0]["Marks"] != System.DBNull.Value )
                         {
@@ -105,10 +103,9 @@ public partial class Academics_StudentMarksReport : System.Web.UI.Page
                         else
                             sb.Append("<td  class='cellBorder'>-</td>");
                     }
-                    foreach (DataRow dr in drsSubject)
+                    foreach (DataRow dr in drsLab)
                     {
                         _marks = 0;
-                        dr["ShortForm"].ToString();
                         DataRow[] drPerFormance = dtPerformance.Select("ExamId=" + dr1["ExamId"].ToString() + " And SubjectId=" + dr["SubjectId"].ToString());
                         if (drPerFormance.Length > 0 && drPerFormance[0]["Marks"] != System.DBNull.Value)
                         {
@@ -128,7 +125,6 @@ public partial class Academics_StudentMarksReport : System.Web.UI.Page
                     foreach (DataRow dr in drsTest)
                     {
                         _marks = 0;
-                        dr["ShortForm"].ToString();
                         DataRow[] drPerFormance = dtPerformance.Select("ExamId=" + dr1["ExamId"].ToString() + " And SubjectId=" + dr["SubjectId"].ToString());
                         if (drPerFormance.Length > 0 && drPerFormance[0]["Marks"] != System.DBNull.Value)
                         {
