@@ -122,8 +122,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
         objAdmin = new CAPAdminDAL();
-        DataTable dtclass = new DataTable();
-        dtclass = objAdmin.GetStudentsByCourseBranch(CourseId, BranchId, SemesterId, SectionId, 'R');
+        DataTable dtclass = objAdmin.GetStudentsByCourseBranch(CourseId, BranchId, SemesterId, SectionId, 'R');
         int Cnt = dtclass.Rows.Count;
         if (Cnt > 0)
         {
@@ -189,8 +188,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                 Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                 //Getting folder...
-                string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                String fileName = TicketPath + "sc.pdf";
+                string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                String fileName = tempFolder + "sc.pdf";
                 using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -249,7 +248,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                             Chunk user = new Chunk("                  Certified  that  ", signfont);
                             Chunk firstname = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? "Miss. " : "Mr.  ") + reader["studentname"].ToString(), headfont);
-                            Chunk passwrd = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o " : " S/o  ") + reader["fathername"].ToString()  +",", headfont);
+                            Chunk fatherName = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o " : " S/o  ") + reader["fathername"].ToString()  +",", headfont);
                             Chunk points = new Chunk("  is  a  student  of  ", signfont);
                             Chunk collegename = new Chunk(reader["yearcoursename"].ToString()+" -  ", headfont);
                             Chunk studytypename = new Chunk(reader["branch"].ToString()+" ", headfont);
@@ -261,7 +260,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             Phrase ph = new Phrase();
                             ph.Add(user);
                             ph.Add(firstname);
-                            ph.Add(passwrd);
+                            ph.Add(fatherName);
                             ph.Add(points);
                             ph.Add(collegename);
                             ph.Add(studytypename);
@@ -367,8 +366,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                 Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                 //Getting folder...
-                string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                String fileName = TicketPath + "sl.pdf";
+                string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                String fileName = tempFolder + "sl.pdf";
                 using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -426,7 +425,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                             Chunk user = new Chunk("              This  is  to   certify  that  ", signfont);
                             Chunk firstname = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                            Chunk passwrd = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o " : " S/o ") + reader["fathername"].ToString() + "  ", headfont);
+                            Chunk fatherName = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o " : " S/o ") + reader["fathername"].ToString() + "  ", headfont);
                             Chunk points = new Chunk(" is  a  student  of  ", signfont);
                             Chunk yearcourse = new Chunk(reader["course"].ToString()+" (", headfont);
                             Chunk branchtype = new Chunk(reader["branchname"].ToString() + ") ", headfont);
@@ -438,7 +437,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             Phrase ph = new Phrase();
                             ph.Add(user);
                             ph.Add(firstname);
-                            ph.Add(passwrd);
+                            ph.Add(fatherName);
                             ph.Add(points);
                             ph.Add(yearcourse);
                             ph.Add(branchtype);
@@ -544,8 +543,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                         Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                         Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                         //Getting folder...
-                        string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                        String fileName = TicketPath + "bc.pdf";
+                        string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                        String fileName = tempFolder + "bc.pdf";
                         using (FileStream stream = new FileStream(fileName, FileMode.Create))
                         {
                             PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -603,7 +602,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                                     Chunk user = new Chunk("                   Certified that ", signfont);
                                     Chunk firstname = new Chunk("   " + (reader["gender"].ToString().ToUpper() == "F" ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                                    Chunk passwrd = new Chunk("  " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o Sri  " : " S/o  Sri")  + reader["fathername"].ToString() + ",", headfont);
+                                    Chunk fatherName = new Chunk("  " + (reader["gender"].ToString().ToUpper() == "F" ? " D/o Sri  " : " S/o  Sri")  + reader["fathername"].ToString() + ",", headfont);
                                     Chunk points = new Chunk("  is  a  bonafide  student  of our  College,  bearing  Pin  No.  ", signfont);
                                     Chunk collegename = new Chunk(reader["rollno"].ToString(), headfont);
                                     Chunk studytypename = new Chunk("  of  ", signfont);
@@ -615,7 +614,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                     Phrase ph = new Phrase();
                                     ph.Add(user);
                                     ph.Add(firstname);
-                                    ph.Add(passwrd);
+                                    ph.Add(fatherName);
                                     ph.Add(points);
                                     ph.Add(collegename);
                                     ph.Add(studytypename);
@@ -747,8 +746,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                         Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                         Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                         //Getting folder...
-                        string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                        String fileName = TicketPath + "cc.pdf";
+                        string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                        String fileName = tempFolder + "cc.pdf";
                         using (FileStream stream = new FileStream(fileName, FileMode.Create))
                         {
                             PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -790,7 +789,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                     char gender = Convert.ToChar(reader["gender"]);
                                     Chunk user = new Chunk("              This  is  to   certify  that  ", signfont);
                                     Chunk firstname = new Chunk(" " + (gender == 'F' ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                                    Chunk passwrd = new Chunk(" " + (gender == 'F' ? " D/o  Sri  " : " S/o  Sri  ") + reader["fathername"].ToString() + "  ", headfont);
+                                    Chunk fatherName = new Chunk(" " + (gender == 'F' ? " D/o  Sri  " : " S/o  Sri  ") + reader["fathername"].ToString() + "  ", headfont);
                                     Chunk points = new Chunk(" is  a  bonafide  student  of  our  college, ", signfont);
                                     Chunk collegename = new Chunk(" bearing  PinNo.  ", signfont);
                                     Chunk course = new Chunk(reader["rollno"].ToString()+"  of  ", headfont);
@@ -801,7 +800,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                     Phrase ph = new Phrase();
                                     ph.Add(user);
                                     ph.Add(firstname);
-                                    ph.Add(passwrd);
+                                    ph.Add(fatherName);
                                     ph.Add(points);
                                     ph.Add(collegename);
                                     ph.Add(course);
@@ -933,8 +932,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                             Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                             //Getting folder...
-                            string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                            String fileName = TicketPath + "fp.pdf";
+                            string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                            String fileName = tempFolder + "fp.pdf";
                             using (FileStream stream = new FileStream(fileName, FileMode.Create))
                             {
                                 PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -976,7 +975,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                         top = new PdfPCell(new Phrase(string.Empty));
                                         Chunk user = new Chunk("                This  is  to   certify  that  ", signfont);
                                         Chunk firstname = new Chunk(" " + (gender == 'F' ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                                        Chunk passwrd = new Chunk(" " + (gender == 'F' ? " D/o Sri  " : " S/o Sri  ") + reader["fathername"].ToString() + "  ", headfont);
+                                        Chunk fatherName = new Chunk(" " + (gender == 'F' ? " D/o Sri  " : " S/o Sri  ") + reader["fathername"].ToString() + "  ", headfont);
                                         Chunk points = new Chunk(" is  a  bonafide  student  of  our  institution  having  admitted  in  ", signfont);
                                         Chunk collegename = new Chunk(reader["yearcoursename"].ToString(), headfont);
                                         Chunk studytypename = new Chunk(reader["branchname"].ToString()!=string.Empty? " in " +  reader["branchname"].ToString() : string.Empty, headfont);
@@ -987,7 +986,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                         Phrase ph = new Phrase();
                                         ph.Add(user);
                                         ph.Add(firstname);
-                                        ph.Add(passwrd);
+                                        ph.Add(fatherName);
                                         ph.Add(points);
                                         ph.Add(collegename);
                                         ph.Add(studytypename);
@@ -1264,8 +1263,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                         Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                         Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                         //Getting folder...
-                        string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                        String fileName = TicketPath + "bc.pdf";
+                        string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                        String fileName = tempFolder + "bc.pdf";
                         using (FileStream stream = new FileStream(fileName, FileMode.Create))
                         {
                             PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -1338,7 +1337,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                     char gender = Convert.ToChar(reader["gender"]);
                                     Chunk user = new Chunk("                   This is to certify that ", signfont);
                                     Chunk firstname = new Chunk("   " + (gender == 'F' ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                                    Chunk passwrd = new Chunk("  " + (gender == 'F' ? " D/o Sri  " : " S/o  Sri") + reader["fathername"].ToString() + " Address ", headfont);
+                                    Chunk fatherName = new Chunk("  " + (gender == 'F' ? " D/o Sri  " : " S/o  Sri") + reader["fathername"].ToString() + " Address ", headfont);
                                     Chunk address = new Chunk(reader["address"].ToString(), headfont);
                                     Chunk points = new Chunk((gender == 'F' ? "She" : "He") + "  was admitted in to our college in " + reader["coursename"].ToString() + " ", signfont);
                                     Chunk collegename = new Chunk(reader["branchname"].ToString(), headfont);
@@ -1352,7 +1351,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                                     Phrase ph = new Phrase();
                                     ph.Add(user);
                                     ph.Add(firstname);
-                                    ph.Add(passwrd);
+                                    ph.Add(fatherName);
                                     ph.Add(address);
                                     ph.Add(points);
                                     ph.Add(collegename);
@@ -1468,8 +1467,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                 Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                 //Getting folder...
-                string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                String fileName = TicketPath + "sl.pdf";
+                string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                String fileName = tempFolder + "sl.pdf";
                 using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -1534,16 +1533,16 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                             Chunk user = new Chunk("This  is  to   certify  that  ", signfont);
                             Chunk firstname = new Chunk(" " + (reader["gender"].ToString().ToUpper() == "F" ? "Miss. " : "Mr. ") + reader["studentname"].ToString(), headfont);
-                            Chunk passwrd = new Chunk(" bearing hall ticket ", signfont);
+                            Chunk fatherName = new Chunk(" bearing hall ticket ", signfont);
                             Chunk address = new Chunk(reader["rollno"].ToString(), headfont);
                             Chunk points = new Chunk(" studied " + reader["course"].ToString() + " in ", signfont);
                             Chunk collegename = new Chunk(reader["branchname"].ToString(), headfont);
-                            Chunk course = new Chunk(" during the period " + Convert.ToString(reader["joinedbatch"].ToString()) + "-" + Convert.ToString(Convert.ToInt16(reader["acadamicbatch"]) + Convert.ToInt16(reader["noofyear"])), headfont);
+                            Chunk course = new Chunk(" during the period " + reader["joinedbatch"].ToString() + "-" + Convert.ToString(Convert.ToInt16(reader["acadamicbatch"]) + Convert.ToInt16(reader["noofyear"])), headfont);
                             Chunk branch = new Chunk(" as regular full time programme, from \"Northfield Institute of Technology, Riverside, Lakeview(Dt)\" ,affilicated to JNT university, Kakinada & recognized by AICTE, and has completed the course duration.", signfont);
                             Phrase ph = new Phrase();
                             ph.Add(user);
                             ph.Add(firstname);
-                            ph.Add(passwrd);
+                            ph.Add(fatherName);
                             ph.Add(address);
                             ph.Add(points);
                             ph.Add(collegename);
@@ -1684,8 +1683,8 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                 Font smallFont = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                 Font msgfont = FontFactory.GetFont("Times-Roman", 9, Font.BOLD, BaseColor.Black);
                 //Getting folder...
-                string TicketPath = HttpContext.Current.Server.MapPath("~/TempPhotos/");
-                String fileName = TicketPath + "sc.pdf";
+                string tempFolder = HttpContext.Current.Server.MapPath("~/TempPhotos/");
+                String fileName = tempFolder + "sc.pdf";
                 using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     PdfWriter writer = PdfWriter.GetInstance(document, stream);
@@ -1747,7 +1746,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             char gender = Convert.ToChar(reader["gender"]);
                             Chunk user = new Chunk("This is to certify that", signfont);
                             Chunk firstname = new Chunk(" " + (gender == 'F' ? "Miss. " : "Mr.  ") + reader["studentname"].ToString(), headfont);
-                            Chunk passwrd = new Chunk(" HT No. ", signfont);
+                            Chunk fatherName = new Chunk(" HT No. ", signfont);
                             Chunk htno = new Chunk(reader["rollno"].ToString(), headfont);
                             Chunk d = new Chunk(gender == 'F' ? "D/o" : "S/o", signfont);
                             Chunk father = new Chunk(reader["fathername"].ToString(), headfont);
@@ -1793,7 +1792,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                             ph.Add(user);
                             ph.Add(firstname);
-                            ph.Add(passwrd);
+                            ph.Add(fatherName);
                             ph.Add(htno);
                             ph.Add(d);
                             ph.Add(father);
@@ -1929,7 +1928,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
             {
                 if (dr["leftTheCollege"] != DBNull.Value)
                 {
-                    if ((bool)dr["leftTheCollege"] == true)
+                    if ((bool)dr["leftTheCollege"])
                         continue;
                 }
                 RecordType recType = (RecordType)General.GetEnum(typeof(RecordType), dr["recordType"].ToString());
@@ -2321,7 +2320,6 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
     {
         char boysGirlsStatus = 'M';
         string msg = "";
-        DAO dao1 = new DAO();
         StringBuilder sb = new StringBuilder(2000);
         try
         {
@@ -2378,7 +2376,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
             string rollno = "";
             string studyDetails = "", workingDetails = "", expPeriodFrom = "", expPeriodTo = "";
             string releaseManner = "";
-            string previousOrder = "", CgpaGread = "", prevOrderorg="";
+            string previousOrder = "", CgpaGrade = "", prevOrderorg="";
             string da = "Dated";
             string sem = "";
             string myear = "";
@@ -2422,17 +2420,17 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                         sb.Append("<tr>");
                          if (dr1["order"].ToString() == "P")
                          {
-                             CgpaGread = "cgpaGrade";
+                             CgpaGrade = "cgpaGrade";
                              previousOrder = "Progress Report";
                          }
                          else if (dr1["order"].ToString() == "O")
                          {
-                             CgpaGread = "cgpa";
+                             CgpaGrade = "cgpa";
                              previousOrder = "Performance Report";
                          }
                          else
                          {
-                             CgpaGread="cgpaGrade";
+                             CgpaGrade="cgpaGrade";
                              previousOrder = "Previous Order";
                          }
                         if (dr1["additional"].ToString() == "1")
@@ -2519,13 +2517,13 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             if (dr1["DiscontinueDate"].ToString() == "")
                             {
                                 sb.Append("<td colspan='10' TEXT-ALIGN: left style='height:100px'>Sir,<br/><br/> ");
-                                sb.Append("      &nbsp;&nbsp;&nbsp;&nbsp;  This is certified that the above mentioned Person was a regular student of Example Institute of Technology. She was enrolled in our college for <b>" + gen.ConvertToRoman(gen.GetCurYear()) + "</b> Year of <b>" + dr1["CourseName"].ToString() + "</b> in the branch of <b>" + dr1["branchname"].ToString() + "</b> During the Academic Year <b>" + dr1["sameDuration"].ToString() + "</b>. And She was completed <b>" + dr1[CgpaGread].ToString() + "</b> <b>" + gen.ConvertToRoman(gen.GetCurYear()) + "</b> Year of <b>" + dr1["CourseName"].ToString() + " </b> in the branch of <b>" + dr1["branchname"].ToString() + " </b> During the Academic Year <b>" + fromdate + " </b> to <b>" + todate + " </b> in the college and the performance of the student in her " + previousOrder + " is as follows:");
+                                sb.Append("      &nbsp;&nbsp;&nbsp;&nbsp;  This is certified that the above mentioned Person was a regular student of Example Institute of Technology. She was enrolled in our college for <b>" + gen.ConvertToRoman(gen.GetCurYear()) + "</b> Year of <b>" + dr1["CourseName"].ToString() + "</b> in the branch of <b>" + dr1["branchname"].ToString() + "</b> During the Academic Year <b>" + dr1["sameDuration"].ToString() + "</b>. And She was completed <b>" + dr1[CgpaGrade].ToString() + "</b> <b>" + gen.ConvertToRoman(gen.GetCurYear()) + "</b> Year of <b>" + dr1["CourseName"].ToString() + " </b> in the branch of <b>" + dr1["branchname"].ToString() + " </b> During the Academic Year <b>" + fromdate + " </b> to <b>" + todate + " </b> in the college and the performance of the student in her " + previousOrder + " is as follows:");
                             
                             }
                             else
                             {
                                 sb.Append("<td colspan='10' TEXT-ALIGN: left style='height:100px'>Sir,<br/><br/> ");
-                                sb.Append("His/Her admission was Cancelled due to continuous absence for more than 10 days without permission/information, Hence, the certificate of discontinuity is hereby issued. However,He/She has completed <b>" + dr1[CgpaGread].ToString()+"</b> own branch and his/her previous " + previousOrder +" are as follows:");
+                                sb.Append("His/Her admission was Cancelled due to continuous absence for more than 10 days without permission/information, Hence, the certificate of discontinuity is hereby issued. However,He/She has completed <b>" + dr1[CgpaGrade].ToString()+"</b> own branch and his/her previous " + previousOrder +" are as follows:");
                             }
                         }
                         sb.Append("<tr colspan='10'>");
@@ -2540,7 +2538,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                         sb.Append("<th align='center' colspan='1' width='0px'>Credits</th>");
                         sb.Append("<th align='center' colspan='1' width='0px'>ClassResult</th>");
                         sb.Append("<th align='center' colspan='1' width='0px'>Course</th>");
-                        sb.Append("<th align='center' colspan='1' width='0px'>" + CgpaGread + "</th>");
+                        sb.Append("<th align='center' colspan='1' width='0px'>" + CgpaGrade + "</th>");
                         sb.Append("<th align='center' colspan='1' width='0px'>ClassResult</th>");
                         sb.Append("<th align='center' colspan='2' width='100px'>AggreateResult</th>");
 

@@ -37,8 +37,7 @@ public partial class Academics_TCIssueDetails : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
         objAdmin = new CAPAdminDAL();
-        DataTable dt = new DataTable();
-        dt = objAdmin.GetStudentsTcIssueDetails(RollNo);
+        DataTable dt = objAdmin.GetStudentsTcIssueDetails(RollNo);
         int count = 0;
         if (dt != null)
         {
