@@ -110,6 +110,7 @@ public partial class CAPMaster : System.Web.UI.MasterPage
                 {
                     Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
                     Response.TransmitFile(path);
+                    Response.SuppressContent = true;
                     Response.End();
                 }
             }
@@ -122,6 +123,7 @@ public partial class CAPMaster : System.Web.UI.MasterPage
             {
                 Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
                 Response.TransmitFile(path);
+                Response.SuppressContent = true;
                 Response.End();
             }
         }
