@@ -168,16 +168,16 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                         drowYears = dTableCourseYears.Select("courseid=" + course["courseid"].ToString()); 
                         foreach (DataRow values in drowDatas)
                         {
-                            bool flag = true;                            
+                            bool showDate = true;                            
                             foreach (DataRow yearRow in drowYears)
                             {
-                                double intTotalStudents = 0;
-                                double intPresentStudents = 0;
-                                double intPercentage = 0;
+                                double dblTotalStudents = 0;
+                                double dblPresentStudents = 0;
+                                double dblPercentage = 0;
                                 #region Attendance By Course and Branches
 
                                 sb.Append("<tr>");
-                                if (flag)
+                                if (showDate)
                                 {
                                     sb.Append("<td align='center' class='cellBorder' rowspan='" + drowYears.Length.ToString() + "'>" + values["doa"].ToString() + "</td>");
                                 }
@@ -193,7 +193,7 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                                         if (drow.Length > 0)
                                         {
                                             #region Attendance Percentage
-                                            double intTotalStuds = Convert.ToDouble(drow[0]["noofstudents"]);
+                                            double dblTotalStuds = Convert.ToDouble(drow[0]["noofstudents"]);
 
                                             drow = dtableAbsentCounts.Select("cid=" + course["courseid"].ToString() + " and branchid=" + sbRow["branchid"].ToString() + " and yearid=" + yearRow["yearid"].ToString() + " and sectionid=" + sbRow["sectionid"].ToString() + " and doa='" + values["doa"].ToString() + "'");
                                             int intAbsentStud = 0;
@@ -201,18 +201,18 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                                             {
                                                 intAbsentStud = Convert.ToInt16(drow[0]["noofabsentees"]);
                                             }
-                                            intPercentage = 0;
-                                            if (intTotalStuds > 0)
+                                            dblPercentage = 0;
+                                            if (dblTotalStuds > 0)
                                             {
-                                                intPercentage = ((intTotalStuds - intAbsentStud) / intTotalStuds) * 100;
+                                                dblPercentage = ((dblTotalStuds - intAbsentStud) / dblTotalStuds) * 100;
                                             }
                                             #endregion
                                             
                                             //Grand Total Percentage
-                                            intTotalStudents += intTotalStuds;
-                                            intPresentStudents += intTotalStuds - intAbsentStud;
+                                            dblTotalStudents += dblTotalStuds;
+                                            dblPresentStudents += dblTotalStuds - intAbsentStud;
                                             
-                                            sb.Append("<td class='cellBorder' align='center'>" + string.Format("{0:0.00}", intPercentage) + "</td>");
+                                            sb.Append("<td class='cellBorder' align='center'>" + string.Format("{0:0.00}", dblPercentage) + "</td>");
                                         }
                                         else
                                         {
@@ -225,16 +225,16 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                                     }
                                 }
 
-                                //Grand Total Percenatge
-                                if (intTotalStudents > 0)
+                                //Grand Total Percentage
+                                if (dblTotalStudents > 0)
                                 {
-                                    intPercentage = (intPresentStudents / intTotalStudents) * 100;
+                                    dblPercentage = (dblPresentStudents / dblTotalStudents) * 100;
                                 }
-                                sb.Append("<td class='cellBorder' align='center'>" + string.Format("{0:0.00}", intPercentage) + "</td>");
+                                sb.Append("<td class='cellBorder' align='center'>" + string.Format("{0:0.00}", dblPercentage) + "</td>");
                                 #endregion
 
                                 sb.Append("</tr>");
-                                flag = false;
+                                showDate = false;
                             }
                         }
                         #endregion
@@ -261,16 +261,16 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
 
                         foreach (DataRow values in drowDatas)
                         {
-                            bool flag = true;
+                            bool showDate = true;
 
                             foreach (DataRow yearRow in drowYears)
                             {
-                                double intTotalStuds=0;
+                                double dblTotalStuds=0;
 
                                 rowSelected = dtableAttendance.Select("cid=" + course["courseid"].ToString() + " and yearid=" + yearRow["yearid"].ToString());
                                 if (rowSelected.Length > 0)
                                 {
-                                    intTotalStuds = Convert.ToDouble(rowSelected[0]["noofstudents"]);
+                                    dblTotalStuds = Convert.ToDouble(rowSelected[0]["noofstudents"]);
                                 }
 
                                 int intAbsentStud = 0;
@@ -280,13 +280,13 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                                     intAbsentStud = Convert.ToInt16(rowSelected[0]["noofabsentees"]);
                                 }
                                 double dblPercentage = 0;
-                                if (intTotalStuds > 0)
+                                if (dblTotalStuds > 0)
                                 {
-                                    dblPercentage = ((intTotalStuds - intAbsentStud) / intTotalStuds) * 100;
+                                    dblPercentage = ((dblTotalStuds - intAbsentStud) / dblTotalStuds) * 100;
                                 }
 
                                 sb.Append("<tr>");
-                                if (flag)
+                                if (showDate)
                                 {
                                     sb.Append("<td align='center' class='cellBorder' rowspan='" + drowYears.Length.ToString() + "'>" + values["doa"].ToString() + "</td>");
                                 }
@@ -294,7 +294,7 @@ public partial class Academics_rptdailyattendance : System.Web.UI.Page
                                 sb.Append("<td align='center' class='cellBorder'>" + string.Format("{0:0.00}", dblPercentage) + "</td>");
 
                                 sb.Append("</tr>");
-                                flag = false;
+                                showDate = false;
                             }
                         }
                         sb.Append("</table>");
