@@ -76,13 +76,13 @@ public partial class Academics_facultyload : System.Web.UI.Page
             strBuilder.Append("<td style='width:10%' class='cellBorder' align='center'>Theory Hrs</td>");
             strBuilder.Append("<td style='width:10%' class='cellBorder' align='center'>Lab Hrs</td>");
             strBuilder.Append("</tr>");
-            int t = 1;
+            int slNo = 1;
 
             foreach (DataRow dr in dtBt.Rows)
             {
 
                 strBuilder.Append("<tr>");
-                strBuilder.Append("<td class='cellBorder' >" + t + "</td>");
+                strBuilder.Append("<td class='cellBorder' >" + slNo + "</td>");
                 strBuilder.Append("<td align='left' class='cellBorder'>" + dr["Subject"].ToString() + "</td>");
                 strBuilder.Append("<td align='left' class='cellBorder'>" + dr["Faculty"].ToString() + "</td>");
                 strBuilder.Append("<td align='left' class='cellBorder'>" + dr["Department"].ToString() + "</td>");
@@ -97,7 +97,7 @@ public partial class Academics_facultyload : System.Web.UI.Page
                     strBuilder.Append("<td class='cellBorder' align='center'>" + dr["NoOfSessions"].ToString() + "</td>");
                 }
                 strBuilder.Append("</tr>");
-                t++;
+                slNo++;
             }
             strBuilder.Append("</table></td></tr></table></div>");
 

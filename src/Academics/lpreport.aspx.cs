@@ -37,8 +37,8 @@ public partial class Academics_lpreport:System.Web.UI.Page, System.Web.SessionSt
     [AjaxMethod]
     public string FillSubjects(int courseId,int branchId,int semesterId)
     {
-        General o=new General();
-        return o.ShowSubjects(courseId, branchId, semesterId, true, "_showPlans()", true);
+        General objGeneral=new General();
+        return objGeneral.ShowSubjects(courseId, branchId, semesterId, true, "_showPlans()", true);
     }
     
       [AjaxMethod]
@@ -119,15 +119,15 @@ public partial class Academics_lpreport:System.Web.UI.Page, System.Web.SessionSt
     [AjaxMethod]
     public string ShowPlans(int subjectId, string subjectName)
     {
-        General o = new General();
-        return o.ShowLessonPlans(subjectId, subjectName);
+        General objGeneral = new General();
+        return objGeneral.ShowLessonPlans(subjectId, subjectName);
     }
     
     [AjaxMethod]
     public string LessonPlanReport(int subjectId, int sessionId, string subjectName)
     { 
-        General o = new General();
-        return o.ShowLessonPlanReport(subjectId, sessionId, subjectName, 1);
+        General objGeneral = new General();
+        return objGeneral.ShowLessonPlanReport(subjectId, sessionId, subjectName, 1);
     }
     
 

@@ -25,12 +25,12 @@ public partial class Academics_setexampaper : System.Web.UI.Page
         if (!IsPostBack)
         {
             objEmp = new CAPEmpDAL();
-            string cbs = "";
+            string error = "";
             int empId = Convert.ToInt32(Session["UserId"]==null?"0":Session["UserId"]);
 
             ddlSubject.DataValueField = "SubjectValue";
             ddlSubject.DataTextField = "Subject";
-            ddlSubject.DataSource = objEmp.GetEmployeeSubjects(empId, ref cbs);
+            ddlSubject.DataSource = objEmp.GetEmployeeSubjects(empId, ref error);
             ddlSubject.DataBind();
             ddlSubject.Items.Insert(0, new ListItem("-Select Subject-", "0"));
             ddlSubject.Attributes.Add("onchange", "_fillExams()");
@@ -103,7 +103,7 @@ public partial class Academics_setexampaper : System.Web.UI.Page
     [Ajax.AjaxMethod]
     public string DeleteFile(int subjectId,int examId)
     {
-        string ex = string.Empty;
+        string error = string.Empty;
         bool deleted=false;
 
         try
@@ -123,13 +123,13 @@ public partial class Academics_setexampaper : System.Web.UI.Page
         }
         catch (Exception e)
         {
-            ex = e.Message;
+            error = e.Message;
         }
 
-        if(!deleted && ex == string.Empty)
-            ex = "File doesn't exist";
+        if(!deleted && error == string.Empty)
+            error = "File doesn't exist";
 
-        return ex;
+        return error;
     }
 
     protected void Cancel(object sender, EventArgs e)

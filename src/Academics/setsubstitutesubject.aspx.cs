@@ -48,13 +48,13 @@ public partial class Academics_setsubstitutesubject : System.Web.UI.Page
                     {
                        
                        
-                        StringBuilder strstudentss = new StringBuilder();
-                        strstudentss.Append("<select><option value='0'>-Select-</option>");
+                        StringBuilder strSubstituteSubjects = new StringBuilder();
+                        strSubstituteSubjects.Append("<select><option value='0'>-Select-</option>");
                         foreach (DataRow dr in drss)
                         {
-                            strstudentss.Append("<option value='" + dr["subjectid"].ToString() + "'>" + dr["shortform"].ToString() + "</option>");
+                            strSubstituteSubjects.Append("<option value='" + dr["subjectid"].ToString() + "'>" + dr["shortform"].ToString() + "</option>");
                         }
-                        strstudentss.Append("</select>");
+                        strSubstituteSubjects.Append("</select>");
 
                         strData.Append("<div style='width:1000px;overflow-x:scroll'>");
 
@@ -90,7 +90,7 @@ public partial class Academics_setsubstitutesubject : System.Web.UI.Page
                                 {
                                     strData.Append("0");
                                 }
-                                strData.Append("'>" + strstudentss.ToString() + "</td>");
+                                strData.Append("'>" + strSubstituteSubjects.ToString() + "</td>");
                                 
                             }
                             strData.Append("</tr>");
