@@ -140,7 +140,7 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
 
                 if (dtComments != null && dtComments.Rows.Count > 0)
                 {
-                    int t = 1;
+                    int slNo = 1;
                     foreach (DataRow dr in dtComments.Rows)
                     {
 
@@ -148,10 +148,10 @@ public partial class Academics_PostCounsellingComments : System.Web.UI.Page
                         strBuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["StaffComments"].ToString()) + "</td>");
                         strBuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["StdComments"].ToString()) + "</td>");
                         strBuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["StaffComDate"].ToString()) + "</td>");
-                        strBuilder.Append("<td><div onclick='_OnEditClick(" + t + "," + dr["slno"].ToString() + ")' class='editimage'  ></div></td>");
+                        strBuilder.Append("<td><div onclick='_OnEditClick(" + slNo + "," + dr["slno"].ToString() + ")' class='editimage'  ></div></td>");
                         strBuilder.Append("<td><div onclick='_OnDeleteClick(" + dr["slno"].ToString() + ")'  class='deleteimage' ></div></td>");
                         strBuilder.Append("</tr>");
-                        t++;
+                        slNo++;
                     }
                 }
                 else
