@@ -82,14 +82,14 @@ public partial class Academics_stuspecializations : System.Web.UI.Page
         DataSet ds = objAdmin.GetStudentsElectives(courseId, batch,branchId, SemesterId);
         if (ds != null)
         {
-            DataTable dtElctives = ds.Tables[0];
+            DataTable dtElectives = ds.Tables[0];
             DataTable dtStuds = ds.Tables[1];
             DataTable dtStudSel = ds.Tables[2];
             DataTable dtDetails = ds.Tables[3];
 
             if (dtStuds.Rows.Count > 0)
             {
-                if (dtElctives.Rows.Count > 0)
+                if (dtElectives.Rows.Count > 0)
                 {
                     sbData.Append("<div style='width:1000px;overflow-x:scroll'>");
                     sbData.Append("<table width='95%' id='tblStudents' class='popupTable' cellspacing='0' cellpadding='2'>");
@@ -98,9 +98,9 @@ public partial class Academics_stuspecializations : System.Web.UI.Page
                     sbData.Append("<td align='left'>Roll.No</td>");
                     sbData.Append("<td align='left'>Student Name</td>");
                     DataRow[] drs = null;
-                    DataRow[][] drsBranches = new DataRow[dtElctives.Rows.Count][];
+                    DataRow[][] drsBranches = new DataRow[dtElectives.Rows.Count][];
                     int i = 0;
-                    foreach (DataRow dr in dtElctives.Rows)
+                    foreach (DataRow dr in dtElectives.Rows)
                     {
                         drsBranches[i] = dtDetails.Select("electiveid=" + dr["electiveid"].ToString());
                         sbData.Append("<td " + (drsBranches[i].Length > 1 ? "colspan='" + drsBranches[i].Length.ToString() + "'" : string.Empty) + " >" + Encode(dr["ElectiveArea"]) + "</td>");
@@ -110,7 +110,7 @@ public partial class Academics_stuspecializations : System.Web.UI.Page
                     sbData.Append("<tr class='gvHeaderStyle'>");
                     sbData.Append("<td></td><td></td><td></td>");
                     i = 0;
-                    foreach (DataRow dr in dtElctives.Rows)
+                    foreach (DataRow dr in dtElectives.Rows)
                     {
                         foreach (DataRow drBranch in drsBranches[i])
                         {
@@ -133,7 +133,7 @@ public partial class Academics_stuspecializations : System.Web.UI.Page
                         DataRow[] drSel = dtStudSel.Select("StudentId=" + drStu["StudentId"].ToString());
                         
                             int j = 0;
-                            foreach (DataRow drElectve in dtElctives.Rows)
+                            foreach (DataRow drElective in dtElectives.Rows)
                             {
                                 foreach (DataRow drBranch in drsBranches[j])
                                 {
