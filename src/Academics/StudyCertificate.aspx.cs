@@ -432,7 +432,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             Chunk course = new Chunk(" bearing Pin No.  ", signfont);
                             Chunk branch = new Chunk(reader["rollno"].ToString(), headfont);
                             Chunk joinedyear = new Chunk("  of  our  Institution  has  completed  the  course  work  during  the  academic  period  ", signfont);
-                            Chunk yearcouse = new Chunk(reader["joinedbatch"].ToString() + " - "+ completedyear, headfont);
+                            Chunk coursePeriod = new Chunk(reader["joinedbatch"].ToString() + " - "+ completedyear, headfont);
 
                             Phrase ph = new Phrase();
                             ph.Add(user);
@@ -444,7 +444,7 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                             ph.Add(course);
                             ph.Add(branch);
                             ph.Add(joinedyear);
-                            ph.Add(yearcouse);
+                            ph.Add(coursePeriod);
 
 
                             Paragraph paragraph = new Paragraph();
@@ -635,11 +635,11 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
 
                                     ph = new Phrase();
 
-                                    Chunk dobuser = new Chunk("               As  per the  SSC  Certificate, the  Date  of  Birth  of  the  candidate  is   " + reader["dob"].ToString() + " ( in words  ", signfont);
-                                    Chunk dobbranch = new Chunk(General.ConvertDateToWords(reader["dob"].ToString())+" )", signfont);
+                                    Chunk dobFigures = new Chunk("               As  per the  SSC  Certificate, the  Date  of  Birth  of  the  candidate  is   " + reader["dob"].ToString() + " ( in words  ", signfont);
+                                    Chunk dobWords = new Chunk(General.ConvertDateToWords(reader["dob"].ToString())+" )", signfont);
 
-                                    ph.Add(dobuser);
-                                    ph.Add(dobbranch);
+                                    ph.Add(dobFigures);
+                                    ph.Add(dobWords);
 
                                     paragraph = new Paragraph();
                                     paragraph.Alignment = Element.ALIGN_JUSTIFIED_ALL;
@@ -1983,9 +1983,9 @@ public partial class Academics_StudyCertificate : System.Web.UI.Page
                     {
                         if (dt.Columns[i].ToString() == "cgpa")
                         {
-                            DataRow[] csgrow = dt.Select("cgpa is not NULL and rollNo='" + dr["RollNo"].ToString() + "'", dt.Columns[i].ToString() + " DESC");
-                            if (csgrow.Length > 0)
-                                tblReportBody += "<td align='center' class='cellBorder'>" + (csgrow[0]["cgpa"] == System.DBNull.Value ? "NA" : csgrow[0]["cgpa"].ToString()) + "</td>";
+                            DataRow[] cgpaRows = dt.Select("cgpa is not NULL and rollNo='" + dr["RollNo"].ToString() + "'", dt.Columns[i].ToString() + " DESC");
+                            if (cgpaRows.Length > 0)
+                                tblReportBody += "<td align='center' class='cellBorder'>" + (cgpaRows[0]["cgpa"] == System.DBNull.Value ? "NA" : cgpaRows[0]["cgpa"].ToString()) + "</td>";
                         }
                     }
                 }
