@@ -103,31 +103,29 @@ public partial class CAPMaster : System.Web.UI.MasterPage
         {
             if (hdndur.Value != "")
             {
-                string path = MapPathSecure("images\\Temp\\" + hdndur.Value);
-                System.IO.FileInfo fil = new System.IO.FileInfo(path);
-
-                if (IsUnderFolder(path, MapPathSecure("images\\Temp")) && fil.Exists)
-                {
-                    Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
-                    Response.TransmitFile(path);
-                    Response.SuppressContent = true;
-                    Response.End();
-                }
+                SendTempFile(MapPathSecure("images\\Temp\\" + hdndur.Value));
             }
         }
         catch
         {
-            string path = MapPathSecure(hdndur.Value);
-            System.IO.FileInfo fil = new System.IO.FileInfo(path);
-            if (IsUnderFolder(path, MapPathSecure("images\\Temp")) && fil.Exists)
-            {
-                Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
-                Response.TransmitFile(path);
-                Response.SuppressContent = true;
-                Response.End();
-            }
+            SendTempFile(MapPathSecure(hdndur.Value));
         }
 
+    }
+
+    /// <summary>
+    /// Sends a file of images/Temp to the user as an attachment and ends the response, with no page markup after it
+    /// </summary>
+    private void SendTempFile(string path)
+    {
+        System.IO.FileInfo fil = new System.IO.FileInfo(path);
+        if (IsUnderFolder(path, MapPathSecure("images\\Temp")) && fil.Exists)
+        {
+            Response.AppendHeader("Content-Disposition", "attachment; filename=" + fil.Name);
+            Response.TransmitFile(path);
+            Response.SuppressContent = true;
+            Response.End();
+        }
     }
 
     private static bool IsUnderFolder(string path, string folder)
